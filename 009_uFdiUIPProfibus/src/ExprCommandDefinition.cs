@@ -1,0 +1,11 @@
+namespace uFdiUIP.Profibus
+{
+    using uFdiUIP.Core.Configuration;
+
+    /// <summary>
+    /// Profibus command configuration information
+    /// </summary>
+    public class ExprCommandDefinition : ConfigurationElement
+    {
+    }
+}
