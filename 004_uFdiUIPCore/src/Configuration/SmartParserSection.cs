@@ -331,9 +331,8 @@ namespace uFdiUIP.Core.Configuration
                 {
                     int currentIndex = parentConfigurationElement.Children.IndexOf(elInsertBefore);
                     // With children [A, B, C] and InsertBefore = "C", C is at index 2 and the new
-                    // element goes to index 1, between A and B; when the target is first or second
-                    // the index is 0.
-                    index = (currentIndex > 0) ? currentIndex - 1 : 0;
+                    // element goes to index 2, between B and C; when the target is first the index is 0.
+                    index = (currentIndex > 0) ? currentIndex : 0;
                 }
 
                 parentConfigurationElement.InsertElement(index, configurationElement);
@@ -643,7 +642,7 @@ namespace uFdiUIP.Core.Configuration
                 return;
             }
 
-            Parse(this, configXmlReader);
+            Parse(configurationSection, configXmlReader);
 		}
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace uFdiUIP.Core.Log
             // LogFile is a global property and must be set before XmlConfigurator.Configure, since
             // appenders can read it while they are configured; it affects every logger in the
             // process.
-            log4net.GlobalContext.Properties["LogFile"] = Path.Combine(logFileName, logFilePath);
+            log4net.GlobalContext.Properties["LogFile"] = Path.Combine(logFilePath, logFileName);
             // The cached culture data is refreshed so that formatting during configuration follows
             // the current system settings.
             CultureInfo.CurrentCulture.ClearCachedData();
