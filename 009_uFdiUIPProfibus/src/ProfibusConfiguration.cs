@@ -217,6 +217,8 @@ namespace uFdiUIP.Profibus
                     Bitmask = paramDef.Bitmask,
                     Value = paramDef.Value,
                     Position = paramDef.Position,
+                    ShiftLeft = paramDef.ShiftLeft,
+                    ShiftRight = paramDef.ShiftRight,
                     ProcessItemName = paramDef.ProcessItemName,
                     BitPosition = paramDef.BitPosition
                 };
@@ -279,6 +281,8 @@ namespace uFdiUIP.Profibus
                     Bitmask = paramDef.Bitmask,
                     Value = paramDef.Value,
                     Position = paramDef.Position,
+                    ShiftLeft = paramDef.ShiftLeft,
+                    ShiftRight = paramDef.ShiftRight,
                     ProcessItemName = paramDef.ProcessItemName,
                     BitPosition = paramDef.BitPosition
                 };
@@ -301,6 +305,7 @@ namespace uFdiUIP.Profibus
                 return null;
             }
             string commandName = String.Empty;
+            _PriorityMap.Clear();
             if (_CommandTagCollection == null)
                 return commandName;
             // Commands are tried in dictionary enumeration order and the first unprioritised match
@@ -327,7 +332,7 @@ namespace uFdiUIP.Profibus
                 foreach (IConfigurationElement transaction in commandDef.Children)
                 {
                     //Check if the command has transaction element 
-                    if (transaction == null && !transaction.ContainsElement("Transaction"))
+                    if (transaction == null || !commandDef.ContainsElement("Transaction"))
                     {
                         continue;
                     }
@@ -351,8 +356,8 @@ namespace uFdiUIP.Profibus
                     break;
                 }
             }
-            // A non-empty priority map overrides any match found by the loop above, even one found
-            // on an earlier call, because the map is never cleared here.
+            // A non-empty priority map overrides any match found by the loop above; the map holds
+            // only this call's prioritised matches.
             if(_PriorityMap.Count > 0)
             {
                 commandName = GetCommandNameBasedOnPriority();

@@ -270,7 +270,7 @@ namespace uFdiUIP.Profibus
                         UpdateReadResults(StatusCodes.Good, profibusResponse, responseParameters, ref result, item);
                         // Only transactions that reached Good feed the cache, and they also mark
                         // this slot active for change-counter polling.
-                        UpdateCacheValues(result, profibusRequest.Slot);
+                        UpdateCacheValues(new DpiList<ReadResult>(result.Where(R => R.StatusCode == StatusCodes.Good)), profibusRequest.Slot);
                     }
                 }
             }
@@ -395,7 +395,7 @@ namespace uFdiUIP.Profibus
 
                         //If Response is success, 
                         //Update the Read Result instance
-                        UpdateCacheValues(writeRequest.WriteSpecifiers, profibusRequest.Slot);
+                        UpdateCacheValues(new DpiList<WriteSpecifier>(writeRequest.WriteSpecifiers.Where(W => item.GetElement("Request")?.ContainsElement(W.Name) == true)), profibusRequest.Slot);
                         UpdateWriteResults(StatusCodes.Good, profibusResponse, ref result, item);
                     }
                 }

@@ -794,7 +794,7 @@ namespace uFdiUIP.Profibus
                     {
                         var dateTime = DateTime.Now;
                         int currentTime = dataBuffer[0];
-                        for (int i = 0; i < dataBuffer.Length - 3; i++)
+                        for (int i = 1; i < dataBuffer.Length - 4; i++)
                         {
                             currentTime = (currentTime << 8) | dataBuffer[i];
                         }
