@@ -20,6 +20,33 @@ namespace uFdiUIP.DataTypes
             _Code = code;
         }
 
+        /// <summary>Good: the operation succeeded.</summary>
+        public static readonly StatusCode Good = StatusCodes.Good;
+
+        /// <summary>OK: the same code as Good.</summary>
+        public static readonly StatusCode STATUS_OK = StatusCodes.Good;
+
+        /// <summary>Bad: the operation failed.</summary>
+        public static readonly StatusCode Bad = StatusCodes.Bad;
+
+        /// <summary>Bad: an unexpected error occurred.</summary>
+        public static readonly StatusCode BadUnexpectedError = StatusCodes.BadUnexpectedError;
+
+        /// <summary>Bad: the value or response has the wrong type.</summary>
+        public static readonly StatusCode BadTypeMismatch = StatusCodes.BadTypeMismatch;
+
+        /// <summary>Bad: an argument is invalid.</summary>
+        public static readonly StatusCode BadInvalidArgument = new StatusCode(0x80AB0000);
+
+        /// <summary>Bad: a parameter is invalid.</summary>
+        public static readonly StatusCode INVALID_PARAMETER = BadInvalidArgument;
+
+        /// <summary>Bad: an argument has the wrong type.</summary>
+        public static readonly StatusCode INVALID_ARG_TYPE = BadTypeMismatch;
+
+        /// <summary>Bad: a named argument could not be unpacked.</summary>
+        public static readonly StatusCode INVALID_ARG_NAME = new StatusCode(0x80340000);
+
         /// <summary>
         /// Gets the 32-bit code.
         /// </summary>

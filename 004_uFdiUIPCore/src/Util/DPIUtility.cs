@@ -12,7 +12,7 @@ namespace uFdiUIP.Core.Util
         /// </summary>
         /// <param name="dataType">device data type name as in the configuration</param>
         /// <returns>the type, or null for an unknown name</returns>
-        public static Type GetDataType(string dataType)
+        public static Type GetDataType(this string dataType)
         {
             switch (dataType)
             {
