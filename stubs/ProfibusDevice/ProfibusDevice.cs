@@ -5,6 +5,7 @@ namespace ProfibusDevice
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
 
     /// <summary>
@@ -36,6 +37,36 @@ namespace ProfibusDevice
 
         /// <summary>Guards the records: the bus and the monitoring poll may come from different threads.</summary>
         private readonly object _Lock = new object();
+
+        /// <summary>
+        /// Makes a device from a records file: one record a line, "slot index hex-bytes", hex bytes
+        /// optionally split by spaces; a line ending in "counter" declares that record as the slot's
+        /// change counter. Empty lines and lines starting with # are skipped.
+        /// </summary>
+        /// <param name="path">records file</param>
+        /// <returns>the device</returns>
+        public static ProfibusDevice FromFile(string path)
+        {
+            var device = new ProfibusDevice();
+
+            foreach (string line in File.ReadAllLines(path).Select(L => L.Trim()).Where(L => L.Length > 0 && !L.StartsWith("#")))
+            {
+                string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                byte slot = byte.Parse(parts[0]);
+                byte index = byte.Parse(parts[1]);
+                bool isCounter = parts.Last() == "counter";
+                string hex = string.Concat(parts.Skip(2).Take(parts.Length - (isCounter ? 3 : 2)));
+
+                device.AddRecord(slot, index, Enumerable.Range(0, hex.Length / 2).Select(I => Convert.ToByte(hex.Substring(I * 2, 2), 16)).ToArray());
+
+                if (isCounter)
+                {
+                    device.AddChangeCounter(slot, index);
+                }
+            }
+
+            return device;
+        }
 
         /// <summary>
         /// Adds (or replaces) a record.
