@@ -80,7 +80,7 @@ namespace uFdiUIP.Core
         }
 
         /// <summary>Gets or sets the name of the process item this parameter is a part of.</summary>
-        public string ProcessItemName { get; set; }
+        public string ProcessItemName { get; set; } = string.Empty;
 
         /// <summary>Gets or sets the byte offset in the data.</summary>
         public int Position { get; set; }

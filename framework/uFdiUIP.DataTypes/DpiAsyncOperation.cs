@@ -61,6 +61,14 @@ namespace uFdiUIP.DataTypes
         public Exception Exception { get; private set; }
 
         /// <summary>
+        /// Completes an operation that gives no result.
+        /// </summary>
+        public void Complete()
+        {
+            SetCompleted();
+        }
+
+        /// <summary>
         /// Ends the operation with an exception.
         /// </summary>
         /// <param name="exception">the exception</param>

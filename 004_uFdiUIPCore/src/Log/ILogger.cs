@@ -16,6 +16,9 @@ namespace uFdiUIP.Core.Log
         /// <summary>The log file of the application.</summary>
         FileLog,
 
+        /// <summary>The log file of the application (same as FileLog).</summary>
+        FILE = FileLog,
+
         /// <summary>The error log of the application.</summary>
         ErrorLog
     }
