@@ -702,7 +702,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         /// Read data, service error and error info are read alongside the addressing keys. The
         /// operation is checked last, after all of them.
         /// </summary>
-        public static Isa100ReadResponse Cast(TransactionRequest baseTransaction)
+        public static Isa100ReadResponse Cast(TransactionResponse baseTransaction)
         {
             string transactionId;
             ushort appID;

@@ -155,12 +155,12 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         }
 
         /// <summary>
-        /// Throws KeyNotFoundException for an absent name; check HasParameter first when the key is
-        /// optional.
+        /// Gives null for an absent name, so an optional key may be missing; HasParameter tells an
+        /// absent name from a null value.
         /// </summary>
         public Object GetParameter(String name)
         {
-            return _parameters[name];
+            return _parameters.ContainsKey(name) ? _parameters[name] : null;
         }
 
         public IEnumerable<KeyValuePair<String, Object>> GetParameters()

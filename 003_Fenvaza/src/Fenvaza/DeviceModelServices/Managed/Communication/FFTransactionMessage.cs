@@ -224,11 +224,11 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
 		: TransactionResponse
 	{
 		/// <summary>
-		/// Cast TransactionRequest to FFReadResponse
+		/// Cast TransactionResponse to FFReadResponse
 		/// </summary>
 		/// <param name="genericTransaction">response message</param>
 		/// <returns>FF read response</returns>
-		public static FFReadResponse Cast(TransactionRequest genericTransaction)
+		public static FFReadResponse Cast(TransactionResponse genericTransaction)
 		{
 			// Each value is read under the key the constructor writes; only the sub-index and the
 			// error information are read with the extra true argument.
@@ -497,11 +497,11 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
 		: TransactionResponse
 	{
 		/// <summary>
-		/// Cast TransactionRequest to FFWriteResponse
+		/// Cast TransactionResponse to FFWriteResponse
 		/// </summary>
 		/// <param name="genericTransaction">response message</param>
 		/// <returns>FF write response</returns>
-		public static FFWriteResponse Cast(TransactionRequest genericTransaction)
+		public static FFWriteResponse Cast(TransactionResponse genericTransaction)
 		{
 			// A write response carries no data, only index, sub-index, service error and error
 			// information.
@@ -672,11 +672,11 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
 		: TransactionResponse
 	{
 		/// <summary>
-		/// Cast TransactionRequest to FFGetODResponse
+		/// Cast TransactionResponse to FFGetODResponse
 		/// </summary>
 		/// <param name="genericTransaction">response message</param>
 		/// <returns>FF Get OD response</returns>
-		public static FFGetODResponse Cast(TransactionRequest genericTransaction)
+		public static FFGetODResponse Cast(TransactionResponse genericTransaction)
 		{
 			// Unlike the FF read and write responses, no service error is read or stored for Get
 			// OD.

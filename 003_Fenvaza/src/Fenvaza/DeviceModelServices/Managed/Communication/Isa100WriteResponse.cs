@@ -12,7 +12,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         /// parameter. The operation value is checked only after all parameters are read, so a
         /// missing or mistyped parameter fails in the reads before a wrong operation is reported.
         /// </summary>
-        public static Isa100WriteResponse Cast(TransactionRequest baseTransaction)
+        public static Isa100WriteResponse Cast(TransactionResponse baseTransaction)
         {
             String TransactionID = ParamKeyTransactionId;
             String transaction_id = CommunicationParameter<String>.Get(baseTransaction.GetParameter(TransactionID), TransactionID);

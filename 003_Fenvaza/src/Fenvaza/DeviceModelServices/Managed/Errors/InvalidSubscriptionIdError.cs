@@ -41,10 +41,19 @@ namespace Fenvaza.DeviceModelServices.Managed.Errors
     public class InvalidNodePathError : Error
     {
         /// <summary>
-        /// No constructor in this class sets this field, so NodePath stays null unless it is
-        /// assigned elsewhere.
+        /// The rejected path is kept so that callers can tell which path caused the failure.
         /// </summary>
         private String _nodePath;
+
+        /// <summary>
+        /// Sets the status code to bad_node_invalid
+        /// </summary>
+        /// <param name="nodePath">Node path</param>
+        public InvalidNodePathError(String nodePath)
+            : base("Invalid node path", StatusCode.Bad_NodeInvalid)
+        {
+            _nodePath = nodePath;
+        }
 
         /// <summary>
         /// Retrieves the invalid node Path

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using Fenvaza.DeviceModelServices.Managed.Communication;
+using NativeCommunication = Fenvaza.DeviceModelServices.Datatypes.External.Communication;
+
+namespace Fenvaza.DeviceModelServices.Managed
+{
+    /// <summary>
+    /// Converts what the engine hands to a managed device communication into managed types.
+    /// </summary>
+    internal static unsafe class NativeConversions
+    {
+        /// <summary>
+        /// Converts a native call identifier.
+        /// </summary>
+        public static CallIdentifier ConvertCallIdentifier(Fenvaza.DeviceModelServices.Datatypes.External.CallIdentifier* callIdentifier)
+        {
+            return Module1.ConvertCallIdentifier(callIdentifier);
+        }
+
+        /// <summary>
+        /// Converts each request of the native vector, in order, by its native kind. Module1 converts
+        /// the PROFIBUS and PROFINET read requests; a request of another kind throws.
+        /// </summary>
+        public static IEnumerable<TransactionRequest> ConvertTransactionRequests(std.RequestVector* transactionRequests)
+        {
+            List<TransactionRequest> requests = new List<TransactionRequest>();
+            for (NativeCommunication.TransactionRequest** request = transactionRequests->_Myfirst; request != transactionRequests->_Mylast; request++)
+            {
+                // PROFINET first: its native request shares the PROFIBUS slot and index layout.
+                NativeCommunication.ProfinetReadRequest* profinetReadRequest = Module1.AsProfinetReadRequest(*request);
+                NativeCommunication.ProfibusReadRequest* profibusReadRequest = Module1.AsProfibusReadRequest(*request);
+                if (profinetReadRequest != null)
+                {
+                    requests.Add(Module1.ToManagedProfinetReadRequest(profinetReadRequest));
+                }
+                else if (profibusReadRequest != null)
+                {
+                    requests.Add(Module1.ToManagedProfibusReadRequest(profibusReadRequest));
+                }
+                else
+                {
+                    throw new NotSupportedException("A native transaction request of this kind has no managed conversion.");
+                }
+            }
+            return requests;
+        }
+    }
+}
