@@ -1,0 +1,9 @@
+namespace uDTMBase.DeviceDtm.Channels
+{
+    /// <summary>
+    /// The DTM that owns channels.
+    /// </summary>
+    public interface IUDtmChannel
+    {
+    }
+}
