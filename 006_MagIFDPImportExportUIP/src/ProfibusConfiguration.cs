@@ -10,6 +10,8 @@ using uFdiUIP.DataTypes;
 using uFdiUIP.Core.XmlConfig;
 using uFdiUIP.Core.DataAccess;
 using uFdiUIP.Core.Configuration;
+using MagIF_DP_PrintUIP;
+using Command = uFdiUIP.Core.XmlConfig.Command;
 
 namespace MagIF_DP_ImportExportUIP
 {
@@ -70,7 +72,7 @@ namespace MagIF_DP_ImportExportUIP
                 {
                     foreach (Error err in lstError)
                     {
-                        if (err == null)
+                        if (err == null || profibusCommand.CommandStatus.Errors.Contains(err))
                             continue;
 
                         profibusCommand.CommandStatus.Errors.Add(err);

@@ -181,7 +181,7 @@ namespace MagIF_DP_PrintUIP
             // the same way, as an unreadable device.
             if (result == null || string.IsNullOrEmpty(result.ToString()))
             {
-                frame.FrameUi.ShowMessageBox(_DeviceModel.ResourceProvider.GetString("res_UIPblocked"));
+                frame.FrameUi.ShowMessageBox(new ResourceProvider((uint)currentCulture.LCID, GetPackageAssemblyInfo()).GetString("res_UIPblocked"));
                 // At this point _DeviceModel is still unassigned, so the close completes at once.
                 // EndClose then waits for it and disposes the control.
                 IAsyncResult theResult = BeginClose(delegate (ProgressInfo progressInof)
@@ -216,6 +216,7 @@ namespace MagIF_DP_PrintUIP
             SystemGuiLabel = ProductId;
             // Create View Model
             ViewModel = new FDIUIControlViewModel(context, frame, packageInformation, _Log, typeLoader, deviceAccess, deviceModel, _DeviceModel);
+            ViewModel.PrintRequested += OnPrintRequested;
             // If there is no model or resource provider, the buttons and group box keep their
             // empty content.
             if (_DeviceModel != null && _DeviceModel.ResourceProvider != null)
@@ -225,6 +226,18 @@ namespace MagIF_DP_PrintUIP
                 grpboxLogs.Header = _DeviceModel.ResourceProvider.GetString("res_logs");
                 btnSave.Content = _DeviceModel.ResourceProvider.GetString("res_save");
                 btnClear.Content = _DeviceModel.ResourceProvider.GetString("res_clear");
+            }
+        }
+
+        /// <summary>
+        /// Prints the grid of the device configuration the view model has read.
+        /// </summary>
+        private void OnPrintRequested(object sender, EventArgs e)
+        {
+            PrintDialog printDialog = new PrintDialog();
+            if (printDialog.ShowDialog() == true)
+            {
+                printDialog.PrintVisual(xamDataGrid, SystemGuiLabel);
             }
         }
 

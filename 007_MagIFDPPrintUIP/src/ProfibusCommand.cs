@@ -12,6 +12,9 @@ using uFdiUIP.DataTypes.Communication.Profibus;
 using uFdiUIP.Profibus;
 
 using StatusCode = uFdiUIP.DataTypes.StatusCode;
+using uFdiUIP.Core.XmlConfig;
+using Command = uFdiUIP.Core.XmlConfig.Command;
+using ProfibusConfiguration = MagIF_DP_ImportExportUIP.ProfibusConfiguration;
 #endregion
 namespace MagIF_DP_PrintUIP
 {

@@ -15,6 +15,8 @@ using uFdiUIP.DataTypes.Communication.Profibus;
 using uFdiUIP.DataTypes.DataValues;
 using uFdiUIP.Profibus;
 using uFdiUIP.Service;
+using Command = uFdiUIP.Core.XmlConfig.Command;
+using ProfibusConfiguration = MagIF_DP_ImportExportUIP.ProfibusConfiguration;
 
 namespace MagIF_DP_PrintUIP
 {
@@ -257,8 +259,8 @@ namespace MagIF_DP_PrintUIP
                         {
                             _Logger.Error($"{nameof(ProfibusDataSource)}::{nameof(Read)}:Command {profibusCommand} execution fail, Invalid Transaction Response Received, Data Conversion failed", LogType.FileLog);
                             UpdateReadResultsWithStatus(StatusCode.BadUnexpectedError, string.Empty, "Invalid Transaction Response Received", ref readResponses, actionItems);
-                            // UpdateReadResults walks every read result, not only this command's
-                            // items. Here it sets all of them to BadInvalidArgument.
+                            // UpdateReadResults only touches results found in the responses, so
+                            // with none it leaves the results marked above as they are.
                             UpdateReadResults(StatusCode.BadInvalidArgument, profibusDpv1TransactionResponse, responses, ref readResponses);
 
                             continue;
@@ -470,7 +472,7 @@ namespace MagIF_DP_PrintUIP
                 if (readResult == null)
                     continue;
 
-                var variableDef = _FDAConfiguration?.GetVariableDefinition(readResult.Name);
+                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefination(readResult.Name);
                 if (variableDef == null || !variableDef.IsCacheable)
                 {
                     continue;
@@ -518,7 +520,7 @@ namespace MagIF_DP_PrintUIP
                 if (writeItem == null)
                     continue;
 
-                var variableDef = _FDAConfiguration?.GetVariableDefinition(writeItem.Name);
+                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefination(writeItem.Name);
                 if (variableDef == null || !variableDef.IsCacheable)
                 {
                     continue;
@@ -598,12 +600,6 @@ namespace MagIF_DP_PrintUIP
         {
             foreach (var readResult in readResults)
             {
-                readResult.StatusCode = statusCode;
-                var strErrCode = string.Empty;
-                var strErrDescriptor = string.Empty;
-                GetErrorResponse(transResponse.ErrorCode, out strErrCode, out strErrDescriptor);
-                readResult.DiagnosticInfo = new DiagnosticInformation(strErrCode, new LocalizedText(strErrDescriptor, transResponse.ErrorCode));
-
                 if (responses == null)
                 {
                     continue;
@@ -614,6 +610,12 @@ namespace MagIF_DP_PrintUIP
                 {
                     continue;
                 }
+
+                readResult.StatusCode = statusCode;
+                var strErrCode = string.Empty;
+                var strErrDescriptor = string.Empty;
+                GetErrorResponse(transResponse.ErrorCode, out strErrCode, out strErrDescriptor);
+                readResult.DiagnosticInfo = new DiagnosticInformation(strErrCode, new LocalizedText(strErrDescriptor, transResponse.ErrorCode));
 
                 // Scaling is applied to the raw value before it is converted back to the
                 // parameter's data type.
@@ -643,9 +645,12 @@ namespace MagIF_DP_PrintUIP
             // Read Profibus Command Configuration
             _ProfibusCommandConfiguration = new ProfibusConfiguration(this, _Logger, commands, _VariableDefinitionDictionary, assemblyInfo);
             _ProfibusCommandConfiguration.Initialize();
+            _ChangeCounterCommands = commands.Where(C => C != null && C.Type == CHANGE_COUNTER).ToList();
 
             // Configuration Timer used to monitor the configuration change
             _ConfigTimer = new Timer();
+            // Polls every 15 s, the default of the PROFIBUS data source's revision monitor.
+            _ConfigTimer.Interval = 15000;
             _ConfigTimer.Elapsed += OnConfigTimerElapased;
             _ConfigTimer.Enabled = true;
 
@@ -655,6 +660,73 @@ namespace MagIF_DP_PrintUIP
         private void OnConfigTimerElapased(object sender, System.Timers.ElapsedEventArgs e)
         {
             SendChangeCounterRequest();
+        }
+
+        /// <summary>
+        /// Command type that marks the record holding its slot's 2-byte change counter at offset 0.
+        /// </summary>
+        private const string CHANGE_COUNTER = "ChangeCounter";
+
+        /// <summary>
+        /// The change-counter commands of the configuration, one per slot.
+        /// </summary>
+        private List<Command> _ChangeCounterCommands = new List<Command>();
+
+        /// <summary>
+        /// The change counter last read per slot.
+        /// </summary>
+        private Dictionary<byte, int> _ChangeCounterMap = new Dictionary<byte, int>();
+
+        /// <summary>
+        /// Reads the change counter of every slot that has had a device transaction. A counter that
+        /// differs from the one read before clears the cached values of its slot; the first read of a
+        /// slot only records its counter.
+        /// </summary>
+        public void SendChangeCounterRequest()
+        {
+            List<byte> activeSlots;
+            lock (_ActiveBlocks)
+            {
+                activeSlots = _ActiveBlocks.ToList();
+            }
+
+            foreach (var slot in activeSlots)
+            {
+                var changeCounterCommand = _ChangeCounterCommands.Find(C => C.Slot == slot);
+                if (changeCounterCommand == null)
+                {
+                    continue;
+                }
+
+                var changeCounterRequest = new ProfibusDpv1ReadRequest
+                {
+                    Id = Guid.NewGuid().ToString(),
+                    Slot = slot,
+                    Index = changeCounterCommand.Index,
+                    Operation = uFdiUIP.DataTypes.Communication.Profibus.Operation.Read,
+                    CommunicationData = new byte[0]
+                };
+
+                var response = _CommunicationChannel.EndTransaction(_CommunicationChannel.BeginTransaction(changeCounterRequest, result => { }, null)) as ProfibusDpv1TransactionResponse;
+                if (response == null || response.Id != changeCounterRequest.Id || !string.IsNullOrEmpty(response.ErrorCode)
+                    || response.CommunicationData == null || response.CommunicationData.Length < 2)
+                {
+                    _Logger.Error($"{nameof(ProfibusDataSource)}::{nameof(SendChangeCounterRequest)}:Failed to read the change counter of slot {slot}", LogType.FileLog);
+                    continue;
+                }
+
+                int changeCounter = (response.CommunicationData[0] << 8) | response.CommunicationData[1];
+                int lastChangeCounter;
+                if (_ChangeCounterMap.TryGetValue(slot, out lastChangeCounter) && lastChangeCounter != changeCounter)
+                {
+                    lock (_CachedParametersMap)
+                    {
+                        ClearCache(_CachedParametersMap.OfType<ProfibusCacheParameter>().Where(C => C.Slot == slot).Select(C => C.Name).ToList());
+                    }
+                }
+
+                _ChangeCounterMap[slot] = changeCounter;
+            }
         }
 
         /// <summary>
@@ -703,13 +775,13 @@ namespace MagIF_DP_PrintUIP
         private object CalculateScalingFactor(string name, object value)
         {
             object result = null;
-            if (string.IsNullOrEmpty(name) || _FDAConfiguration == null)
+            if (string.IsNullOrEmpty(name) || _ProfibusCommandConfiguration == null)
             {
                 _Logger.Error($"{nameof(ProfibusDataSource)}::{nameof(CalculateScalingFactor)}:Failed to calculate scaling factor, invalid arguments", LogType.FileLog);
                 return value;
             }
 
-            var variableDefTempValue = _FDAConfiguration.GetVariableDefinition(name);
+            var variableDefTempValue = _ProfibusCommandConfiguration.GetVariableDefination(name);
             if (variableDefTempValue == null || string.IsNullOrEmpty(variableDefTempValue.ScalingFactor))
             {
                 _Logger.Debug($"{nameof(ProfibusDataSource)}::{nameof(CalculateScalingFactor)}:No scaling factor found for variable {name}", LogType.FileLog);
@@ -966,7 +1038,7 @@ namespace MagIF_DP_PrintUIP
                         UpdateCacheValues(writeRequest.WriteSpecifiers, profibusDpv1WriteRequest.Slot);
 
                         // Update Success Response
-                        UpdateWriteResults(StatusCode.Good, profibusDpv1TransactionResponse, ref defaultWriteResponses);
+                        UpdateWriteResults(StatusCode.Good, profibusDpv1TransactionResponse, ref defaultWriteResponses, actionItems);
                     }
                 }
             }
@@ -1073,10 +1145,16 @@ namespace MagIF_DP_PrintUIP
         /// <param name="statusCode">Status Code to be set</param>
         /// <param name="transResponse">Transaction Response</param>
         /// <param name="writeResults">Write Results to be updated</param>
-        private void UpdateWriteResults(StatusCode statusCode, ProfibusDpv1TransactionResponse transResponse, ref DpiList<WriteResult> writeResults)
+        /// <param name="itemList">Items of the command written</param>
+        private void UpdateWriteResults(StatusCode statusCode, ProfibusDpv1TransactionResponse transResponse, ref DpiList<WriteResult> writeResults, List<string> itemList)
         {
             foreach (var writeResult in writeResults)
             {
+                if (!itemList.Contains(writeResult.Name))
+                {
+                    continue;
+                }
+
                 writeResult.StatusCode = statusCode;
                 var strErrCode = string.Empty;
                 var strErrDescriptor = string.Empty;

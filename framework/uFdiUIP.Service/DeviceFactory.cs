@@ -1,6 +1,6 @@
 namespace uFdiUIP.Service
 {
-    using uFdiUIP.Core.Common;
+    using uFdiUIP.Core;
     using uFdiUIP.Core.Device;
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace uFdiUIP.Core.Common
+namespace uFdiUIP.Core
 {
     /// <summary>
     /// Identity and location of a user interface plug-in's package assembly.

@@ -1,7 +1,6 @@
 namespace uFdiUIP.Core.Device
 {
     using System.IO;
-    using uFdiUIP.Core.Common;
     using uFdiUIP.Core.Log;
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace uFdiUIP.Core.Device
     using System.IO;
     using System.Reflection;
     using System.Resources;
-    using uFdiUIP.Core.Common;
 
     /// <summary>
     /// The strings of a user interface plug-in in the language of the host, read from the
