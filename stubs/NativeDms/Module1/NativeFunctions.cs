@@ -22,7 +22,7 @@ internal unsafe partial class Module1
     internal static void bnx(std.ContainerState* containerState, bool flag, uint value) => throw NativeEngine.NotPresent();
     internal static std.ContainerState* bny(std.ContainerState* containerState1, std.ContainerState* containerState2, uint value1, uint value2) => throw NativeEngine.NotPresent();
     internal static IEnumerable<Managed.DownloadItem> bus(void* pointer) => throw NativeEngine.NotPresent();
-    internal static std.DownloadItemVector* but(IEnumerable<Managed.DownloadItem> downloadItem) => throw NativeEngine.NotPresent();
+    internal static std.DownloadItemVector* but(IEnumerable<Managed.DownloadItem> downloadItems) => throw NativeEngine.NotPresent();
     internal static Native.Errors.Error* bze(Managed.Errors.Error error) => throw NativeEngine.NotPresent();
     internal static Native.Errors.Error* bzf(Managed.Errors.Error error) => throw NativeEngine.NotPresent();
     internal static Native.Errors.Error* bzg(Managed.Errors.Error error) => throw NativeEngine.NotPresent();
