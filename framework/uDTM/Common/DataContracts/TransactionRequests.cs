@@ -36,17 +36,17 @@ namespace uDTM.Common.DataContracts
 
         /// <summary>Index of the record.</summary>
         public int Index { get; set; }
-
-        /// <summary>Describes the request for the log.</summary>
-        public override string ToString()
-        {
-            return $"{base.ToString()} Slot={Slot} Index={Index}";
-        }
     }
 
     /// <summary>PROFIBUS DPV1 write of a record (slot, index).</summary>
-    public class ProfibusDpv1WriteRequest : ProfibusDpv1ReadRequest
+    public class ProfibusDpv1WriteRequest : TransactionRequest
     {
+        /// <summary>Slot of the record.</summary>
+        public int Slot { get; set; }
+
+        /// <summary>Index of the record.</summary>
+        public int Index { get; set; }
+
         /// <summary>Record bytes to write.</summary>
         public byte[] CommunicationData { get; set; }
     }
@@ -62,8 +62,14 @@ namespace uDTM.Common.DataContracts
     }
 
     /// <summary>FOUNDATION fieldbus H1 write of an object (index, sub-index).</summary>
-    public class FFH1WriteRequest : FFH1ReadRequest
+    public class FFH1WriteRequest : TransactionRequest
     {
+        /// <summary>Object index.</summary>
+        public uint Index { get; set; }
+
+        /// <summary>Sub-index within the object.</summary>
+        public uint SubIndex { get; set; }
+
         /// <summary>Bytes to write.</summary>
         public byte[] CommunicationData { get; set; }
     }
