@@ -79,6 +79,7 @@ namespace uFdiDtm.DeviceBO.Common
         {
             // Dispose all the objects.
             Dispose(_IsDisposed);
+            _IsDisposed = true;
         }
 
         protected virtual void InitializeService()

@@ -21,8 +21,8 @@ namespace uFdiDtm.DeviceBO.Common
             netTcpBinding.Security.Mode = SecurityMode.None;
             netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
             netTcpBinding.OpenTimeout = TimeSpan.MaxValue;
-            netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
-            netTcpBinding.SendTimeout = TimeSpan.MaxValue;
+            if (netTcpBinding.ReliableSession != null) netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             netTcpBinding.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
             netTcpBinding.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
             netTcpBinding.MaxReceivedMessageSize = Int32.MaxValue;

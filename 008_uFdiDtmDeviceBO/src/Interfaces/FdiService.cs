@@ -518,16 +518,19 @@ namespace uFdiDtm.DeviceBO.Interfaces
         private void OnDeviceModelDataChanged(SubscriptionId subscriptionId, uDTMList<ChangeNotificationData> values)
         {
             // Subscribers are called on a thread-pool thread and the device model callback does
-            // not wait for them; BeginInvoke only works on a single-target delegate and throws
-            // when more than one handler is attached.
+            // not wait for them; BeginInvoke only works on a single-target delegate, so each
+            // handler is started on its own.
             if (_OnDataChanged != null)
             {
-                _OnDataChanged.BeginInvoke(subscriptionId, values, delegate(IAsyncResult result)
+                foreach (DataChangeCallback handler in _OnDataChanged.GetInvocationList())
                 {
-                    // EndInvoke is called so that an exception from a subscriber is rethrown on
-                    // the pool thread rather than kept in the async result.
-                    _OnDataChanged.EndInvoke(result);
-                }, null);
+                    handler.BeginInvoke(subscriptionId, values, delegate(IAsyncResult result)
+                    {
+                        // EndInvoke is called so that an exception from a subscriber is rethrown on
+                        // the pool thread rather than kept in the async result.
+                        handler.EndInvoke(result);
+                    }, null);
+                }
             }
         }
         

@@ -217,9 +217,9 @@ namespace uFdiDtm.DeviceBO.Services
                 // A fresh Guid is sent to the service and recorded against the async result.
                 // CancelBrowse and EndBrowse recover it from that result.
                 var transaction = Guid.NewGuid();
-                asyncResult = GetServiceReference().BeginBrowse(_SessionId, instanceId, editContext, nodeToBrowse, transaction, callback, asyncState);
-                // Registered only after the service call returns. If BeginBrowse throws, nothing
-                // is recorded.
+                asyncResult = GetServiceReference().BeginBrowse(_SessionId, instanceId, editContext, nodeToBrowse, transaction, result => { AddTransaction(transaction, result); callback?.Invoke(result); }, asyncState);
+                // Registered when the service call returns, and before the caller's callback in
+                // case the call completes first. If BeginBrowse throws, nothing is recorded.
                 AddTransaction(transaction, asyncResult);
             }
             catch (FaultException<uFdiDtm.DataContracts.Exceptions.InvalidSessionException> ex)
@@ -304,7 +304,7 @@ namespace uFdiDtm.DeviceBO.Services
                 // The caller's invokeId serves as the transaction id, so CancelInvokeAction sends
                 // that same Guid. Reusing an invokeId while one is pending depends on how the base
                 // stores transactions.
-                asyncResult = GetServiceReference().BeginInvokeAction(_SessionId, instanceId, editContext, invokeId, node, callback, asyncState);
+                asyncResult = GetServiceReference().BeginInvokeAction(_SessionId, instanceId, editContext, invokeId, node, result => { AddTransaction(invokeId, result); callback?.Invoke(result); }, asyncState);
                 AddTransaction(invokeId, asyncResult);
             }
             catch (FaultException<uFdiDtm.DataContracts.Exceptions.InvalidSessionException> ex)
@@ -335,7 +335,7 @@ namespace uFdiDtm.DeviceBO.Services
                 var transaction = Guid.NewGuid();
                 // As with Browse, the read is tagged with a fresh Guid, which CancelRead and
                 // EndRead look up from the async result.
-                asyncResult = GetServiceReference().BeginRead(_SessionId, instanceId, editContext, attributesToRead, returnInnerErrorInfo, maxAge, transaction, callback, asyncState);
+                asyncResult = GetServiceReference().BeginRead(_SessionId, instanceId, editContext, attributesToRead, returnInnerErrorInfo, maxAge, transaction, result => { AddTransaction(transaction, result); callback?.Invoke(result); }, asyncState);
                 AddTransaction(transaction, asyncResult);
             }
             catch (FaultException<uFdiDtm.DataContracts.Exceptions.InvalidSessionException> ex)
@@ -416,7 +416,7 @@ namespace uFdiDtm.DeviceBO.Services
                 var transaction = Guid.NewGuid();
                 // As with Browse, the write is tagged with a fresh Guid, which CancelWrite and
                 // EndWrite look up from the async result.
-                asyncResult = GetServiceReference().BeginWrite(_SessionId, instanceId, editContext, variablesToWrite, returnInnerErrorInfo, transaction, callback, asyncState);
+                asyncResult = GetServiceReference().BeginWrite(_SessionId, instanceId, editContext, variablesToWrite, returnInnerErrorInfo, transaction, result => { AddTransaction(transaction, result); callback?.Invoke(result); }, asyncState);
                 AddTransaction(transaction, asyncResult);
             }
             catch (FaultException<uFdiDtm.DataContracts.Exceptions.InvalidSessionException> ex)
@@ -2481,7 +2481,7 @@ namespace uFdiDtm.DeviceBO.Services
         /// <param name="isDisposed"></param>
         protected override void Dispose(bool isDisposed)
         {
-            if (isDisposed)
+            if (!isDisposed)
             {
                 // Clearing the map and setting it to null makes later Register, Unregister and Get
                 // calls do nothing, and Get returns the empty string.

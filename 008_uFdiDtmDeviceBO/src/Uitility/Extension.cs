@@ -210,8 +210,8 @@ namespace uFdiDtm.DeviceBO.Uitility
                 CSFFH1FmsStandardResponse ffh1StandardResponse = new CSFFH1FmsStandardResponse();
                 ffh1StandardResponse.Id = ffH1WriteResponse.Id;
                 ffh1StandardResponse.ErrorInformation = ToCsCommunicationError(ffH1WriteResponse);
-                // The write result is tagged with the ReadVariable response type.
-                ffh1StandardResponse.ResponseType = CSFFH1ResponseType.ReadVariable;
+                // The write result is tagged with the WriteVariable response type.
+                ffh1StandardResponse.ResponseType = CSFFH1ResponseType.WriteVariable;
                 return ffh1StandardResponse;
             }
             else if(response is FFH1FmsGetOdResponse)
@@ -256,7 +256,7 @@ namespace uFdiDtm.DeviceBO.Uitility
                 {
                     errorInformation.InnerError = new CSCommunicationError()
                     {
-                        Error = (response.ErrorInformation.Error == uDTM.Common.Core.CommunicationErrors.ServiceError) ? CSCommunicationErrors.ServiceError : (CSCommunicationErrors)response.ErrorInformation.InnerError.Error,
+                        Error = (response.ErrorInformation.InnerError.Error == uDTM.Common.Core.CommunicationErrors.ServiceError) ? CSCommunicationErrors.ServiceError : (CSCommunicationErrors)response.ErrorInformation.InnerError.Error,
                         ErrorCode = response.ErrorInformation.InnerError.ErrorCode,
                         ErrorDescriptor = response.ErrorInformation.InnerError.ErrorDescriptor
                     };
