@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace uDTM.DataTypes
 {
     /// <summary>
-    /// Reads an object of type T from its XML text with the XmlSerializer.
+    /// Reads an object of type T from its XML text, and writes it, with the XmlSerializer.
     /// </summary>
     public static class Serializer<T> where T : class
     {
@@ -28,6 +28,18 @@ namespace uDTM.DataTypes
             catch (InvalidOperationException)
             {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Returns the XML text of the object.
+        /// </summary>
+        public static string Serialize(T value)
+        {
+            using (StringWriter writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, value);
+                return writer.ToString();
             }
         }
     }
