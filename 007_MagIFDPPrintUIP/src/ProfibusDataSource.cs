@@ -1187,5 +1187,19 @@ namespace MagIF_DP_PrintUIP
 
         #endregion Write Methods
 
+        /// <summary>
+        /// Stops the change-counter polling and releases the cache.
+        /// </summary>
+        protected override void Dispose(bool isDisposable)
+        {
+            if (isDisposable && _ConfigTimer != null)
+            {
+                _ConfigTimer.Elapsed -= OnConfigTimerElapased;
+                _ConfigTimer.Dispose();
+                _ConfigTimer = null;
+            }
+
+            base.Dispose(isDisposable);
+        }
     }
 }
