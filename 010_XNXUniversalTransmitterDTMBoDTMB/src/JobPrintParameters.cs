@@ -302,10 +302,10 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                 }
                 finally
                 {
-                    // The finally block completes the operation with the current document on every
-                    // path, including after an exception. A document that failed partway is
+                    // The finally block completes the operation with the current document when no
+                    // path above did, i.e. after an exception. A document that failed partway is
                     // returned as far as it was built.
-                    if (_AsyncResult != null && _AsyncResult is uDTM.Common.AsyncOperation<object>)
+                    if (_AsyncResult != null && _AsyncResult is uDTM.Common.AsyncOperation<object> && !_AsyncResult.IsCompleted)
                     {
                         (_AsyncResult as uDTM.Common.AsyncOperation<object>).Complete(_DocumentVariables);
                     }
@@ -320,7 +320,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         private void CreatePrintGroup(PrintGroup printGroup)
         {
             // _PrintItemcount counts one step per group. Items with a null path undo their share
-            // at line 314, and it is reported as the progress value after each item.
+            // below; after each item the share of the group's items done is reported.
             int numOfItems = 0; _PrintItemcount++;
             DocumentVariables printedItems = new DocumentVariables() { Name = printGroup.Label, DocumentVariable = new List<DocumentVariable>() };
             if (printGroup.PrintGroups != null)
@@ -365,7 +365,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                         }
 
                         printedItems.DocumentVariable.Add(docVar);
-                        _ProgressCallback(new ProgressInfo(_PrintItemcount));
+                        _ProgressCallback(new ProgressInfo((short)(100 * printedItems.DocumentVariable.Count / printGroup.PrintItem.Count)));
                     }
                 }
             }
@@ -609,7 +609,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                 {
                     // Failures are logged and the response is marked as an error. The document
                     // variable keeps whatever fields were set before the exception.
-                    _Logger.Exception("uFDIDTM::Read:Failed to read the request,  ExceptionOccured => {ex.Message}", ex);
+                    _Logger.Exception($"uFDIDTM::Read:Failed to read the request,  ExceptionOccured => {ex.Message}", ex);
                     fdiResponse.IsErrorResponse = true;
                 }
                 finally
@@ -620,7 +620,9 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             // PushFrame runs a nested dispatcher loop and blocks here until the read callback sets
             // Continue to false. The callback's finally block always clears it, so every path
             // through the callback, including the early returns and exceptions, ends the frame.
-            // After this line documentVariable is fully populated.
+            // After this line documentVariable is fully populated. Mono's PushFrame does not wake
+            // when another thread clears Continue, so the callback is waited for first.
+            System.Threading.SpinWait.SpinUntil(() => !dispatcherFrame.Continue);
             Dispatcher.PushFrame(dispatcherFrame);
             // numOfItem is a local copy because a ref parameter cannot be captured by the
             // anonymous callback. It is copied back only after the frame has ended, so it includes
@@ -759,7 +761,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                 }
                 catch (Exception ex)
                 {
-                    _Logger.Exception("JobPrintParameters:ReadParameterEnumeration: {ex.Message}", ex);
+                    _Logger.Exception($"JobPrintParameters:ReadParameterEnumeration: {ex.Message}", ex);
                 }
             }, null);
         }
@@ -990,7 +992,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             }
             catch (Exception ex)
             {
-                _Logger.Exception("JobPrintParameters :: FilterRootMenus: Exception Occured {e.Message}", ex);
+                _Logger.Exception($"JobPrintParameters :: FilterRootMenus: Exception Occured {ex.Message}", ex);
                 _Logger.Error(ex.Message);
             }
             _Logger.Info("JobPrintParameters (-) FilterRootMenus");
@@ -1077,7 +1079,8 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
                 foreach (ReadSpecifier item in lstReadSpecifier)
                 {
-                    // Each root menu adds one progress step before it is browsed.
+                    // Each root menu adds one progress step before it is browsed, reported as the
+                    // share of the root menus.
                     _PrintItemcount++;
                     ReadSpecifier specifier = new ReadSpecifier(new NodeSpecifier(item.Node.NodePath, onlineMode), AttributeType.Value)
                     {
@@ -1085,7 +1088,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     };
                     uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier> lstReadSpecifier1 = new uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier>();
                     lstReadSpecifier1.Add(specifier);
-                    _ProgressCallback(new ProgressInfo(_PrintItemcount));
+                    _ProgressCallback(new ProgressInfo((short)(100 * _PrintItemcount / lstReadSpecifier.Count)));
                     // Each root menu becomes one top-level group.
                     reportPrint.PrintGroup.Add(GetBrowseResults(lstReadSpecifier1, onlineMode));
                 }
@@ -1126,10 +1129,10 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
                 foreach (var item in lstReadResult)
                 {
-                    // An item passes if any one of the three conditions holds. The value is then
+                    // An item passes if all three conditions hold. The value is then
                     // deserialized as layout XML, and a result that does not deserialize to a
                     // MenuT adds nothing to the group.
-                    if (item.StatusCode == uFDI.Infrastructure.DeviceAccess.StatusCode.Good || !(item.Value is StringValue) || item.Value.Value != null)
+                    if (item.StatusCode == uFDI.Infrastructure.DeviceAccess.StatusCode.Good && item.Value is StringValue && item.Value.Value != null)
                     {
                         //UidLayoutInformation
                         UidLayoutInformation layoutInfoData = uDTM.DataTypes.Serializer<UidLayoutInformation>.Deserialize(item?.Value?.Value?.ToString());
@@ -1266,13 +1269,13 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                 string input = Serializer<Report>.Serialize(pFDTDoc);
                 // The report folder is resolved next to the executing assembly. If the folder is
                 // missing, GetFiles throws, and the exception is logged below.
-                string[] dieFiles1 = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), @"AppData\Report"));
+                string[] dieFiles1 = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "AppData", "Report"));
                 if (dieFiles1 != null && dieFiles1.Count() != 0)
                 {
                     // The first file with a .xml extension in the report folder is the one that
                     // gets written.
                     string dieFile = dieFiles1.Where(package => Path.GetExtension(package).Equals(".xml")).FirstOrDefault();
-                    if (!File.Exists(dieFile))
+                    if (!string.IsNullOrEmpty(dieFile) && !File.Exists(dieFile))
                     {
                         using (StreamWriter sw = new StreamWriter(dieFile))
                         {

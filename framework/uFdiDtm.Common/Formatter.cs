@@ -17,8 +17,8 @@ namespace uFdiDtm.Common
 
         /// <summary>
         /// Formats the value with the first conversion of the format; the text around the
-        /// conversion is kept. Returns an empty string when the format holds no conversion or the
-        /// value does not fit it.
+        /// conversion is kept ("%%" as "%"). Returns an empty string when the format holds no
+        /// conversion or the value does not fit it.
         /// </summary>
         public static string Printf(string format, object value, IFormatProvider formatProvider)
         {
@@ -61,7 +61,7 @@ namespace uFdiDtm.Common
                     text = text.PadLeft(width);
                 }
             }
-            return specification.Substring(0, match.Index) + text + specification.Substring(match.Index + match.Length);
+            return specification.Substring(0, match.Index).Replace("%%", "%") + text + specification.Substring(match.Index + match.Length).Replace("%%", "%");
         }
 
         /// <summary>

@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using FDT100;
+using uDTM.Common;
+using uDTM.Common.DtmCommunication;
+using uDTM.Common.JobManager;
+using uDTM.Core2;
+using uDTM.DataTypes;
+using uDTM.DataTypes.Extensions;
+using uDTMBase.Common;
+using uDTMBase.DeviceDtm;
+using uFdiDtm.Common;
+using uFdiDtm.DataContracts.PackageInstanceManagement;
+using uFdiDtm.DeviceBO;
+using uFdiDtm.DeviceBO.Interfaces;
+using XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs;
+
+namespace XNXUniversalTransmitterDTM.Bo.DTMBO
+{
+    /// <summary>
+    /// The XNX Universal Transmitter device DTM, the class the FDT frame creates. It connects to the
+    /// FDI server with the frame's online communication, loads the device's package instance there
+    /// and answers the frame's print request with the print job's DocumentVariables.
+    /// </summary>
+    public class XNXUniversalTransmitterDtm : UDeviceDtm
+    {
+        /// <summary>The device's package on the FDI server.</summary>
+        public const string PackageId = "XNXUniversalTransmitter";
+
+        private ILogger _Log;
+        private uFdiDtmService _FdiDtmService;
+        private IFdiService _FdiService;
+        private PackageInfo _PackageInfo;
+        private JobManager _JobManager = new JobManager();
+
+        /// <summary>
+        /// Creates the DTM with the package folder beside its assembly and its log file there.
+        /// </summary>
+        public XNXUniversalTransmitterDtm()
+            : base(null, null)
+        {
+            string folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            _Log = new Logger("XNXUniversalTransmitterDTM.log", folder, Path.Combine(folder, "AppData", "log4net.config"));
+        }
+
+        /// <summary>
+        /// Connects to the FDI server, loads the package instance and enables the communication
+        /// with the device.
+        /// </summary>
+        public override bool Initialize(IFdtContainer fdtContainer, IOnlineCommunication onlineCommunication)
+        {
+            _FdiDtmService = new uFdiDtmService(_Log);
+            _FdiService = _FdiDtmService.Initialize(onlineCommunication);
+            if (_FdiService == null)
+            {
+                _Log.Error("XNXUniversalTransmitterDtm::Initialize: The FDI server could not be started");
+                return false;
+            }
+            _PackageInfo = new PackageInfo() { InstanceInfo = _FdiService.EndLoadPackageInstance(_FdiService.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = PackageId }, null, null)) };
+            return _FdiService.EndEnbleCommunication(_FdiService.BeginEnableCommunication(_PackageInfo.InstanceInfo.InstanceId, null, null));
+        }
+
+        /// <summary>
+        /// The DTM stores no state of its own: nothing to restore.
+        /// </summary>
+        public override bool Load(List<PersistantStorage> persistantStorage)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The device has no channels: no parameter document.
+        /// </summary>
+        public override string GetParameters(string parameterPath)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The device has no channels: no channel data.
+        /// </summary>
+        public override string GetChannelData(string parameterPath, string protocolId, string channelName)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Runs the print job for the function (1231 online, 1232 offline parameters) and returns its
+        /// DocumentVariables as XML; empty when the job gives no document.
+        /// </summary>
+        public override string GetDocumentation(int functionCallId, OperationMode operationMode)
+        {
+            JobPrintParameters job = new JobPrintParameters(_JobManager, _PackageInfo.InstanceInfo.InstanceId, functionCallId, _FdiService, operationMode, _Log,
+                progress => _Log.Info($"XNXUniversalTransmitterDtm::GetDocumentation: {progress.Percentage}%"), () => _Log.Info("XNXUniversalTransmitterDtm::GetDocumentation: aborted"), message => _Log.Error(message), _PackageInfo);
+            DocumentVariables documentVariables = _JobManager.EndJob(_JobManager.BeginJob(job, null, null)) as DocumentVariables;
+            return documentVariables == null ? string.Empty : documentVariables.ToXml();
+        }
+
+        /// <summary>
+        /// Unloads the package instance and leaves the FDI server.
+        /// </summary>
+        public override void Dispose()
+        {
+            if (_PackageInfo != null)
+            {
+                _FdiService.EndUnloadPackageInstance(_FdiService.BeginUnloadPackageInstance(_PackageInfo.InstanceInfo.InstanceId, null, null));
+            }
+            _FdiDtmService?.Uninitialize();
+            _FdiDtmService?.Dispose();
+            _JobManager.Dispose();
+        }
+    }
+}
