@@ -21,19 +21,19 @@ namespace uFdiUIP.DataTypes
         }
 
         /// <summary>Good: the operation succeeded.</summary>
-        public static readonly StatusCode Good = StatusCodes.Good;
+        public static readonly StatusCode Good = new StatusCode(0x00000000);
 
         /// <summary>OK: the same code as Good.</summary>
-        public static readonly StatusCode STATUS_OK = StatusCodes.Good;
+        public static readonly StatusCode STATUS_OK = Good;
 
         /// <summary>Bad: the operation failed.</summary>
-        public static readonly StatusCode Bad = StatusCodes.Bad;
+        public static readonly StatusCode Bad = new StatusCode(0x80000000);
 
         /// <summary>Bad: an unexpected error occurred.</summary>
-        public static readonly StatusCode BadUnexpectedError = StatusCodes.BadUnexpectedError;
+        public static readonly StatusCode BadUnexpectedError = new StatusCode(0x80010000);
 
         /// <summary>Bad: the value or response has the wrong type.</summary>
-        public static readonly StatusCode BadTypeMismatch = StatusCodes.BadTypeMismatch;
+        public static readonly StatusCode BadTypeMismatch = new StatusCode(0x80740000);
 
         /// <summary>Bad: an argument is invalid.</summary>
         public static readonly StatusCode BadInvalidArgument = new StatusCode(0x80AB0000);
