@@ -10,16 +10,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using uDTM.Common;
+using uDTM.Common.DataContracts;
 using uDTM.DataTypes;
-using uDTM.DataTypes.AttachmentManagement;
-using uDTM.DataTypes.ProductUri;
 using uFdiDtm.Common.Utility;
 using uDTM.Core;
 using uDTM.Core2;
 using uDTMBase.Common;
 using uDTMBase.DeviceDtm.DeviceModel;
 using uFDI.Infrastructure.DeviceAccess;
-using uFDIPackagingService.Infrastructure.Common;
 using uFdiDtm.Common;
 using uFDI.Infrastructure;
 using uFdiDtm.DataContracts;
@@ -28,8 +26,6 @@ using uFdiDtm.DataContracts.PackageInstanceManagement;
 using uFdiDtm.DeviceUI.View;
 using System.Xml.Serialization;
 using uDTMBase;
-using uDTMBase.DeviceDtm.BusinessObject;
-using uFdiDtm.DataContracts.PackageInfoManagement;
 
 namespace DTMFEW530FEx630PA.Ui
 {
@@ -85,13 +81,14 @@ namespace DTMFEW530FEx630PA.Ui
 
                 List<EntryPoint> epList = new List<EntryPoint>();
                 var enumerable = rootMenulist.ToArray();
-                // Swaps the first two entry points and keeps the rest in order. With fewer than
-                // three entry points the indexing throws, the catch below logs it, and no menu is
-                // added for that call.
-                var item = enumerable[1];
-                enumerable[1] = enumerable[0];
-                enumerable[2] = enumerable[2];
-                enumerable[0] = item;
+                // Swaps the first two entry points and keeps the rest in order; a single entry
+                // point stays as it is.
+                if (enumerable.Length > 1)
+                {
+                    var item = enumerable[1];
+                    enumerable[1] = enumerable[0];
+                    enumerable[0] = item;
+                }
                 epList.AddRange(enumerable.ToList());
 
                 if (epList == null || epList.Count == 0)
@@ -154,7 +151,7 @@ namespace DTMFEW530FEx630PA.Ui
             }
             catch (Exception e)
             {
-                _Log.Exception("UIDeviceModel :: AddDeviceRootMenuList: Exception Occured {e.Message}", e);
+                _Log.Exception($"UIDeviceModel :: AddDeviceRootMenuList: Exception Occured {e.Message}", e);
                 _Log.Error(e.Message);
             }
             _Log.Info("UIDeviceModel (-) AddDeviceRootMenuList");
@@ -221,7 +218,7 @@ namespace DTMFEW530FEx630PA.Ui
         private string GetProcessName()
         {
             string processName = System.Diagnostics.Process.GetCurrentProcess().ProcessName.ToLower();
-            _Log.Error("uFdiDtmActivexControl::GetProcessName:Current process name => {name}");
+            _Log.Error($"uFdiDtmActivexControl::GetProcessName:Current process name => {processName}");
             return processName;
         }
 
@@ -384,14 +381,15 @@ namespace DTMFEW530FEx630PA.Ui
         {
             _Log.Info("UIDeviceModel (+) BeginLoadDeviceUI");
             // Runs on a thread-pool thread. The views are created inside the dispatched action
-            // because WPF controls must be built on the UI thread.
+            // because WPF controls must be built on the UI thread; the thread waits for it, so
+            // the result is the view's.
             Func<bool> func = new Func<bool>(() =>
             {
                 bool result = false;
                 // Recorded before the view exists; DisableUserInterface uses it to decide which
                 // view is exempt.
                 _MenuType = menu;
-                _ProgressBar.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+                _ProgressBar.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
                   {
                       if(menu == "About") {
                           AboutView aboutView = new AboutView(_Log, dtmInfo, _DtmUIConnector);
@@ -558,7 +556,7 @@ namespace DTMFEW530FEx630PA.Ui
             // ResultMessage value.
             resultMessage = (_DtmUIConnector is IUDtmUIConnector) ? (_DtmUIConnector as IUDtmUIConnector).ShowUserDialog(requestData) : string.Empty;
             // The reply string is mapped back through ResultMessage to a WPF MessageBoxResult.
-            var result = Enum.Parse(typeof(ResultMessage), resultMessage);
+            object result = Enum.TryParse(resultMessage, out ResultMessage parsed) ? (object)parsed : null;
             if (result == null) result = ResultMessage.FDT_NOK;
             return Extensions.ConvertToWinMsgBoxResult((ResultMessage)result);
         }

@@ -13,6 +13,9 @@ namespace uFdiDtm.Common
         /// <summary>A trial licence.</summary>
         Temporary,
 
+        /// <summary>A trial without licence: the same as <see cref="Temporary"/>.</summary>
+        TrialNoLicense = Temporary,
+
         /// <summary>A full licence.</summary>
         Permanent
     }

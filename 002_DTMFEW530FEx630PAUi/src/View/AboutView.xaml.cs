@@ -14,19 +14,12 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using DTMFEW530FEx630PA.DeviceHandler;
 using DTMFEW530FEx630PA.Ui.ViewModel;
-using DTMFEW530FEx630PA.Ui.Common;
 using uDTM.Common;
 using uDTM.Core2;
-using uDTM.DataTypes.Services;
 using uDTMBase.Common;
-using uFdiDtm.DataContracts.Common;
-using uFdiDtm.DataContracts.Managers.ReadWrite.Common;
 using uFdiDtm.DeviceUI;
 using uFdiDtm.DeviceUI.ViewModel;
-using Fenvaza.Ui.Controls.Common;
-using uFDI.Infrastructure.Services;
 
 namespace DTMFEW530FEx630PA.Ui.View
 {
@@ -260,7 +253,7 @@ namespace DTMFEW530FEx630PA.Ui.View
             }
             catch (Exception ex)
             {
-                _Log.Exception("AboutView::Error in loading Theme File: {ex.Message} ", ex);
+                _Log.Exception($"AboutView::Error in loading Theme File: {ex.Message} ", ex);
             }
         }
 

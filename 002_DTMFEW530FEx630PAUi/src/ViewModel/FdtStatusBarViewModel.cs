@@ -204,10 +204,10 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel
             }
             set
             {
-                // The setter ignores the new value unless the stored status equals the raw key
-                // "Connected", so the value stored before a status update decides whether this
+                // The setter ignores the new value unless the stored (localized) status is the
+                // Connected text, so the value stored before a status update decides whether this
                 // takes effect.
-                if (_CommunicationStatus == "Connected")
+                if (_CommunicationStatus == _Resources.GetString("Res_Connected"))
                 {
                     _CommunicationInProgress = value;
                     OnPropertyChanged("CommunicationInProgress");
@@ -351,7 +351,7 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel
             {
                 // This must run while the stored status is still the previous value: the
                 // CommunicationInProgress setter only accepts a value while the stored status is
-                // the raw "Connected".
+                // the Connected text.
                 if (status != CommunicationStatusConst.Connected)
                     this.CommunicationInProgress = System.Windows.Visibility.Collapsed;
 

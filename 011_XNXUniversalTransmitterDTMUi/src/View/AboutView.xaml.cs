@@ -14,7 +14,6 @@ using uDTMBase.Common;
 using uFdiDtm.Common;
 using uFdiDtm.Common.Utility;
 using uFdiDtm.DeviceUI;
-using uFdiDtm.DeviceUI.DAUI;
 
 using uFdiDtm.DeviceUI.ViewModel;
 using XNXUniversalTransmitterDTM.Ui.ViewModel;

@@ -308,20 +308,20 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
             // id "P" gives "X\Package\P\Resources\Device.ico".
             _PackagePath = Path.Combine(this._DtmInfo.AppDataPath, "Package\\"); 
 
-            // The device icon is set only when the file exists. Otherwise the header keeps
-            // whatever the view model defaults to.
-            if (System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Device.ico", this._PackagePath, packageInfo.CatalogItem.PackageId)))
+            // The device icon is set only when there is a catalog item and the file exists.
+            // Otherwise the header keeps whatever the view model defaults to.
+            if (null != packageInfo?.CatalogItem && System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Device.ico", this._PackagePath, packageInfo.CatalogItem.PackageId)))
             {
                 IdentificationHeader.DeviceIcon = String.Format("{0}{1}\\Resources\\Device.ico", this._PackagePath, packageInfo.CatalogItem.PackageId);
             }
 
             // A PNG manufacturer image wins over a JPG. If neither file exists, no manufacturer
             // icon is set.
-            if (System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Manufacturer.png", this._PackagePath, packageInfo.CatalogItem.PackageId)))
+            if (null != packageInfo?.CatalogItem && System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Manufacturer.png", this._PackagePath, packageInfo.CatalogItem.PackageId)))
             {
                 IdentificationHeader.ManufactureIcon = String.Format("{0}{1}\\Resources\\Manufacturer.png", this._PackagePath, packageInfo.CatalogItem.PackageId);
             }
-            else if (System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Manufacturer.jpg", this._PackagePath, packageInfo.CatalogItem.PackageId)))
+            else if (null != packageInfo?.CatalogItem && System.IO.File.Exists(String.Format("{0}{1}\\Resources\\Manufacturer.jpg", this._PackagePath, packageInfo.CatalogItem.PackageId)))
             {
                 IdentificationHeader.ManufactureIcon = String.Format("{0}{1}\\Resources\\Manufacturer.jpg", this._PackagePath, packageInfo.CatalogItem.PackageId);
             }

@@ -162,9 +162,9 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
         {
             set
             {
-                // A write is ignored unless the stored status text equals the Connected constant.
-                // The previous visibility then stays as it was.
-                if (this._CommunicationStatus == CommunicationStatusConst.Connected)
+                // A write is ignored unless the stored (localized) status text is the Connected
+                // text. The previous visibility then stays as it was.
+                if (this._CommunicationStatus == this._Resources.GetString("Res_Connected"))
                 {
                     this._CommunicationInProgress = value;
                     OnPropertyChanged("CommunicationInProgress");
