@@ -10,6 +10,7 @@ using uDTM.DataTypes;
 using uDTM.DataTypes.Extensions;
 using uDTMBase.Common;
 using uDTMBase.DeviceDtm;
+using uDTMBase.DeviceDtm.DeviceModel;
 using uFdiDtm.Common;
 using uFdiDtm.DataContracts.PackageInstanceManagement;
 using uFdiDtm.DeviceBO;
@@ -23,7 +24,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO
     /// FDI server with the frame's online communication, loads the device's package instance there
     /// and answers the frame's print request with the print job's DocumentVariables.
     /// </summary>
-    public class XNXUniversalTransmitterDtm : UDeviceDtm
+    public class XNXUniversalTransmitterDtm : UDeviceDtm, IUDtmUIConnector2
     {
         /// <summary>The device's package on the FDI server.</summary>
         public const string PackageId = "XNXUniversalTransmitter";
@@ -33,6 +34,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO
         private IFdiService _FdiService;
         private PackageInfo _PackageInfo;
         private JobManager _JobManager = new JobManager();
+        private IFdtContainer _FdtContainer;
 
         /// <summary>
         /// Creates the DTM with the package folder beside its assembly and its log file there.
@@ -50,6 +52,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO
         /// </summary>
         public override bool Initialize(IFdtContainer fdtContainer, IOnlineCommunication onlineCommunication)
         {
+            _FdtContainer = fdtContainer;
             _FdiDtmService = new uFdiDtmService(_Log);
             _FdiService = _FdiDtmService.Initialize(onlineCommunication);
             if (_FdiService == null)
@@ -95,6 +98,42 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO
                 progress => _Log.Info($"XNXUniversalTransmitterDtm::GetDocumentation: {progress.Percentage}%"), () => _Log.Info("XNXUniversalTransmitterDtm::GetDocumentation: aborted"), message => _Log.Error(message), _PackageInfo);
             DocumentVariables documentVariables = _JobManager.EndJob(_JobManager.BeginJob(job, null, null)) as DocumentVariables;
             return documentVariables == null ? string.Empty : documentVariables.ToXml();
+        }
+
+        /// <summary>
+        /// The FDI service the package instance is loaded on.
+        /// </summary>
+        public IFdiService FdiService
+        {
+            get
+            {
+                return _FdiService;
+            }
+        }
+
+        /// <summary>
+        /// Creates the user interface model when the frame asks for the UI, with the business
+        /// object's callbacks handed to it.
+        /// </summary>
+        public IUDeviceDtmUIModel CreateUIModel()
+        {
+            return DeviceUiStarter.CreateUIModel("XNXUniversalTransmitterDTM.Ui.UIDeviceModel, XNXUniversalTransmitterDTM.Ui", this);
+        }
+
+        /// <summary>
+        /// The loaded package instance with its catalog entry, as data-contract XML.
+        /// </summary>
+        public string GetPackageInstanceInfo()
+        {
+            return DeviceUiStarter.GetPackageInstanceInfo(_FdiService, PackageId, _PackageInfo?.InstanceInfo);
+        }
+
+        /// <summary>
+        /// Shows a user dialog of the UI through the frame.
+        /// </summary>
+        public string ShowUserDialog(string userMessage)
+        {
+            return DeviceUiStarter.ShowUserDialog(_FdtContainer, userMessage);
         }
 
         /// <summary>
