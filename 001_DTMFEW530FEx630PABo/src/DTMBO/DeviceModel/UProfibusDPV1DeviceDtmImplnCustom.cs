@@ -20,7 +20,7 @@ using uDTM.DataTypes.Profibus.FDT122;
 using Jigfdt100.FDT100;
 using System.Linq.Expressions;
 using uDTM.Core2;
-using static DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel.IOModuleModel;
+using static DTMFEW530FEx630PA.Bo.IOModuleModel;
 
 namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
 {
@@ -51,6 +51,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             }
 
             string channelConfigXml = null;
+            channelXml = retChannelData;
 
             ProfibusChannelConfigurations profibusChannelConfigurations = ProfibusChannelConfigurations.Deserialize(retChannelData);
             ProfibusChannel selectedProfibusChannel = profibusChannelConfigurations.FDTChannel.FirstOrDefault();
@@ -90,11 +91,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             //RemoveTag gatewayBusCategory
             try
             {
-                // When no updated XML was built above, channelConfigXml is null and LoadXml
-                // throws. In that case the catch logs it and the method returns whatever
-                // channelXml held from an earlier call.
+                // When no updated XML was built above, channelXml holds the base channel data.
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(channelConfigXml);
+                doc.LoadXml(channelXml);
 
                 XmlElement element = doc.DocumentElement.GetElementsByTagName("FDTChannelType").Item(0) as XmlElement;
                 // These two attributes are removed from FDTChannelType before the XML goes back to
@@ -272,9 +271,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
 
                                     foreach (var refid in refids)
                                     {
-                                        // A reference is added to the device only once. The
-                                        // dictionary entry below is still added for every match.
-                                        if (!channelRefList.Contains(refid))
+                                        // A reference and its dictionary entry are added only
+                                        // once.
+                                        if (!channelRefList.Exists(c => c.Idref == refid.Idref))
                                         {
                                             channelRefList.Add(refid);
                                             //to set Bitposition for each individual FDT channel                                        
@@ -288,10 +287,10 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
                                             {
                                                 listofoutputFDTChannels.Add(isavailableinChannelList);
                                             }
-                                        }
                                         UFdtDtmChannel fdtChannelUI = new UFdtDtmChannel(_Log, refid.Idref, this._UDtmChannel, this._DtmInfo);
                                         _ChannelsDictionary.Add(refid.Idref, fdtChannelUI);
                                         _Log.Info("UProfibusDPV1DeviceDtmImplnCustom::ChannelsSelected in ChannelDictionary => " + fdtChannel.Id);
+                                        }
                                     }
                                 }
                             }
@@ -317,7 +316,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             }
             catch (Exception ex)
             {
-                _Log.Exception("UProfibusDPV1DeviceDtmImplnCustom::GetParameters::Failed to Select the Selected channel when Get ParametersCalled {ex.Message}", ex);
+                _Log.Exception($"UProfibusDPV1DeviceDtmImplnCustom::GetParameters::Failed to Select the Selected channel when Get ParametersCalled {ex.Message}", ex);
 
             }
             return dtmParameters.ToString();
@@ -371,7 +370,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             }
             catch (Exception ex)
             {
-                _Log.Exception("UProfibusDPV1DeviceDtmImplnCustom::SaveConfiguration Failed to save the configuration,Exception occured{ex.Message}", ex);
+                _Log.Exception($"UProfibusDPV1DeviceDtmImplnCustom::SaveConfiguration Failed to save the configuration,Exception occured{ex.Message}", ex);
             }
             _Log.Info("UProfibusDPV1DeviceDtmImplnCustom (-) GetConfigurationData");
             return result;
@@ -486,7 +485,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
                 }
                 catch (Exception ex)
                 {
-                    _Log.Exception("UProfibusDPV1DeviceDtmImplnCustom::InitChannelConfiguration::Channel Initialization Failed {ex.Message}", ex);
+                    _Log.Exception($"UProfibusDPV1DeviceDtmImplnCustom::InitChannelConfiguration::Channel Initialization Failed {ex.Message}", ex);
                     return;
                 }
 
@@ -528,7 +527,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             }
             catch (Exception ex)
             {
-                _Log.Exception("UProfibusDPV1DeviceDtmImplnCustom:: Failed to save the configuration,Exception occured{ex.Message}", ex);
+                _Log.Exception($"UProfibusDPV1DeviceDtmImplnCustom:: Failed to save the configuration,Exception occured{ex.Message}", ex);
             }
             _Log.Info("UProfibusDPV1DeviceDtmImplnCustom (-) OnBMCPDataChange");
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using System.Xml.Serialization;
@@ -57,9 +58,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             string exeFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // If the report folder is missing, the job completes with an empty document. This is a
             // different outcome from the null result used for a bad definition.
-            if (Directory.Exists(Path.Combine(exeFilePath, "AppData\\Report")))
+            if (Directory.Exists(Path.Combine(exeFilePath, "AppData", "Report")))
             {
-                packages = Directory.GetFiles(Path.Combine(exeFilePath, "AppData\\Report"));
+                packages = Directory.GetFiles(Path.Combine(exeFilePath, "AppData", "Report"));
             }
             else
             {
@@ -71,7 +72,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             {
                 // Only the first file with a lower-case ".xml" extension is used, because Equals
                 // is case-sensitive. If no such file exists, execution falls through and the
-                // operation is not completed here.
+                // operation completes with the empty document below.
                 xmlFilePath = packages.Where(package => Path.GetExtension(package).Equals(".xml")).FirstOrDefault();
                 if (!String.IsNullOrEmpty(xmlFilePath))
                 {
@@ -123,7 +124,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                         {
                             // The device icon is looked up relative to the assembly folder, not
                             // the working directory.
-                            Path = Path.Combine(exeFilePath, "Package\\Resources\\Device.ico")
+                            Path = Path.Combine(exeFilePath, "Package", "Resources", "Device.ico")
                         }
                     };
 
@@ -158,7 +159,6 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                     return;
                 }
             }
-            else
             {
                 (_AsyncResult as AsyncOperation<object>).Complete(documentVariables);
             }
@@ -166,7 +166,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
 
         /// <summary>
         /// This method reads the value of one parameter and fills the document variable with it,
-        /// then starts the reads for label, description, enumeration, range and unit. It advances
+        /// then reads label, description, enumeration, range and unit, each awaited. It advances
         /// the shared progress counters as it goes.
         /// </summary>
         private void ReadParameterValue(string name, DocumentVariable documentVariable, EditContextReference editContexRef, ref int numOfItems, ref int printItemcount)
@@ -228,9 +228,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                         return;
                     }
 
-                    // An item is marked Bad when any result in the collection has exactly this
-                    // status code. Every other code, including other error codes, counts as OK.
-                    ReadResult result1 = itemValueResultCollection.Find(R => (uint)R.StatusCode == 0x80000000);
+                    // An item is marked Bad when any result in the collection has a bad status code
+                    // (top bit set). Every other code counts as OK.
+                    ReadResult result1 = itemValueResultCollection.Find(R => ((uint)R.StatusCode & 0x80000000) != 0);
                     if (result1 != null)
                         documentVariable.StatusFlag = StatusFlag.Bad;
 
@@ -264,7 +264,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 }
                 catch (Exception ex)
                 {
-                    _Logger.Exception("uFDIDTM::Read:Failed to read the request,  ExceptionOccured => {ex.Message}", ex);
+                    _Logger.Exception($"uFDIDTM::Read:Failed to read the request,  ExceptionOccured => {ex.Message}", ex);
                     response.IsErrorResponse = true;
                     // The inner exception's message is preferred when there is one, because it
                     // usually carries the service's own error text.
@@ -277,6 +277,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             // frame until the callback sets Continue to false. Every exit path of the callback
             // clears Continue, so the frame always ends.
             asyncResult.AsyncWaitHandle.WaitOne();
+            SpinWait.SpinUntil(() => !dispatcherFrame.Continue);
             Dispatcher.PushFrame(dispatcherFrame);
 
             // The lambda changed the local copies, so they are copied back here. The caller's
@@ -295,6 +296,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             readSpecifiers.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.UnitRelationItem));
             uDTMList<ReadSpecifier> readSpecifierList = readSpecifiers;
 
+            ManualResetEvent readDone = new ManualResetEvent(false);
             var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
@@ -344,7 +346,12 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 {
                     _Logger.Exception("JobPrintParameters:ReadParameterUnit:", ex);
                 }
+                finally
+                {
+                    readDone.Set();
+                }
             }, null);
+            readDone.WaitOne();
         }
 
         /// <summary>
@@ -357,6 +364,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             readSpecifiers.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.EnumeratorValues));
             uDTMList<ReadSpecifier> readSpecifierList = readSpecifiers;
 
+            ManualResetEvent readDone = new ManualResetEvent(false);
             var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
@@ -404,9 +412,14 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 }
                 catch (Exception ex)
                 {
-                    _Logger.Exception("JobPrintParameters:ReadParameterEnumeration: {ex.Message}", ex);
+                    _Logger.Exception($"JobPrintParameters:ReadParameterEnumeration: {ex.Message}", ex);
+                }
+                finally
+                {
+                    readDone.Set();
                 }
             }, null);
+            readDone.WaitOne();
         }
 
         private void ReadParameterDecription(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
@@ -415,6 +428,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             readSpecifiers2.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Description));
             uDTMList<ReadSpecifier> readSpecifierList2 = readSpecifiers2;
 
+            ManualResetEvent readDone = new ManualResetEvent(false);
             var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList2, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
@@ -450,7 +464,12 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    readDone.Set();
+                }
             }, null);
+            readDone.WaitOne();
         }
 
         private void ReadParameterLabel(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
@@ -459,6 +478,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Label));
             uDTMList<ReadSpecifier> readSpecifierList1 = readSpecifiers1;
 
+            ManualResetEvent readDone = new ManualResetEvent(false);
             var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList1, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
@@ -494,7 +514,12 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    readDone.Set();
+                }
             }, null);
+            readDone.WaitOne();
         }
 
         /// <summary>
@@ -504,9 +529,10 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         private void ReadParameterRange(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
         {
             uDTMList<ReadSpecifier> readSpecifiers1 = new uDTMList<ReadSpecifier>();
-            readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.ScalingItem));
+            readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.MinMax));
             uDTMList<ReadSpecifier> readSpecifierList1 = readSpecifiers1;
 
+            ManualResetEvent readDone = new ManualResetEvent(false);
             var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList1, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
@@ -564,7 +590,12 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    readDone.Set();
+                }
             }, null);
+            readDone.WaitOne();
         }
     }
 }
