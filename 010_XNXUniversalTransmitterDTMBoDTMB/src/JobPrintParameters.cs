@@ -322,6 +322,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             // _PrintItemcount counts one step per group. Items with a null path undo their share
             // below; after each item the share of the group's items done is reported.
             int numOfItems = 0; _PrintItemcount++;
+            string statusValue = null;
             DocumentVariables printedItems = new DocumentVariables() { Name = printGroup.Label, DocumentVariable = new List<DocumentVariable>() };
             if (printGroup.PrintGroups != null)
             {
@@ -352,16 +353,16 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                             ? uFdiDtm.DataContracts.EditContextReference.OfflineParameters
                             : uFdiDtm.DataContracts.EditContextReference.OnlineParameters;
                         // A node path without "/" is a bit-enumeration label that GetBrowseResults
-                        // inserted directly after its parameter. The last document variable added
-                        // to this group is that parameter, and its Display supplies the status
-                        // word.
+                        // inserted directly after its parameter. The last parameter read in this
+                        // group is that parameter, and its Display supplies the status word.
                         if (!item.NodePath.Contains("/"))
                         {
-                            CreateBitEnumeratorItems(item, docVar, printedItems.DocumentVariable?.LastOrDefault().Display);
+                            CreateBitEnumeratorItems(item, docVar, statusValue);
                         }
                         else
                         {
                             ReadParameterValue(item.NodePath, item.ParamterLabel, item.ParamterDescription, item.DisplayFormat, docVar, editContestOnlineRef, ref numOfItems, ref _PrintItemcount);
+                            statusValue = docVar.Display;
                         }
 
                         printedItems.DocumentVariable.Add(docVar);
