@@ -20,10 +20,13 @@ namespace FdtFrame
         /// <summary>
         /// The DTMs the frame can host, by the name given as argument. The name also names the
         /// device's records (Devices/name.txt) and the DTM's stored state (Devices/name.state.xml).
+        /// The XNX DTM is created from the folder it is installed in (XNXUniversalTransmitter/, with
+        /// its AppData), as a frame finds it.
         /// </summary>
         private static readonly Dictionary<string, Func<UDeviceDtm>> _Dtms = new Dictionary<string, Func<UDeviceDtm>>()
         {
             { "FEW530FEx630PA", () => new FEW530FEx630PADtm() },
+            { "XNXUniversalTransmitter", () => (UDeviceDtm)Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "XNXUniversalTransmitter", "XNXUniversalTransmitterDTM.Bo.DTMBO.dll")).CreateInstance("XNXUniversalTransmitterDTM.Bo.DTMBO.XNXUniversalTransmitterDtm") },
         };
 
         /// <summary>
@@ -56,7 +59,15 @@ namespace FdtFrame
                     Print($"GetChannelData {channel.Idref}", dtm.GetChannelData(string.Empty, "Profibus DP/V1", channel.Idref));
                 }
                 Print("GetParameters again, its bus master configuration data", Serializer<DTMParameters>.Deserialize(dtm.GetParameters(string.Empty))?.DtmDevice.BusMasterConfigurationData);
-                Print("GetDocumentation (print, online)", dtm.GetDocumentation(1, OperationMode.Online));
+                if (name == "XNXUniversalTransmitter")
+                {
+                    Print("GetDocumentation (print online parameters, function 1231)", dtm.GetDocumentation(1231, OperationMode.Online));
+                    Print("GetDocumentation (print offline parameters, function 1232)", dtm.GetDocumentation(1232, OperationMode.Offline));
+                }
+                else
+                {
+                    Print("GetDocumentation (print, online)", dtm.GetDocumentation(1, OperationMode.Online));
+                }
             }
             return 0;
         }
