@@ -117,7 +117,8 @@ namespace uFdiDtm.DeviceBO.Common
                 {
                     try
                     {
-                        (_TcpProxy as IClientChannel).Close();
+                        // Abort, not Close: Mono's duplex channel never finishes a Close.
+                        (_TcpProxy as IClientChannel).Abort();
                     }
                     catch
                     {
