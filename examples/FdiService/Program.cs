@@ -25,7 +25,7 @@ namespace FdiService
         private static int Main()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            ILogger log = new Logger("FdiService", folder, Path.Combine(folder, "Logging.config"));
+            ILogger log = new Logger("FdiService", folder, Path.Combine(folder, "FdiService.log4net.config"));
             var device = CreateDevice();
             var channel = new ProfibusFrameChannel(device);
 

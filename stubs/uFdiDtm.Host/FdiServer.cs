@@ -34,6 +34,7 @@ namespace uFdiDtm.Host
         private readonly Dictionary<string, PackageInstance> _Instances = new Dictionary<string, PackageInstance>();
         private readonly Dictionary<Guid, string> _CustomUips = new Dictionary<Guid, string>();
         private readonly Timer _ExpiryTimer;
+        private DateTime _EmptySince = DateTime.UtcNow.AddSeconds(29);
 
         /// <summary>Creates the server for the packages in <paramref name="packageFolder"/>.</summary>
         public FdiServer(string packageFolder)
@@ -1333,7 +1334,11 @@ namespace uFdiDtm.Host
             return new CatalogItem() { PackageId = package.Id, DeviceModel = package.Model, ManufacturerName = package.Manufacturer, Version = package.Version };
         }
 
-        /// <summary>Drops sessions silent for three keep-alive intervals.</summary>
+        /// <summary>
+        /// Drops sessions silent for three keep-alive intervals, and stops the server when it has
+        /// had no session for a second (30 seconds after its start), so that a client connecting
+        /// just as the last one leaves keeps it.
+        /// </summary>
         private void DropExpiredSessions()
         {
             List<Guid> expired;
@@ -1342,9 +1347,16 @@ namespace uFdiDtm.Host
                 expired = _Sessions.Values.Where(session => session.ActiveSignalInterval > 0 && DateTime.UtcNow - session.LastSignal > TimeSpan.FromMilliseconds(3 * session.ActiveSignalInterval)).Select(session => session.Id).ToList();
             }
             expired.ForEach(EndSession);
+            lock (_Sessions)
+            {
+                if (_Sessions.Count == 0 && DateTime.UtcNow - _EmptySince > TimeSpan.FromSeconds(1))
+                {
+                    Stop();
+                }
+            }
         }
 
-        /// <summary>Ends a session; the server stops with the last session.</summary>
+        /// <summary>Ends a session; the server stops soon after its last session.</summary>
         private void EndSession(Guid sessionId)
         {
             lock (_Sessions)
@@ -1353,7 +1365,7 @@ namespace uFdiDtm.Host
                 Console.WriteLine($"uFdiDtm.Host: session {sessionId} ended");
                 if (_Sessions.Count == 0)
                 {
-                    Stop();
+                    _EmptySince = DateTime.UtcNow;
                 }
             }
         }

@@ -253,6 +253,11 @@ namespace uFdiDtm.Host
             {
                 throw new DeviceException($"{response.ErrorInformation.Error} {response.ErrorInformation.ErrorCode} {response.ErrorInformation.ErrorDescriptor}".Trim());
             }
+            byte[] errorCode = (response as CSDpv1ReadResponse)?.ErrorCode ?? (response as CSDpv1WriteResponse)?.ErrorCode;
+            if (errorCode != null && errorCode.Any(code => code != 0))
+            {
+                throw new DeviceException("DPV1 error " + BitConverter.ToString(errorCode));
+            }
             return response;
         }
 
@@ -267,10 +272,6 @@ namespace uFdiDtm.Host
                 }
             }
             var response = (CSDpv1ReadResponse)Transact(session, new CSDpv1ReadRequest() { Slot = slot, Index = index });
-            if (response.ErrorCode != null && response.ErrorCode.Any(code => code != 0))
-            {
-                throw new DeviceException("DPV1 error " + BitConverter.ToString(response.ErrorCode));
-            }
             lock (_Cache)
             {
                 _Cache[(slot, index)] = (response.CommunicationData, DateTime.UtcNow);
@@ -281,11 +282,7 @@ namespace uFdiDtm.Host
         /// <summary>Writes a record to the device.</summary>
         private void WriteRecord(Session session, int slot, int index, byte[] data)
         {
-            var response = (CSDpv1WriteResponse)Transact(session, new CSDpv1WriteRequest() { Slot = slot, Index = index, CommunicationData = data });
-            if (response.ErrorCode != null && response.ErrorCode.Any(code => code != 0))
-            {
-                throw new DeviceException("DPV1 error " + BitConverter.ToString(response.ErrorCode));
-            }
+            Transact(session, new CSDpv1WriteRequest() { Slot = slot, Index = index, CommunicationData = data });
             lock (_Cache)
             {
                 _Cache[(slot, index)] = (data, DateTime.UtcNow);

@@ -16,7 +16,9 @@ namespace uFdiDtm.Interfaces
 {
     /// <summary>
     /// The device model of the FDI server: package instances, nodes, edit contexts,
-    /// subscriptions and device access. Each Begin/End pair is one operation.
+    /// subscriptions and device access. Each Begin/End pair is one operation. An operation
+    /// lists FdiException before the faults derived from it: Mono's client also matches a detail
+    /// to the fault of a type derived from the detail's type, taking the first that matches.
     /// </summary>
     [ServiceContract(CallbackContract = typeof(IFdiDeviceModelServiceCallback))]
     public interface IFdiDeviceModelService
@@ -66,11 +68,11 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Lists the child nodes of a node.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
         [FaultContract(typeof(FdiInvalidNodeException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginBrowse(Guid sessionId, string instanceId, EditContextReference editContext, NodeSpecifier nodeToBrowse, Guid transactionId, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginBrowse.</summary>
@@ -78,11 +80,11 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Creates a subscription of the session.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiMaxAgeInvalidException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginCreateSubscription(Guid sessionId, string instanceId, EditContextReference editContext, uint requestedUpdateRate, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginCreateSubscription.</summary>
@@ -90,11 +92,11 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Deletes a subscription.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiInvalidSubscriptionIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginDeleteSubscription(Guid sessionId, string instanceId, SubscriptionId subscriptionId, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginDeleteSubscription.</summary>
@@ -102,11 +104,11 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Runs an action (method) of the device model; its requests to the user come as OnHandleActionRequestCallback.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiAlreadyLockedException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [ServiceKnownType("ReturnKnownTypes", typeof(KnownTypeProvider))]
         IAsyncResult BeginInvokeAction(Guid sessionId, string instanceId, EditContextReference editContext, Guid invokeId, NodeSpecifier node, AsyncCallback callback, object asyncState);
 
@@ -115,6 +117,7 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Reads attributes of nodes; online nodes are read from the device through the client's Transaction callback.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiNothingToDoException))]
@@ -122,7 +125,6 @@ namespace uFdiDtm.Interfaces
         [FaultContract(typeof(FdiNotSupportedException))]
         [FaultContract(typeof(FdiTooManyOperationsException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [ServiceKnownType("ReturnKnownTypes", typeof(KnownTypeProvider))]
         IAsyncResult BeginRead(Guid sessionId, string instanceId, EditContextReference editContext, uDTMList<ReadSpecifier> attributesToRead, bool returnInnerErrorInfo, uint maxAge, Guid transactionId, AsyncCallback callback, object asyncState);
 
@@ -131,6 +133,7 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Adds monitored items to a subscription; their changes come as OnDataChangeCallback.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiInvalidSubscriptionIdException))]
@@ -138,7 +141,6 @@ namespace uFdiDtm.Interfaces
         [FaultContract(typeof(FdiInvalidNodeException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
         [FaultContract(typeof(FdiNothingToDoException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginSubscribe(Guid sessionId, string instanceId, SubscriptionId subscriptionId, uDTMList<MonitoredItemSpecifier> monitoredItemsToAdd, bool returnInnerErrorInfo, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginSubscribe.</summary>
@@ -146,12 +148,12 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Removes monitored items from a subscription.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiInvalidSubscriptionIdException))]
         [FaultContract(typeof(FdiInvalidNodeException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginUnsubscribe(Guid sessionId, string instanceId, SubscriptionId subscriptionId, uDTMList<MonitoredItemId> monitoredItemIds, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginUnsubscribe.</summary>
@@ -159,6 +161,7 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Writes values of nodes in an edit context.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiNothingToDoException))]
@@ -166,7 +169,6 @@ namespace uFdiDtm.Interfaces
         [FaultContract(typeof(FdiAlreadyLockedException))]
         [FaultContract(typeof(FdiLockRequiredException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [ServiceKnownType("ReturnKnownTypes", typeof(KnownTypeProvider))]
         IAsyncResult BeginWrite(Guid sessionId, string instanceId, EditContextReference editContext, uDTMList<WriteSpecifier> variablesToWrite, bool returnInnerErrorInfo, Guid transactionId, AsyncCallback callback, object asyncState);
 
@@ -175,10 +177,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Creates an edit context on top of another.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(EnableCommunicationException))]
         IAsyncResult BeginCreateEditContext(Guid sessionId, string instanceId, EditContextReference parentEditContext, AsyncCallback callback, object asyncState);
 
@@ -187,10 +189,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Closes an edit context and drops its changes.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginCloseEditContext(Guid sessionId, string instanceId, EditContextReference editContext, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginCloseEditContext.</summary>
@@ -198,10 +200,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Reads the device parameters into the data set, after the user confirms.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginUpload(Guid sessionId, string instanceId, EditContextReference editContext, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginUpload.</summary>
@@ -209,10 +211,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Writes the data set to the device, after the user confirms.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginDownload(Guid sessionId, string instanceId, EditContextReference editContext, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginDownload.</summary>
@@ -220,10 +222,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Drops the cached values read from the device.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginInvalidateDeviceParameters(Guid sessionId, string instanceId, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginInvalidateDeviceParameters.</summary>
@@ -231,10 +233,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Applies (or drops) the changes of an edit context.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginCommitEditContext(Guid sessionId, string instanceId, EditContextReference editContext, bool applyChanges, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginCommitEditContext.</summary>
@@ -242,10 +244,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Lists the templates of the package.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginGetListOfTemplates(Guid sessionId, string instanceId, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginGetListOfTemplates.</summary>
@@ -253,10 +255,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Sets the values of a template in the data set.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginApplyValuesOfTemplate(Guid sessionId, string instanceId, string templateName, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginApplyValuesOfTemplate.</summary>
@@ -264,10 +266,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Gets the device parameters of an edit context.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [ServiceKnownType("ReturnKnownTypes", typeof(KnownTypeProvider))]
         IAsyncResult BeginGetParameter(Guid sessionId, string instanceId, EditContextReference editContext, ParameterFilter paramFilter, AsyncCallback callback, object asyncState);
 
@@ -276,10 +278,10 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Sets device parameters in the data set.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
         [FaultContract(typeof(FdiUnexpectedErrorException))]
-        [FaultContract(typeof(FdiException))]
         [ServiceKnownType("ReturnKnownTypes", typeof(KnownTypeProvider))]
         IAsyncResult BeginSetParameter(Guid sessionId, string instanceId, IEnumerable<FdiParameter> parameters, AsyncCallback callback, object asyncState);
 
@@ -381,9 +383,9 @@ namespace uFdiDtm.Interfaces
 
         /// <summary>Checks that the connected device is of the package's type.</summary>
         [OperationContract(AsyncPattern = true)]
+        [FaultContract(typeof(FdiException))]
         [FaultContract(typeof(InvalidSessionException))]
         [FaultContract(typeof(InvalidInstanceIdException))]
-        [FaultContract(typeof(FdiException))]
         IAsyncResult BeginValidateDeviceType(Guid sessionId, string instanceId, AsyncCallback callback, object asyncState);
 
         /// <summary>Ends BeginValidateDeviceType.</summary>
