@@ -72,7 +72,7 @@ namespace uFdiDtm.Host
 
         #region Sessions
 
-        /// <summary>Registers a client; grants the interval it asks for.</summary>
+        /// <summary>Registers a client (not once the server stops); grants the interval it asks for.</summary>
         public Guid Register(ClientAppInfo clientAppInfo, ref int activeSignalInterval)
         {
             var session = new Session()
@@ -85,6 +85,10 @@ namespace uFdiDtm.Host
             };
             lock (_Sessions)
             {
+                if (Stopped.WaitOne(0))
+                {
+                    throw new FaultException<FdiException>(new FdiException("The server is stopping"), "The server is stopping");
+                }
                 _Sessions[session.Id] = session;
             }
             Console.WriteLine($"uFdiDtm.Host: session {session.Id} of {clientAppInfo?.ClientId} registered");
