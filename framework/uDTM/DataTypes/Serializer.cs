@@ -32,15 +32,12 @@ namespace uDTM.DataTypes
         }
 
         /// <summary>
-        /// Returns the XML text of the object.
+        /// Returns the XML text of the object, without XML declaration, so that it can be stored in
+        /// any encoding.
         /// </summary>
         public static string Serialize(T value)
         {
-            using (StringWriter writer = new StringWriter())
-            {
-                new XmlSerializer(typeof(T)).Serialize(writer, value);
-                return writer.ToString();
-            }
+            return Extensions.XmlExtensions.ToXml(value);
         }
     }
 }
