@@ -404,6 +404,8 @@ namespace DTMFEW530FEx630PA.Ui
                       else if (menu == "PAIOModuleConfig")
                       {
                           _PAIOModuleView = new PAIOModleView(_Log, dtmInfo, _DtmUIConnector);
+                          // The configuration the business object handed before the view existed.
+                          _PAIOModuleView.InitializeView(_PAIOConfig);
                            // Observer and operator users get a read-only I/O module view, and all
                            // other levels get an editable one. The level is compared by its enum
                            // name.

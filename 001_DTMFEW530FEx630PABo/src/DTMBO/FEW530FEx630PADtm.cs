@@ -27,7 +27,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
     /// server with the frame's online communication, loads the device's package instance there and
     /// hands the frame's requests to its device model; the print runs as a job.
     /// </summary>
-    public class FEW530FEx630PADtm : UDeviceDtm, IUDeviceDtmBOModel
+    public class FEW530FEx630PADtm : UDeviceDtm, IUDeviceDtmBOModel, IUDtmUIConnector2
     {
         /// <summary>The package file with the channel configuration.</summary>
         public const string ChannelConfigurationFile = "ChannelConfiguration.xml";
@@ -41,6 +41,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
         private IFdiService _FdiService;
         private string _InstanceId;
         private JobManager _JobManager = new JobManager();
+        private IFdtContainer _FdtContainer;
+        private PackageInstanceInfo _InstanceInfo;
+        private IOModuleModel _IOModules;
 
         /// <summary>
         /// Creates the DTM with the package folder beside its assembly.
@@ -68,6 +71,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
         /// </summary>
         public override bool Initialize(IFdtContainer fdtContainer, IOnlineCommunication onlineCommunication)
         {
+            _FdtContainer = fdtContainer;
             _FdiDtmService = new uFdiDtmService(_Log);
             _FdiService = _FdiDtmService.Initialize(onlineCommunication);
             if (_FdiService == null)
@@ -75,7 +79,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
                 _Log.Error("FEW530FEx630PADtm::Initialize: The FDI server could not be started");
                 return false;
             }
-            PackageInstanceInfo instance = _FdiService.EndLoadPackageInstance(_FdiService.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = PackageId }, null, null));
+            PackageInstanceInfo instance = _InstanceInfo = _FdiService.EndLoadPackageInstance(_FdiService.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = PackageId }, null, null));
             _InstanceId = instance.InstanceId;
             DeviceModel = new UProfibusDPV1DeviceDtmImplnCustom(_DtmInfo, new FrameInformation(), new ParentInformation(), this, fdtContainer, _Package, _Log, this);
             return _FdiService.EndEnbleCommunication(_FdiService.BeginEnableCommunication(_InstanceId, null, null));
@@ -87,7 +91,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
         public override bool Load(List<PersistantStorage> persistantStorage)
         {
             bool loaded = DeviceModel.Load(persistantStorage);
-            IOModuleModel modules = Serializer<IOModuleModel>.Deserialize(persistantStorage?.Find(storage => storage.Key == "IOModules")?.Value);
+            IOModuleModel modules = _IOModules = Serializer<IOModuleModel>.Deserialize(persistantStorage?.Find(storage => storage.Key == "IOModules")?.Value);
             if (loaded && modules != null)
             {
                 DeviceModel.SetModuleData(modules);
@@ -122,6 +126,44 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
                 progress => _Log.Info($"FEW530FEx630PADtm::GetDocumentation: {progress.Percentage}%"), () => _Log.Info("FEW530FEx630PADtm::GetDocumentation: aborted"), message => _Log.Error(message));
             DocumentVariables documentVariables = _JobManager.EndJob(_JobManager.BeginJob(job, null, null)) as DocumentVariables;
             return documentVariables == null ? string.Empty : documentVariables.ToXml();
+        }
+
+        /// <summary>
+        /// The FDI service the package instance is loaded on.
+        /// </summary>
+        public IFdiService FdiService
+        {
+            get
+            {
+                return _FdiService;
+            }
+        }
+
+        /// <summary>
+        /// Creates the user interface model when the frame asks for the UI, with the business
+        /// object's callbacks and the IO module configuration handed to it.
+        /// </summary>
+        public IUDeviceDtmUIModel CreateUIModel()
+        {
+            IUDeviceDtmUIModel uiModel = DeviceUiStarter.CreateUIModel("DTMFEW530FEx630PA.Ui.UIDeviceModel, DTMFEW530FEx630PA.Ui", this);
+            uiModel.GetDtmBOConnector2().InvokePAIOConfig(_IOModules == null ? null : Serializer<IOModuleModel>.Serialize(_IOModules));
+            return uiModel;
+        }
+
+        /// <summary>
+        /// The loaded package instance with its catalog entry, as data-contract XML.
+        /// </summary>
+        public string GetPackageInstanceInfo()
+        {
+            return DeviceUiStarter.GetPackageInstanceInfo(_FdiService, PackageId, _InstanceInfo);
+        }
+
+        /// <summary>
+        /// Shows a user dialog of the UI through the frame.
+        /// </summary>
+        public string ShowUserDialog(string userMessage)
+        {
+            return DeviceUiStarter.ShowUserDialog(_FdtContainer, userMessage);
         }
 
         /// <summary>
