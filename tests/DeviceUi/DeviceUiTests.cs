@@ -75,9 +75,8 @@ namespace Tests.DeviceUi
         {
             PackageInfo packageInfo = DataContractSerializer<PackageInfo>.Deserialize(_Dtm.GetPackageInstanceInfo());
 
-            // Both About views show the trial notice for this licence (Temporary in 002, TrialNoLicense in 011).
+            // Not a full licence: both About views show the trial notice.
             Assert.Equal(LicenseType.TrialNoLicense, packageInfo.InstanceInfo.LicenseType);
-            Assert.Equal(LicenseType.Temporary, packageInfo.InstanceInfo.LicenseType);
             Assert.Equal(XNXUniversalTransmitterDtm.PackageId, packageInfo.CatalogItem.PackageId);
             Assert.Contains(packageInfo.InstanceInfo.EntryPoints, entryPoint => entryPoint.RootMenuPath == "/offline_root_menu");
             Assert.Contains(packageInfo.InstanceInfo.EntryPoints, entryPoint => entryPoint.RootMenuPath == "/device_root_menu");

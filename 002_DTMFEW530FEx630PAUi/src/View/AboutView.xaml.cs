@@ -395,9 +395,9 @@ namespace DTMFEW530FEx630PA.Ui.View
                    IdentificationHeader.LicenseType = packageInfo.InstanceInfo.LicenseType;
                }
 
-               // The trial notice is shown when the instance info is absent as well as when the
-               // licence is Temporary.
-               if (packageInfo?.InstanceInfo == null || packageInfo.InstanceInfo.LicenseType == uFdiDtm.Common.LicenseType.Temporary)
+               // The trial notice is shown when the instance info is absent as well as whenever the
+               // licence is not a full (Permanent) one.
+               if (packageInfo?.InstanceInfo == null || packageInfo.InstanceInfo.LicenseType != uFdiDtm.Common.LicenseType.Permanent)
                {
                    TrailLicenseStack.Visibility = Visibility.Visible;
                }

@@ -310,8 +310,8 @@ namespace XNXUniversalTransmitterDTM.Ui.View
                     this.IdentificationHeader.LicenseType = packageInfo.InstanceInfo.LicenseType;
                 }
                 // A missing instance info or licence type counts as TrialNoLicense, so the trial
-                // notice also shows when the licence is unknown.
-                if ((packageInfo?.InstanceInfo?.LicenseType ?? LicenseType.TrialNoLicense) == LicenseType.TrialNoLicense)
+                // notice shows whenever the licence is unknown or not a full (Permanent) one.
+                if ((packageInfo?.InstanceInfo?.LicenseType ?? LicenseType.TrialNoLicense) != LicenseType.Permanent)
                 {
                     this.TrailLicenseStack.Visibility = System.Windows.Visibility.Visible;
                 }

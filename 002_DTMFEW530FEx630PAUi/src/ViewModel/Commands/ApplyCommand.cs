@@ -120,7 +120,7 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
                     }
                     catch (Exception ex)
                     {
-                        _Log.Exception("ApplyCommand::Execute:not able to load editContext manager.EditContextManager is null {ex.Message}", ex);
+                        _Log.Exception($"ApplyCommand::Execute:not able to load editContext manager.EditContextManager is null {ex.Message}", ex);
                     }
                     finally
                     {
