@@ -5,7 +5,6 @@ using FDT100;
 using uDTM.Common;
 using uDTM.Common.DtmCommunication;
 using uDTM.Common.JobManager;
-using uDTM.Core2;
 using uDTM.DataTypes;
 using uDTM.DataTypes.Extensions;
 using uDTMBase.Common;
@@ -37,7 +36,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO
         private IFdtContainer _FdtContainer;
 
         /// <summary>
-        /// Creates the DTM with the package folder beside its assembly and its log file there.
+        /// Creates the DTM (it ships no DTM package files) with its log file beside its assembly.
         /// </summary>
         public XNXUniversalTransmitterDtm()
             : base(null, null)
