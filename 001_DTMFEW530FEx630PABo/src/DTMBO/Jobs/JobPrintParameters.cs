@@ -275,7 +275,8 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
 
             // The caller waits on the read's handle first, and then pumps a nested dispatcher
             // frame until the callback sets Continue to false. Every exit path of the callback
-            // clears Continue, so the frame always ends.
+            // clears Continue, so the frame always ends. Mono's PushFrame does not wake when
+            // another thread clears Continue, so the callback's end is awaited first.
             asyncResult.AsyncWaitHandle.WaitOne();
             SpinWait.SpinUntil(() => !dispatcherFrame.Continue);
             Dispatcher.PushFrame(dispatcherFrame);
