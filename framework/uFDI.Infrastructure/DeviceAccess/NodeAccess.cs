@@ -31,7 +31,10 @@ namespace uFDI.Infrastructure.DeviceAccess
         EnumeratorValues,
 
         /// <summary>The valid ranges (<see cref="Range{T}"/> items).</summary>
-        MinMax
+        MinMax,
+
+        /// <summary>The scaling item: the valid ranges as <see cref="MinMax"/> gives them.</summary>
+        ScalingItem
     }
 
     /// <summary>

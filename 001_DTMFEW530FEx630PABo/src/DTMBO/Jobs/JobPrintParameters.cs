@@ -530,7 +530,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         private void ReadParameterRange(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
         {
             uDTMList<ReadSpecifier> readSpecifiers1 = new uDTMList<ReadSpecifier>();
-            readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.MinMax));
+            readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.ScalingItem));
             uDTMList<ReadSpecifier> readSpecifierList1 = readSpecifiers1;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
