@@ -27,7 +27,7 @@ namespace FdiService
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             ILogger log = new Logger("FdiService", folder, Path.Combine(folder, "FdiService.log4net.config"));
             var device = CreateDevice();
-            var channel = new ProfibusFrameChannel(device);
+            var channel = new FdtFrame.FrameOnlineCommunication(device);
 
             var fdiDtmService = new uFdiDtmService(log);
             IFdiService service = fdiDtmService.Initialize(channel);
@@ -139,7 +139,7 @@ namespace FdiService
 
             Console.WriteLine($"Communication disabled: {service.EndDisableCommunication(service.BeginDisableCommunication(instanceId, DisableReason.UserRequest, null, null))}");
             service.EndUnloadPackageInstance(service.BeginUnloadPackageInstance(instanceId, null, null));
-            Console.WriteLine($"Package instance unloaded; {channel.TransactionCount} device transactions relayed");
+            Console.WriteLine("Package instance unloaded");
             fdiDtmService.Uninitialize();
             fdiDtmService.Dispose();
             Console.WriteLine("Disconnected");

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using uDTM.Common;
 using uDTM.Common.Core;
 using uDTM.Common.DataContracts;
@@ -8,7 +9,8 @@ namespace FdtFrame
 {
     /// <summary>
     /// The frame's online communication to the device: it carries a DTM's PROFIBUS DPV1 reads and
-    /// writes to the stand-in device and answers each at once, with the request id echoed.
+    /// writes to the stand-in device and answers each on a worker thread, with the request id
+    /// echoed. Other requests are answered with a service error.
     /// </summary>
     public class FrameOnlineCommunication : IOnlineCommunication
     {
@@ -28,27 +30,35 @@ namespace FdtFrame
         public IAsyncResult BeginTransaction(TransactionRequest request, AsyncCallback callback, object asyncState)
         {
             AsyncOperation<TransactionResponse> operation = new AsyncOperation<TransactionResponse>(callback, asyncState);
-            operation.Complete(Execute(request));
+            ThreadPool.QueueUserWorkItem(state => operation.Complete(Execute(request)));
             return operation;
         }
 
         private TransactionResponse Execute(TransactionRequest request)
         {
-            byte[] data = null;
-            ProfibusDpv1ReadRequest read = request as ProfibusDpv1ReadRequest;
-            if (read == null)
+            if (request is ProfibusDpv1ReadRequest read)
             {
-                return new TransactionResponse() { Id = request.Id, ErrorInformation = new CommunicationError() { Error = CommunicationErrors.ServiceError, ErrorDescriptor = "Not a PROFIBUS DPV1 request" } };
+                byte error = _Device.Read((byte)read.Slot, (byte)read.Index, out byte[] data);
+                return new ProfibusDpv1ReadResponse() { Id = read.Id, Slot = read.Slot, Index = read.Index, CommunicationData = data, ErrorCode = ErrorCode(error) };
             }
-            ProfibusDpv1WriteRequest write = request as ProfibusDpv1WriteRequest;
-            byte error = write != null ? _Device.Write((byte)write.Slot, (byte)write.Index, write.CommunicationData) : _Device.Read((byte)read.Slot, (byte)read.Index, out data);
-            string errorCode = error == ProfibusDevice.ProfibusDevice.Success ? null : $"{ProfibusDevice.ProfibusDevice.ErrorDecodeDpv1:X2}{error:X2}00";
-            CommunicationError errorInformation = errorCode == null ? null : new CommunicationError() { Error = CommunicationErrors.ServiceError, ErrorCode = errorCode };
-            if (write != null)
+            if (request is ProfibusDpv1WriteRequest write)
             {
-                return new ProfibusDpv1WriteResponse() { Id = request.Id, Slot = write.Slot, Index = write.Index, ErrorCode = errorCode, ErrorInformation = errorInformation };
+                byte error = _Device.Write((byte)write.Slot, (byte)write.Index, write.CommunicationData);
+                return new ProfibusDpv1WriteResponse() { Id = write.Id, Slot = write.Slot, Index = write.Index, ErrorCode = ErrorCode(error) };
             }
-            return new ProfibusDpv1ReadResponse() { Id = request.Id, Slot = read.Slot, Index = read.Index, CommunicationData = data, ErrorCode = errorCode, ErrorInformation = errorInformation };
+            return new TransactionResponse()
+            {
+                Id = request.Id,
+                ErrorInformation = new CommunicationError() { Error = CommunicationErrors.ServiceError, ErrorDescriptor = $"{request.GetType().Name} is not a PROFIBUS DPV1 request" }
+            };
+        }
+
+        /// <summary>
+        /// The DPV1 error as hex text (decode, code 1, code 2); empty on success.
+        /// </summary>
+        private static string ErrorCode(byte error)
+        {
+            return error == ProfibusDevice.ProfibusDevice.Success ? string.Empty : $"{ProfibusDevice.ProfibusDevice.ErrorDecodeDpv1:X2}{error:X2}00";
         }
     }
 }

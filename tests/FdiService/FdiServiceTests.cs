@@ -42,7 +42,7 @@ namespace Tests.FdiService
             Device.AddRecord(1, 12, Encoding.ASCII.GetBytes("FT-101".PadRight(16)));
             Device.AddRecord(1, 13, new byte[4]);
             DtmService = new uFdiDtmService(Log);
-            Service = DtmService.Initialize(new FrameChannel(new global::FdiService.ProfibusFrameChannel(Device)));
+            Service = DtmService.Initialize(new FrameChannel(new global::FdtFrame.FrameOnlineCommunication(Device)));
             InstanceId = Service.EndLoadPackageInstance(Service.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = "DemoPA" }, null, null)).InstanceId;
             Service.EndEnbleCommunication(Service.BeginEnableCommunication(InstanceId, null, null));
         }
