@@ -140,15 +140,7 @@ namespace uDTMBase.Common
     /// </summary>
     public static class DtmDataState
     {
-        /// <summary>The initial data.</summary>
-        public const string Default = "default";
-        /// <summary>Modified, valid.</summary>
-        public const string ValidModified = "validModified";
-        /// <summary>Modified, not valid.</summary>
-        public const string InvalidModified = "invalidModified";
         /// <summary>All data loaded.</summary>
         public const string AllDataLoaded = "allDataLoaded";
-        /// <summary>Not usable.</summary>
-        public const string Zombie = "zombie";
     }
 }

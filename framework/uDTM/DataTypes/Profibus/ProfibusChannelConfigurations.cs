@@ -45,17 +45,6 @@ namespace uDTM.DataTypes.Profibus
     /// </summary>
     public class FDTChannelType
     {
-        /// <summary>
-        /// The bus category of a gateway channel.
-        /// </summary>
-        [XmlAttribute("gatewayBusCategory")]
-        public string GatewayBusCategory { get; set; }
-
-        /// <summary>
-        /// Whether the channels carry a status.
-        /// </summary>
-        [XmlAttribute("statusChannel")]
-        public string StatusChannel { get; set; }
     }
 
     /// <summary>
