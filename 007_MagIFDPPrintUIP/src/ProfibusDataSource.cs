@@ -269,8 +269,9 @@ namespace MagIF_DP_PrintUIP
                         // Update Success Response
                         UpdateReadResults(StatusCode.Good, profibusDpv1TransactionResponse, responses, ref readResponses);
 
-                        // Update Cached values
-                        UpdateCacheValues(readResponses, profibusDpv1ReadRequest.Slot);
+                        // Update Cached values: only what reached Good, so results that later
+                        // transactions read are cached under their own slot.
+                        UpdateCacheValues(new DpiList<ReadResult>(readResponses.Where(R => R.StatusCode == StatusCode.Good)), profibusDpv1ReadRequest.Slot);
                     }
                 }
             }

@@ -572,7 +572,7 @@ namespace uFdiUIP.Profibus
                 {
                     // Caller-supplied write values take precedence over values just read from the
                     // device.
-                    item.Value = specifier.Value.Value;
+                    item.Value = (_DataSource as ProfibusDataSource).CalculateScalingFactor(item.Name, specifier.Value.Value, true);
                     continue;
                 }
                 ReadResult result = readResults.Find(R => R.Name.Equals(item.Name));
@@ -580,7 +580,7 @@ namespace uFdiUIP.Profibus
                 {
                     continue;
                 }
-                item.Value = result.Value.Value;
+                item.Value = (_DataSource as ProfibusDataSource).CalculateScalingFactor(item.Name, result.Value.Value, true);
             }
             return requestCollection;
         }

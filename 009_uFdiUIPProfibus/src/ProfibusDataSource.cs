@@ -300,8 +300,6 @@ namespace uFdiUIP.Profibus
 
             try
             {
-                // Scaling of write values happens inside this call, so it must run before any Pack
-                // in the loop below.
                 var commandItemMap = GetWriteCommandMap(writeRequest.WriteSpecifiers);
 
                 if (commandItemMap == null)
@@ -668,8 +666,8 @@ namespace uFdiUIP.Profibus
                         continue;
                     }
 
-                    // Read values go through the same configured operation as written values. A
-                    // "Multiplication" factor of 0.1 turns a raw 250 into 25 in both directions.
+                    // Read values go through the configured operation: a "Multiplication" factor of
+                    // 0.1 turns a raw 250 into 25. Written values go through its inverse.
                     var scaledValue = CalculateScalingFactor(response.Name, response.Value);
                     readResult.Value = DataValue.GetDataValue(DPIUtility.GetDataType(response.DataType), scaledValue);
                 }
@@ -838,11 +836,6 @@ namespace uFdiUIP.Profibus
                     continue;
                 }
 
-                // Scaling is applied in place to the caller's write specifiers before grouping.
-                // The packed data and the values cached after a good write both carry the scaled
-                // value, not the value that was passed in.
-                item.Value.Value = CalculateScalingFactor(item.Name, item.Value.Value);
-
                 //Get the command from configuration by it's name
                 var command = _Configuration?.GetCommandNameByItem(item.Name, Operations.Write);
 
@@ -877,8 +870,9 @@ namespace uFdiUIP.Profibus
         /// </summary>
         /// <param name="name">variable name</param>
         /// <param name="value">variable value to modify</param>
+        /// <param name="toDevice">true for a value to write, which gets the inverse operation</param>
         /// <returns>modified value, after applying scaling factor</returns>
-        protected object CalculateScalingFactor(string name, object value)
+        protected internal object CalculateScalingFactor(string name, object value, bool toDevice = false)
         {
             // When the operation is not one of the four names below, result stays null. The
             // variable then comes back with a null value instead of the original.
@@ -922,22 +916,22 @@ namespace uFdiUIP.Profibus
             switch (definition.Operation)
             {
                 case "Addition":
-                    result = scalingFactor + originalValue;
+                    result = toDevice ? originalValue - scalingFactor : scalingFactor + originalValue;
                     break;
 
                 case "Subtraction":
                     // The factor is subtracted from the value, so a factor of 5 turns 20 into 15.
-                    result = originalValue - scalingFactor;
+                    result = toDevice ? originalValue + scalingFactor : originalValue - scalingFactor;
                     break;
 
                 case "Multiplication":
-                    result = scalingFactor * originalValue;
+                    result = toDevice ? originalValue / scalingFactor : scalingFactor * originalValue;
                     break;
 
                 // Division is a double division, so a factor of 0 gives Infinity or NaN rather
                 // than an exception.
                 case "Division":
-                    result = originalValue / scalingFactor;
+                    result = toDevice ? originalValue * scalingFactor : originalValue / scalingFactor;
                     break;
             }
 
@@ -1250,8 +1244,8 @@ namespace uFdiUIP.Profibus
 
                     if (cachedParameter == null)
                     {
-                        // On write, the cached value is the written value after scaling, not a
-                        // value read back from the device.
+                        // On write, the cached value is the written value as given, not a value
+                        // read back from the device.
                         cachedParameter = new ProfibusCacheParameter(writeItem.Name, writeItem?.Value, slot);
                         _CachedParametersMap.Add(cachedParameter);
                     }

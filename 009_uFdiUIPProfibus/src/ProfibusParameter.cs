@@ -449,8 +449,8 @@ namespace uFdiUIP.Profibus
                             var secondsFromTime = (hour * 60 * 60) + (minute * 60) + second;
 
                             // Example: 01:00:00 is 3600 * 32000 = 115200000 (0x06DDD000). The
-                            // product exceeds Int32.MaxValue from 67109 seconds (18:38:29) on and
-                            // wraps in int arithmetic.
+                            // product exceeds Int32.MaxValue from 67109 seconds (18:38:29) on; it
+                            // wraps in int arithmetic, but its 32 bits are the unsigned value.
                             secondsFromTime *= 32000;
                             // Bytes are filled least significant first and then reversed, giving
                             // big-endian order.
@@ -620,15 +620,15 @@ namespace uFdiUIP.Profibus
                     break;
                 case "Int24":
                     {
-                        // The three bytes are read big-endian into an int with no sign extension,
-                        // so the result is always 0..16777215; 0xFFFFFF reads as 16777215.
+                        // The three bytes are read big-endian and sign-extended from bit 23, so
+                        // 0xFFFFFF reads as -1.
                         int uint24Value = 0;
                         for (int index = 0; index < 3; index++)
                         {
                             uint24Value = uint24Value << 8;
                             uint24Value |= dataBuffer[index];
                         }
-                        _Value = uint24Value;
+                        _Value = (uint24Value << 8) >> 8;
                     }
                     break;
                 case "UInt32":
@@ -753,14 +753,14 @@ namespace uFdiUIP.Profibus
                         // The buffer holds only a time of day, so today's date is used for the
                         // DateTime value.
                         var dateTime = DateTime.Now;
-                        int currentTime = dataBuffer[0];
+                        uint currentTime = dataBuffer[0];
                         for (int i = 1; i < dataBuffer.Length; i++)
                         {
                             currentTime = (currentTime << 8) | dataBuffer[i];
                         }
                         // Reverses the Pack scaling: 115200000 / 32000 = 3600 seconds, which gives
-                        // 01:00:00.
-                        int totalSec = currentTime / 32000;
+                        // 01:00:00. The value is unsigned, so times from 18:38:29 on read back too.
+                        int totalSec = (int)(currentTime / 32000);
 
                         var timeInSeconds = totalSec;
 
@@ -771,8 +771,8 @@ namespace uFdiUIP.Profibus
                         timeInSeconds = timeInSeconds % 60;
 
                         var sec = (Int32)timeInSeconds;
-                        // Negative parts, which come from a buffer whose top bit is set, are
-                        // clamped to 0 so that the DateTime constructor does not throw.
+                        // Negative parts are clamped to 0 so that the DateTime constructor does not
+                        // throw.
                         if (hrs < 0)
                         {
                             hrs = 0;

@@ -48,6 +48,20 @@ namespace Tests.DeviceModelServices
         }
 
         [Fact]
+        public void ProfinetMessagesReportProfinet()
+        {
+            TransactionBase[] messages =
+            {
+                new ProfinetReadRequest("profinet", 1, 2, 0xAFF0, 3),
+                new ProfinetReadResponse("profinet", 1, 2, 0xAFF0, 3, new byte[0], new byte[0], 0, null),
+                new ProfinetWriteRequest("profinet", 1, 2, 0xAFF0, 3, new byte[0]),
+                new ProfinetWriteResponse("profinet", 1, 2, 0xAFF0, 3, new byte[0], 0, null),
+            };
+
+            Assert.All(messages, message => Assert.Equal(CommunicationProtocol.PROFINET, message.GetCommunicationProtocol()));
+        }
+
+        [Fact]
         public void MissingOptionalFieldsCastBackAsDefaults()
         {
             TransactionRequest generic = new GenericRequest(new FFReadRequest("ff", 1203), "SUB_INDEX", "BLOCKINFO");

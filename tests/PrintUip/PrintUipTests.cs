@@ -160,6 +160,27 @@ namespace Tests.PrintUip
         }
 
         [Fact]
+        public void TwoSlotReadCachesEachValueUnderItsOwnSlot()
+        {
+            Start();
+            _Device.AddChangeCounter(2, 16);
+            string configuration = Path.Combine(_LogFolder, "TwoSlots.xml");
+            File.WriteAllText(configuration, File.ReadAllText(Path.Combine(_PackageFolder, "MagIF_DP_PrintUIP.xml"))
+                .Replace("name=\"FLOW_UNIT\" dataType=\"UInt16\" length=\"2\" source=\"device\"", "name=\"FLOW_UNIT\" dataType=\"UInt16\" length=\"2\" source=\"device\" isCacheable=\"true\"")
+                .Replace("slot=\"1\" index=\"16\"", "slot=\"2\" index=\"16\""));
+            var dataSource = CreateDataSource(new List<int>(), configuration);
+            var items = new DpiList<ReadSpecifier> { new ReadSpecifier("SOFTWARE_REVISION"), new ReadSpecifier("FLOW_UNIT") };
+            dataSource.Read(items);
+            dataSource.SendChangeCounterRequest();
+
+            _Device.Write(2, 20, new byte[] { 0x40, 0x20, 0x00, 0x00, 0x05, 0x46 });
+            dataSource.SendChangeCounterRequest();
+
+            Assert.Equal((ushort)1350, dataSource.Read(items)[1].Value.Value);
+            dataSource.Dispose();
+        }
+
+        [Fact]
         public void SaveLogsCopiesTheLogFileAndClearLogsEmptiesIt()
         {
             Start();
@@ -204,12 +225,12 @@ namespace Tests.PrintUip
         }
 
         /// <summary>
-        /// A data source of its own on the package's configuration, reporting progress into the list.
+        /// A data source of its own on the package's configuration (or the given one), reporting progress into the list.
         /// </summary>
-        private ProfibusDataSource CreateDataSource(List<int> reports)
+        private ProfibusDataSource CreateDataSource(List<int> reports, string configuration = null)
         {
             var dataSource = new ProfibusDataSource(_Device2, _Log.Value, _DeviceModel) { _CommunicationChannel = _DeviceModel, progressModel = new ProgressCollector(reports) };
-            var configuration = Path.Combine(_PackageFolder, "MagIF_DP_PrintUIP.xml");
+            configuration = configuration ?? Path.Combine(_PackageFolder, "MagIF_DP_PrintUIP.xml");
             var deviceConfiguration = new uFdiUIP.Core.DataAccess.FDADeviceConfiguration(new uFdiUIP.Core.TypeLoaders.TypeLoader(), _Log.Value);
             deviceConfiguration.Load(configuration);
             dataSource.Initialize(configuration, uFdiUIP.Core.XmlConfig.CommandConfiguration.Load(configuration).Commands, _PackageInformation,

@@ -2,12 +2,15 @@ namespace Tests.ProfibusUip
 {
     using System;
     using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
     using System.Threading;
     using ProfibusDevice;
     using uFdiUIP.Core.Communication;
     using uFdiUIP.DataTypes;
     using uFdiUIP.DataTypes.Communication;
     using uFdiUIP.DataTypes.DataValues;
+    using uFdiUIP.Profibus;
     using Xunit;
     using static Tests.ProfibusUip.ProfibusUipSetup;
 
@@ -45,6 +48,30 @@ namespace Tests.ProfibusUip
                 device.Read(1, 24, out byte[] record);
                 Assert.Equal(new byte[] { 0x03, 0xE9, 0x09, 0x50, 0x54, 0x31, 0x30, 0x30, 0, 0, 0 }, record);
             }
+        }
+
+        [Fact]
+        public void ScaledWriteReadsBackAndUntouchedScaledFieldKeepsItsDeviceValue()
+        {
+            var device = Device();
+            string configuration = Path.GetTempFileName();
+            File.WriteAllText(configuration, File.ReadAllText(ExampleFile("ProfibusUip.xml")).Replace("name=\"unit\" dataType=\"UInt16\" length=\"2\" isCacheable=\"true\"", "name=\"unit\" dataType=\"UInt16\" length=\"2\" scalingFactor=\"2\" operation=\"Multiplication\""));
+
+            using (var dataSource = new ProfibusDataSource(new ProfibusDeviceChannel(device), null, Logger))
+            {
+                Assert.True(dataSource.Initialize(configuration));
+
+                dataSource.Write(new DpiList<WriteSpecifier> { new WriteSpecifier("damping", new DataValue(9)) });
+                device.Read(1, 24, out byte[] record);
+                Assert.Equal(new byte[] { 0x03, 0xE9, 0x09 }, record.Take(3));
+
+                dataSource.Write(new DpiList<WriteSpecifier> { new WriteSpecifier("unit", new DataValue(2000)) });
+                device.Read(1, 24, out record);
+                Assert.Equal(new byte[] { 0x03, 0xE8, 0x09 }, record.Take(3));
+                Assert.Equal(2000, Convert.ToInt32(Assert.Single(dataSource.Read(Specifiers("unit"))).Value.Value));
+            }
+
+            File.Delete(configuration);
         }
 
         [Theory]

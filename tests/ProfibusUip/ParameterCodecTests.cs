@@ -29,7 +29,7 @@ namespace Tests.ProfibusUip
         [InlineData("Int8", 1, "-2", "FE")]
         [InlineData("Int16", 2, "-2", "FFFE")]
         [InlineData("UInt16", 2, "1001", "03E9")]
-        [InlineData("Int24", 3, "1193046", "123456")]
+        [InlineData("Int24", 3, "-2", "FFFFFE")]
         [InlineData("UInt24", 3, "1193046", "123456")]
         [InlineData("Int32", 4, "-2", "FFFFFFFE")]
         [InlineData("UInt32", 4, "4000000000", "EE6B2800")]
@@ -58,10 +58,10 @@ namespace Tests.ProfibusUip
             Assert.Equal(new DateTime(2024, 6, 15), date.Value);
 
             var time = Parameter("Time", 4);
-            time.Value = DateTime.Today.AddHours(1);
-            Assert.Equal("06DDD000", Hex(time.Pack()));
-            time.Unpack(Bytes("06DDD000"));
-            Assert.Equal(DateTime.Today.AddHours(1), time.Value);
+            time.Value = DateTime.Today.AddHours(20);
+            Assert.Equal("89544000", Hex(time.Pack()));
+            time.Unpack(Bytes("89544000"));
+            Assert.Equal(DateTime.Today.AddHours(20), time.Value);
         }
 
         [Fact]

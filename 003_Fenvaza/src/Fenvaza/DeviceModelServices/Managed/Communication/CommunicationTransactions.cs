@@ -92,7 +92,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         /// <param name="serviceError"></param>
         /// <param name="errorInfo"></param>
         public ProfinetReadResponse(string transactionId, uint slot, uint subSlot, uint index, uint api, byte[] replyData, byte[] responseCodes, int serviceError, CommunicationError errorInfo) :
-            base(transactionId, CommunicationProtocol.PROFIBUS, errorInfo)
+            base(transactionId, CommunicationProtocol.PROFINET, errorInfo)
         {
             // OPERATION is always set to "READ" here, so an instance built by this constructor
             // always passes the check in Cast.
@@ -201,7 +201,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         /// Slot, sub-slot, index and API are stored unchanged. Any uint value is accepted.
         /// </summary>
         public ProfinetWriteRequest(string transactionId, uint slot, uint subSlot, uint index, uint api, byte[] requestData) :
-            base(transactionId, CommunicationProtocol.PROFIBUS)
+            base(transactionId, CommunicationProtocol.PROFINET)
         {
             // This constructor always stores "WRITE", so ProfinetWriteRequest.Cast accepts any
             // instance it produced.
@@ -298,7 +298,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
         }
 
         public ProfinetWriteResponse(string transactionId, uint slot, uint subSlot, uint index, uint api, byte[] responseCodes, int serviceError, CommunicationError errorInfo) :
-            base(transactionId, CommunicationProtocol.PROFIBUS, errorInfo)
+            base(transactionId, CommunicationProtocol.PROFINET, errorInfo)
         {
             // No reply data is stored for a write response. Only response codes and the service
             // error come back.

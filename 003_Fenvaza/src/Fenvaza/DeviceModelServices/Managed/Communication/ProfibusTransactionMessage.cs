@@ -419,7 +419,7 @@ namespace Fenvaza.DeviceModelServices.Managed.Communication
 		/// <param name="index">index</param>
 		/// <param name="api">API</param>
 		public ProfinetReadRequest(string transactionId, uint slot, uint subSlot, uint index, uint api)
-			: base(transactionId, CommunicationProtocol.PROFIBUS)
+			: base(transactionId, CommunicationProtocol.PROFINET)
 		{
 			// Operation is always set to "READ", so a request built here passes the Cast check.
 			SetParameter(ParamKeyOperation, "READ");
