@@ -564,6 +564,7 @@ namespace DTMFEW530FEx630PA.Ui
         }
         public void Dispose()
         {
+            DeviceUiStarter.ReleaseUIModel(this);
             Disposable(true);
         }
 

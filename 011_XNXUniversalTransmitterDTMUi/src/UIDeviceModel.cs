@@ -206,9 +206,10 @@ namespace XNXUniversalTransmitterDTM.Ui
             }
         }
 
-        /// <summary>Releases the handler.</summary>
+        /// <summary>Stops the business object's callbacks and releases the handler.</summary>
         public void Dispose()
         {
+            DeviceUiStarter.ReleaseUIModel(this);
             _UiDmsHandler?.Dispose();
             _UiDmsHandler = null;
         }

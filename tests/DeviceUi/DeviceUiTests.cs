@@ -126,17 +126,19 @@ namespace Tests.DeviceUi
         }
 
         [Fact]
-        public void DataChange_ReachesTheUiModelAsTheNotificationsItParses()
+        public void DataChange_ReachesTheOpenUiModelAsTheNotificationsItParses_NotAReleasedOne()
         {
-            RecordingUIModel.Instance = null;
-            DeviceUiStarter.CreateUIModel(typeof(RecordingUIModel).AssemblyQualifiedName, _Dtm);
+            RecordingUIModel released = (RecordingUIModel)DeviceUiStarter.CreateUIModel(typeof(RecordingUIModel).AssemblyQualifiedName, _Dtm);
+            DeviceUiStarter.ReleaseUIModel(released);
+            RecordingUIModel open = (RecordingUIModel)DeviceUiStarter.CreateUIModel(typeof(RecordingUIModel).AssemblyQualifiedName, _Dtm);
             SubscriptionData subscription = _Dtm.FdiService.EndCreateSubscription(_Dtm.FdiService.BeginCreateSubscription(_InstanceId, EditContextReference.OfflineParameters, 100, null, null));
             _Dtm.FdiService.EndSubscribe(_Dtm.FdiService.BeginSubscribe(_InstanceId, subscription.SubscriptionId, new uDTMList<MonitoredItemSpecifier>() { new MonitoredItemSpecifier(new NodeSpecifier("/device/tag", false)) }, true, null, null));
 
             WriteTag(EditContextReference.OfflineParameters, "CHANGED");
 
-            Assert.True(RecordingUIModel.Instance.DataChanged.Wait(5000));
-            DataChangeNotifications notifications = DataContractSerializer<DataChangeNotifications>.Deserialize(RecordingUIModel.Instance.Data);
+            Assert.True(open.DataChanged.Wait(5000));
+            Assert.False(released.DataChanged.IsSet);
+            DataChangeNotifications notifications = DataContractSerializer<DataChangeNotifications>.Deserialize(open.Data);
             Assert.Equal(subscription.SubscriptionId.Id, notifications.SubscriptionId.Id);
             Assert.Equal("CHANGED", notifications.Values[0].Value.Value);
         }
@@ -169,16 +171,14 @@ namespace Tests.DeviceUi
 
         /// <summary>
         /// A UI model without views (WPF does not load here): it records the data change handed to
-        /// it through the business object connector.
+        /// it through the business object connector. A test releases it as the device UIs' models
+        /// release themselves when disposed.
         /// </summary>
         public class RecordingUIModel : IUDeviceDtmUIModel
         {
             public RecordingUIModel(IUDtmUIConnector2 dtmUIConnector)
             {
-                Instance = this;
             }
-
-            public static RecordingUIModel Instance { get; set; }
 
             public ManualResetEventSlim DataChanged { get; } = new ManualResetEventSlim();
 

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using FDT100;
 using uDTMBase.DeviceDtm.DeviceModel;
+using uFDI.Infrastructure.DeviceAccess;
 using uFdiDtm.Common;
 using uFdiDtm.Common.Utility;
+using uFdiDtm.DataContracts;
 using uFdiDtm.DataContracts.ActionManagement;
 using uFdiDtm.DataContracts.PackageInstanceManagement;
 using uFdiDtm.DeviceBO.Interfaces;
@@ -17,6 +20,11 @@ namespace uDTMBase.Common
     public static class DeviceUiStarter
     {
         /// <summary>
+        /// Per UI model, what removes its handlers from the FDI service's events.
+        /// </summary>
+        private static readonly ConcurrentDictionary<IUDeviceDtmUIModel, Action> _Releases = new ConcurrentDictionary<IUDeviceDtmUIModel, Action>();
+
+        /// <summary>
         /// Creates the UI model of the named type (the UI assembly refers to the DTM's, so the DTM
         /// names it rather than refers to it), sets up its log, and hands the FDI service's data
         /// changes, action requests and warnings to its business object connector.
@@ -27,10 +35,31 @@ namespace uDTMBase.Common
             uiModel.InitializeLogger();
             IUDtmBOConnector2 connector = uiModel.GetDtmBOConnector2();
             IFdiService fdiService = dtmUIConnector.FdiService;
-            fdiService.DataChanged += (subscriptionId, values) => connector.InvokeDataChangeCallback(DataContractSerializer<DataChangeNotifications>.Serialize(new DataChangeNotifications() { SubscriptionId = subscriptionId, Values = values }));
-            fdiService.OnHandleActionRequest += (sender, builtinArgs) => connector.InvokeHandleActionRequest(DataContractSerializer<BuiltinArgs>.Serialize(builtinArgs));
-            fdiService.OnWarningMessageDialog += (messageText, details) => connector.InvokeWarningDialogMessage(DataContractSerializer<WarningMessageDialogData>.Serialize(new WarningMessageDialogData() { MessageText = messageText, Details = details }));
+            DataChangeCallback dataChanged = (subscriptionId, values) => connector.InvokeDataChangeCallback(DataContractSerializer<DataChangeNotifications>.Serialize(new DataChangeNotifications() { SubscriptionId = subscriptionId, Values = values }));
+            HandleActionRequest actionRequest = (sender, builtinArgs) => connector.InvokeHandleActionRequest(DataContractSerializer<BuiltinArgs>.Serialize(builtinArgs));
+            WarningMessageDialog warning = (messageText, details) => connector.InvokeWarningDialogMessage(DataContractSerializer<WarningMessageDialogData>.Serialize(new WarningMessageDialogData() { MessageText = messageText, Details = details }));
+            fdiService.DataChanged += dataChanged;
+            fdiService.OnHandleActionRequest += actionRequest;
+            fdiService.OnWarningMessageDialog += warning;
+            _Releases[uiModel] = () =>
+            {
+                fdiService.DataChanged -= dataChanged;
+                fdiService.OnHandleActionRequest -= actionRequest;
+                fdiService.OnWarningMessageDialog -= warning;
+            };
             return uiModel;
+        }
+
+        /// <summary>
+        /// Removes the handlers of a UI model the frame has released, so the FDI service's callbacks
+        /// no longer reach it.
+        /// </summary>
+        public static void ReleaseUIModel(IUDeviceDtmUIModel uiModel)
+        {
+            if (_Releases.TryRemove(uiModel, out Action release))
+            {
+                release();
+            }
         }
 
         /// <summary>

@@ -31,11 +31,17 @@ namespace uFdiDtm.DeviceUI.View
         }
 
         /// <summary>
-        /// True when the view model has an edit context to work in.
+        /// Makes the view model's edit context active, now that the status bar and the commands
+        /// listen to the manager; true when there is one to work in.
         /// </summary>
         public bool Initialize()
         {
-            return _ViewModel.EditContextManager?.ActiveEditContext != null;
+            if (_ViewModel.EditContextManager == null)
+            {
+                return false;
+            }
+            _ViewModel.EditContextManager.ActiveEditContext = _ViewModel.EditContext;
+            return _ViewModel.EditContext != null;
         }
 
         /// <summary>Nothing to show again: the bindings follow the view model.</summary>

@@ -64,6 +64,9 @@ namespace uFdiDtm.DeviceUI.ViewModel
             }
         }
 
+        /// <summary>The edit context the host works in; the host makes it active.</summary>
+        public EditContext EditContext { get; private set; }
+
         /// <summary>False when the user may only observe: the host is read-only.</summary>
         public bool IsNotObserverMode
         {
@@ -109,6 +112,7 @@ namespace uFdiDtm.DeviceUI.ViewModel
         /// <summary>
         /// Creates the edit context the host works in, on top of the data set when the host shows
         /// only offline root menus, else on top of the device; false when none could be created.
+        /// The host makes it active once its status bar and commands listen to the manager.
         /// </summary>
         public bool Initialize(int languageId)
         {
@@ -120,9 +124,8 @@ namespace uFdiDtm.DeviceUI.ViewModel
             }
             _EditContextManager = new EditContextManager(_UiDmsHandler.DtmUIConnector.FdiService, _PackageInfo.InstanceInfo.InstanceId, _Log);
             bool offline = RootMenus.Count > 0 && RootMenus.All(menu => menu.RootMenuPath == "/offline_root_menu" || menu.RootMenuPath == "/Legacy_offline_root_menu");
-            EditContext editContext = _EditContextManager.CreateEditContext(offline ? EditContextReference.OfflineParameters : EditContextReference.OnlineParameters, this);
-            _EditContextManager.ActiveEditContext = editContext;
-            return editContext != null;
+            EditContext = _EditContextManager.CreateEditContext(offline ? EditContextReference.OfflineParameters : EditContextReference.OnlineParameters, this);
+            return EditContext != null;
         }
 
         /// <summary>
