@@ -110,13 +110,14 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
             // finally block, or in the catch block below if BeginCommit throws synchronously, so
             // both paths clear it.
             _activeEditContext.DeviceUiHostViewModel.IsShowProgressView = true;
+            var editContext = _activeEditContext;
             try
             {
-                _activeEditContext.BeginCommit((asyncResult) =>
+                editContext.BeginCommit((asyncResult) =>
                 {
                     try
                     {
-                        _activeEditContext.EndCommit(asyncResult);
+                        editContext.EndCommit(asyncResult);
                     }
                     catch (Exception ex)
                     {
@@ -124,7 +125,7 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
                     }
                     finally
                     {
-                        _activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+                        editContext.DeviceUiHostViewModel.IsShowProgressView = false;
                     }
                 }, null);
             }
