@@ -225,8 +225,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
             lock (_lock)
             {
                 // A null error means success; the token is passed to deserializeResult, and if
-                // that throws, the exception escapes to the receiving side instead of faulting the
-                // task.
+                // that throws, the exception faults the task.
                 _responseHandlers[messageId] = (JToken token, JsonRpcError error) =>
                 {
                     if (error != null)
@@ -235,7 +234,18 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
                     }
                     else
                     {
-                        tcs.SetResult(deserializeResult(token));
+                        T result;
+                        try
+                        {
+                            result = deserializeResult(token);
+                        }
+                        catch (Exception ex)
+                        {
+                            tcs.SetException(ex);
+                            return;
+                        }
+
+                        tcs.SetResult(result);
                     }
                 };
             }
