@@ -24,8 +24,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
 
         protected override JContainer SerializeParameters()
         {
-            // Returns the JArray given to the internal constructor; the public constructor does
-            // not set it, so it is null there and "params" is left out.
+            // Returns the JArray set by either constructor; when it is null, "params" is left out.
             return Parameters;
         }
 
@@ -34,12 +33,13 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
         #region Public constructors
 
         /// <summary>
-        /// Stores the list only in the private field, which serialization does not read.
+        /// Stores the list in the private field and converts it to the array used by serialization.
         /// </summary>
         public PositionalParamsRequest(MessageId id, string method, IReadOnlyList<object> parameters)
             : base(id, method)
         {
             _parameters = parameters;
+            Parameters = parameters == null ? null : JArray.FromObject(parameters);
         }
 
         #endregion Public constructors
