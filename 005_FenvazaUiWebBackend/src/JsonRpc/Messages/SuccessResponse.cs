@@ -13,7 +13,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
         protected override JProperty GetJsonPayload()
         {
             // The result is turned into JSON only when the response is serialized.
-            return new JProperty("result", Result);
+            return new JProperty("result", Result == null ? JValue.CreateNull() : JToken.FromObject(Result));
         }
 
         internal override T Accept<T>(IJsonRpcResponseVisitor<T> visitor)
