@@ -80,8 +80,12 @@ namespace Fenvaza.Ui.Web.Backend.Services
                 }
                 else
                 {
-                    // Going from one non-null dispatcher straight to another calls SetResult on an
-                    // already completed source and throws; set null in between.
+                    // Going from one non-null dispatcher straight to another installs a fresh
+                    // source for the new dispatcher.
+                    if (_taskCompletionSource.Task.IsCompleted)
+                    {
+                        _taskCompletionSource = new TaskCompletionSource<IDispatcher>();
+                    }
                     _taskCompletionSource.SetResult(dispatcher);
                 }
             }
