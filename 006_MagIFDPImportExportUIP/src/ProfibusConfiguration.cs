@@ -144,6 +144,7 @@ namespace MagIF_DP_ImportExportUIP
             catch (Exception ex)
             {
                 _Log.Exception(string.Format("ProfibusCommandConfiguration::GetCommand:Failed to create instance for Command {0}", commandName), ex);
+                profibusCommand = null;
             }
 
             return profibusCommand;

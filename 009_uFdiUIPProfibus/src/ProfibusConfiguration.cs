@@ -152,9 +152,8 @@ namespace uFdiUIP.Profibus
             }
             catch (Exception e)
             {
-                // After an exception this falls through and returns the command variable, which
-                // holds the created instance if it failed in Initialize, or null otherwise.
                 _Log.Exception(String.Format("ProfibusConfiguration::GetCommand:Failed to create instance for Command {0}", commandName), e);
+                command = null;
             }
 
             return command;
