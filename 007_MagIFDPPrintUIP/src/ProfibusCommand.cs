@@ -631,7 +631,7 @@ namespace MagIF_DP_PrintUIP
 
             if (readResults == null)
             {
-                return requestCollection;
+                readResults = new DpiList<ReadResult>();
             }
             // Fill all the readResults in the Request.
             foreach (Parameter param in requestCollection)
