@@ -118,7 +118,13 @@ namespace uFdiDtm.DeviceBO.Common
                     ThreadPool.QueueUserWorkItem(
                         (callback) =>
                         {
-                            del.DynamicInvoke(parameters);
+                            try
+                            {
+                                del.DynamicInvoke(parameters);
+                            }
+                            catch (Exception)
+                            {
+                            }
                         });
                 }
                 catch (Exception)
