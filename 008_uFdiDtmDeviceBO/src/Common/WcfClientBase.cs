@@ -85,7 +85,7 @@ namespace uFdiDtm.DeviceBO.Common
         protected virtual void InitializeService()
         {
             // Create the proxy only if it is not already opened.
-            if (_TcpProxy is ICommunicationObject &&
+            if (!(_TcpProxy is ICommunicationObject) ||
                 (_TcpProxy as ICommunicationObject).State != CommunicationState.Opened)
             {
                 try
