@@ -55,7 +55,7 @@ namespace uFdiDtm.DeviceBO.Common
                         break;
                 }
             }
-            return "";
+            return hostAddress;
         }
     }
 
