@@ -32,6 +32,7 @@ namespace uFdiDtm.DeviceBO.Services
         private IOnlineCommunication _OnlineCommunication;
         private object _CommunicationLock = new object();
         private Dictionary<Guid, string> _TransactionIdMap;
+        private readonly object _TransactionIdMapLock = new object();
         private ILogger _Log;
 
         #endregion
@@ -68,8 +69,8 @@ namespace uFdiDtm.DeviceBO.Services
         {
             _OnlineCommunication = onlineCommunication;
             // The map goes from the wire Guid sent to the online channel back to the caller's
-            // transaction id. It is touched from thread-pool and channel-callback threads without
-            // a lock.
+            // transaction id. It is touched from thread-pool and channel-callback threads under
+            // _TransactionIdMapLock.
             _TransactionIdMap = new Dictionary<Guid, string>();
             _Log = log;
         }
@@ -2287,11 +2288,16 @@ namespace uFdiDtm.DeviceBO.Services
                // Responses are collected in arrival order, not request order. The batch is
                // complete once there are as many responses as requests.
                responses = new List<CSTransactionResponse>();
+               // Null entries get no request sent, so they are dropped and not counted.
+               requests = requests.Where(r => r != null).ToList();
+               if (requests.Count == 0)
+               {
+                   asyncResult2.Complete(responses.ToList());
+                   return;
+               }
 
                foreach (CSTransactionRequest transRequest in requests)
                {
-                   // Null entries get no request sent but still count in requests.Count, so the
-                   // count check never matches and the operation is not completed by this path.
                    if (transRequest != null)
                    {
                        var transactionReq = transRequest.ToTransactionRequest();
@@ -2304,10 +2310,12 @@ namespace uFdiDtm.DeviceBO.Services
                        RegisterTransactionId(transactionReq.Id, newTransactionId);
                        transactionReq.Id = newTransactionId.ToString();
                        _Log?.Info("DeviceModelService::BeginTransaction: request Data" + transactionReq);
-                       // The field is used directly here rather than through the locked
-                       // OnlineCommunication property. After Dispose sets it to null, this call
-                       // throws on the worker thread.
-                       var asyncRes = _OnlineCommunication.BeginTransaction(transactionReq, new AsyncCallback((result) =>
+                       // The channel is read through the locked OnlineCommunication property. A
+                       // failure to send, including a null channel after Dispose, fails the batch.
+                       IAsyncResult asyncRes;
+                       try
+                       {
+                       asyncRes = OnlineCommunication.BeginTransaction(transactionReq, new AsyncCallback((result) =>
                      {
                          try
                          {
@@ -2370,6 +2378,13 @@ namespace uFdiDtm.DeviceBO.Services
                              }
                          }
                      }), null);
+                       }
+                       catch (Exception sendEx)
+                       {
+                           UnregisterTransactionId(newTransactionId);
+                           asyncResult2.HandleException(sendEx);
+                           return;
+                       }
                        // A null result from the channel ends the batch at once. Requests after
                        // this one in the list are not sent.
                        if (asyncRes == null)
@@ -2437,9 +2452,12 @@ namespace uFdiDtm.DeviceBO.Services
         {
             // The first registration wins. A duplicate Guid keeps its earlier caller id. After
             // Dispose the map is null and calls do nothing.
-            if (_TransactionIdMap != null && !_TransactionIdMap.ContainsKey(transId))
+            lock (_TransactionIdMapLock)
             {
-                _TransactionIdMap.Add(transId, identifier);
+                if (_TransactionIdMap != null && !_TransactionIdMap.ContainsKey(transId))
+                {
+                    _TransactionIdMap.Add(transId, identifier);
+                }
             }
         }
         /// <summary>
@@ -2449,9 +2467,12 @@ namespace uFdiDtm.DeviceBO.Services
         private void UnregisterTransactionId(Guid transId)
         {
             // Removing an unknown id, or removing after Dispose, does nothing.
-            if (_TransactionIdMap != null && _TransactionIdMap.ContainsKey(transId))
+            lock (_TransactionIdMapLock)
             {
-                _TransactionIdMap.Remove(transId);
+                if (_TransactionIdMap != null && _TransactionIdMap.ContainsKey(transId))
+                {
+                    _TransactionIdMap.Remove(transId);
+                }
             }
         }
 
@@ -2464,9 +2485,12 @@ namespace uFdiDtm.DeviceBO.Services
         {
             // An unknown id, or any id after Dispose, returns the empty string rather than
             // throwing.
-            if (_TransactionIdMap != null && _TransactionIdMap.ContainsKey(id))
+            lock (_TransactionIdMapLock)
             {
-                return _TransactionIdMap[id];
+                if (_TransactionIdMap != null && _TransactionIdMap.ContainsKey(id))
+                {
+                    return _TransactionIdMap[id];
+                }
             }
             return string.Empty;
         }
@@ -2485,10 +2509,13 @@ namespace uFdiDtm.DeviceBO.Services
             {
                 // Clearing the map and setting it to null makes later Register, Unregister and Get
                 // calls do nothing, and Get returns the empty string.
-                if (_TransactionIdMap != null)
+                lock (_TransactionIdMapLock)
                 {
-                    _TransactionIdMap.Clear();
-                    _TransactionIdMap = null;
+                    if (_TransactionIdMap != null)
+                    {
+                        _TransactionIdMap.Clear();
+                        _TransactionIdMap = null;
+                    }
                 }
                 // Dropping the handlers stops callbacks that arrive after disposal from reaching
                 // subscribers. The On*Callback methods check each one for null.
@@ -2496,8 +2523,8 @@ namespace uFdiDtm.DeviceBO.Services
                 OnWarningMessageDialog = null;
                 OnHandleActionRequest = null;
                 OnHandleUpDownloadDialogRequest = null;
-                // BeginTransaction uses this field directly, so any transaction started after this
-                // point throws on its worker thread.
+                // BeginTransaction reads this through the locked property, so any transaction
+                // started after this point fails its operation.
                 _OnlineCommunication = null;
             }
             // The base is disposed after this class's own state, whatever the flag.
