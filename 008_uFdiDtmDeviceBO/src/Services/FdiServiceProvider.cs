@@ -165,8 +165,9 @@ namespace uFdiDtm.DeviceBO.Services
                     // Created lazily on first access and reused afterwards; it uses the session id
                     // from Register, so touching this property before Initialize builds it with an
                     // empty session id.
-                    _DeviceModelService = new DeviceModelService(_SessionId, _OnlineCommunication, _Log);
-                    _DeviceModelService.Initialize(_HostAddress, _HostPort);
+                    var deviceModelService = new DeviceModelService(_SessionId, _OnlineCommunication, _Log);
+                    deviceModelService.Initialize(_HostAddress, _HostPort);
+                    _DeviceModelService = deviceModelService;
                 }
 
                 return _DeviceModelService;
