@@ -558,7 +558,7 @@ namespace uFdiUIP.Profibus
             DpiList<Parameter> requestCollection = _Configuration.GetRequestParameters(transaction);
             if (readResults == null)
             {
-                return requestCollection;
+                readResults = new DpiList<ReadResult>();
             }
 
             foreach (Parameter item in requestCollection)
