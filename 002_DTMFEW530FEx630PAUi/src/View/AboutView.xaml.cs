@@ -186,8 +186,7 @@ namespace DTMFEW530FEx630PA.Ui.View
 
                
                // Theme rule: the first .xaml file in the Theme folder wins. If the folder is
-               // missing or empty, the built-in StandardTheme is used instead. If the folder holds
-               // files but none end in ".xaml", no theme is added at all.
+               // missing or holds no ".xaml" file, the built-in StandardTheme is used instead.
                if (Directory.Exists(System.IO.Path.Combine(CurrentExePath, "Theme")))
                 {
                     allFiles = Directory.GetFiles(System.IO.Path.Combine(CurrentExePath, "Theme\\"));
@@ -202,6 +201,14 @@ namespace DTMFEW530FEx630PA.Ui.View
                             // The theme is merged before InitializeComponent, so resource lookups
                             // made while the XAML loads can already find it.
                             this.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(themepath, UriKind.Absolute) });
+                        }
+                        else
+                        {
+                            this.Resources.Clear();
+                            this.Resources.MergedDictionaries.Add(new ResourceDictionary()
+                            {
+                                Source = new Uri("pack://application:,,,/DTMFEW530FEx630PA.Ui;Component/Theme/StandardTheme.xaml")
+                            });
                         }
                     }
                     else

@@ -145,6 +145,11 @@ namespace XNXUniversalTransmitterDTM.Ui.View
                                 Source = new Uri(dtmThemefile, UriKind.Absolute)
                             });
                         }
+                        else
+                        {
+                            this.Resources.Clear();
+                            this.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary() { Source = new Uri("pack://application:,,,/XNXUniversalTransmitterDTM.Ui;Component/Theme/StandardTheme.xaml") });
+                        }
                     }
                     else
                     {
