@@ -108,6 +108,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 			// The progress view is shown before the commit starts. It is hidden either in the
 			// completion callback or below if BeginCommit throws, so every path clears it.
 			_activeEditContext.DeviceUiHostViewModel.IsShowProgressView = true;
+			EditContext commitContext = _activeEditContext;
 
 			try
 			{
@@ -119,7 +120,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 							// EndCommit surfaces errors from the asynchronous commit. They are
 							// logged here and not rethrown, so nothing reaches the caller of
 							// Execute.
-							_activeEditContext.EndCommit(asyncResult);
+							commitContext.EndCommit(asyncResult);
 						}
 						catch (Exception ex)
 						{
@@ -127,7 +128,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 						}
 						finally
 						{
-							_activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+							commitContext.DeviceUiHostViewModel.IsShowProgressView = false;
 						}
 					}, null);
 			}
