@@ -109,14 +109,15 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
             // The progress view is shown before the revert starts. It is hidden in the callback's
             // finally block, or in the catch block below if BeginRevert throws synchronously, so
             // both paths clear it.
-            _activeEditContext.DeviceUiHostViewModel.IsShowProgressView = true;
+            var editContext = _activeEditContext;
+            editContext.DeviceUiHostViewModel.IsShowProgressView = true;
             try
             {
-                _activeEditContext.BeginRevert((asyncResult) =>
+                editContext.BeginRevert((asyncResult) =>
                 {
                     try
                     {
-                        _activeEditContext.EndRevert(asyncResult);
+                        editContext.EndRevert(asyncResult);
                     }
                     catch (Exception ex)
                     {
@@ -124,14 +125,14 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
                     }
                     finally
                     {
-                        _activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+                        editContext.DeviceUiHostViewModel.IsShowProgressView = false;
                     }
                 }, null);
             }
             catch (Exception ex)
             {
                 _Log.Error(string.Format("RevertCommand::Execute:EditContext's BeginRevert is failed \n {0}", ex.ToString()));
-                _activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+                editContext.DeviceUiHostViewModel.IsShowProgressView = false;
             }
             _Log.Info("RevertCommand (-) Execute");
         }

@@ -110,18 +110,19 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 
 			// The progress view is cleared in the callback's finally block, or in the catch below
 			// if BeginRevert throws synchronously, so it never stays visible.
-			_activeEditContext.DeviceUiHostViewModel.IsShowProgressView = true;
+			EditContext editContext = _activeEditContext;
+			editContext.DeviceUiHostViewModel.IsShowProgressView = true;
 
 			try
 			{
-				_activeEditContext.BeginRevert(
+				editContext.BeginRevert(
 					(asyncResult) =>
 					{
 						try
 						{
 							// Errors from the asynchronous revert surface in EndRevert. They are
 							// only logged.
-							_activeEditContext.EndRevert(asyncResult);
+							editContext.EndRevert(asyncResult);
 						}
 						catch (Exception ex)
 						{
@@ -129,14 +130,14 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 						}
 						finally
 						{
-							_activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+							editContext.DeviceUiHostViewModel.IsShowProgressView = false;
 						}
 					}, null);
 			}
 			catch (Exception e)
 			{
 				_Log.Error(string.Format("RevertCommand::Execute:EditContext's BeginRevert is failed \n {0}", e.ToString()));
-				_activeEditContext.DeviceUiHostViewModel.IsShowProgressView = false;
+				editContext.DeviceUiHostViewModel.IsShowProgressView = false;
 			}
 			// Execute returns right after starting the revert; completion arrives later through
 			// the callback.
