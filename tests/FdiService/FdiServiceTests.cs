@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -311,6 +312,22 @@ namespace Tests.FdiService
             _Service.EndExitDirectAccess(_Service.BeginExitDirectAccess(_Instance, false, null, null));
 
             Assert.Equal(answer, result);
+        }
+
+        [Fact]
+        public void TransactionBatchSkipsEmptyEntriesAndEndsWhenItCannotBeSent()
+        {
+            var request = new CSHartTransactionRequest() { Id = "7", CommandNumber = 3, CommunicationData = new byte[] { 1 } };
+            var service = new DeviceModelService(Guid.NewGuid(), new FrameChannel(null), null);
+            var disposed = new DeviceModelService(Guid.NewGuid(), null, null);
+
+            var batch = service.BeginTransaction(Guid.NewGuid(), new List<CSTransactionRequest>() { null, request }, null, null);
+            var unsent = disposed.BeginTransaction(Guid.NewGuid(), new List<CSTransactionRequest>() { request }, null, null);
+
+            Assert.True(batch.AsyncWaitHandle.WaitOne(5000));
+            Assert.Equal("7", Assert.Single(service.EndTransaction(batch)).Id);
+            Assert.True(unsent.AsyncWaitHandle.WaitOne(5000));
+            Assert.Null(disposed.EndTransaction(unsent));
         }
 
         [Fact]

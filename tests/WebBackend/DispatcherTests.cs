@@ -26,6 +26,7 @@ namespace Tests.WebBackend
             _ServerExecutor.RegisterMethod("greet", (JObject p) => Task.FromResult<object>("hi " + p["name"]));
             _ServerExecutor.RegisterMethod("check", (JArray p) => throw new ArgumentException("bad value"));
             _ServerExecutor.RegisterMethod("fail", (JArray p) => throw new InvalidOperationException("broken"));
+            _ServerExecutor.RegisterMethod("range", () => Task.FromResult<object>(new { Low = 1, High = 9 }));
         }
 
         [Fact]
@@ -34,6 +35,17 @@ namespace Tests.WebBackend
             Assert.Equal("noon", await _Client.ExecuteRemoteMethodAsync("now", t => t.Value<string>()));
             Assert.Equal(5, await _Client.ExecuteRemoteMethodAsync("add", new object[] { 2, 3 }, t => t.Value<int>()));
             Assert.Equal("hi ann", await _Client.ExecuteRemoteMethodAsync("greet", new Dictionary<string, object> { ["name"] = "ann" }, t => t.Value<string>()));
+        }
+
+        [Fact]
+        public void ObjectResultsAreSentAndUnreadableResultsFaultTheCall()
+        {
+            var range = _Client.ExecuteRemoteMethodAsync("range", t => t["High"].Value<int>());
+            var unreadable = _Client.ExecuteRemoteMethodAsync("now", t => t.Value<int>());
+
+            Assert.True(range.Wait(5000));
+            Assert.Equal(9, range.Result);
+            Assert.IsType<FormatException>(Assert.Throws<AggregateException>(() => unreadable.Wait(5000)).InnerException);
         }
 
         [Theory]
@@ -102,6 +114,12 @@ namespace Tests.WebBackend
             service.SetDispatcher(_Client);
 
             Assert.Equal(8, await pending);
+
+            var replies = new List<string>();
+            service.SetDispatcher(new Dispatcher(_ServerExecutor, json => { replies.Add(json); return Task.CompletedTask; }));
+            await service.NotifyRemoteAsync("now");
+
+            Assert.Single(replies);
         }
     }
 }
