@@ -1,7 +1,7 @@
 using std;
 using Fenvaza.DeviceModelServices.Datatypes.External.Communication;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeInterop
 {
     internal static void DisposeWriteResponseItems(CommServerWriteResponseItem* _First, uint _Count, WriteItemAllocator* _Al)
     {

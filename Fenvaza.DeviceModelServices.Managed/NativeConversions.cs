@@ -15,11 +15,11 @@ namespace Fenvaza.DeviceModelServices.Managed
         /// </summary>
         public static CallIdentifier ConvertCallIdentifier(Fenvaza.DeviceModelServices.Datatypes.External.CallIdentifier* callIdentifier)
         {
-            return Module1.ConvertCallIdentifier(callIdentifier);
+            return NativeInterop.ConvertCallIdentifier(callIdentifier);
         }
 
         /// <summary>
-        /// Converts each request of the native vector, in order, by its native kind. Module1 converts
+        /// Converts each request of the native vector, in order, by its native kind. NativeInterop converts
         /// the PROFIBUS and PROFINET read requests; a request of another kind throws.
         /// </summary>
         public static IEnumerable<TransactionRequest> ConvertTransactionRequests(std.RequestVector* transactionRequests)
@@ -28,15 +28,15 @@ namespace Fenvaza.DeviceModelServices.Managed
             for (NativeCommunication.TransactionRequest** request = transactionRequests->_Myfirst; request != transactionRequests->_Mylast; request++)
             {
                 // PROFINET first: its native request shares the PROFIBUS slot and index layout.
-                NativeCommunication.ProfinetReadRequest* profinetReadRequest = Module1.AsProfinetReadRequest(*request);
-                NativeCommunication.ProfibusReadRequest* profibusReadRequest = Module1.AsProfibusReadRequest(*request);
+                NativeCommunication.ProfinetReadRequest* profinetReadRequest = NativeInterop.AsProfinetReadRequest(*request);
+                NativeCommunication.ProfibusReadRequest* profibusReadRequest = NativeInterop.AsProfibusReadRequest(*request);
                 if (profinetReadRequest != null)
                 {
-                    requests.Add(Module1.ToManagedProfinetReadRequest(profinetReadRequest));
+                    requests.Add(NativeInterop.ToManagedProfinetReadRequest(profinetReadRequest));
                 }
                 else if (profibusReadRequest != null)
                 {
-                    requests.Add(Module1.ToManagedProfibusReadRequest(profibusReadRequest));
+                    requests.Add(NativeInterop.ToManagedProfibusReadRequest(profibusReadRequest));
                 }
                 else
                 {

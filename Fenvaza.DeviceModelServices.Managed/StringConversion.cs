@@ -6,7 +6,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     internal static unsafe class StringConversion
     {
         /// <summary>
-        /// Copies the characters of a native wide string (std::wstring as Module1 lays it out) into
+        /// Copies the characters of a native wide string (std::wstring as NativeInterop lays it out) into
         /// a managed string.
         /// </summary>
         public static string ghr(std.ContainerState* nativeString)

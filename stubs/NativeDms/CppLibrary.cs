@@ -1,5 +1,5 @@
-// Stand-in for the C++ standard library types (std::) that 003's Module1 uses: compile-only, opaque
-// declarations with the fields Module1 touches. The library itself is not here.
+// Stand-in for the C++ standard library types (std::) that 003's NativeInterop uses: compile-only, opaque
+// declarations with the fields NativeInterop touches. The library itself is not here.
 #pragma warning disable CS0649, CS0169
 using System.Runtime.InteropServices;
 
@@ -193,7 +193,7 @@ namespace std
     public struct ContainerProxyC { }
     public struct ContainerProxyD { }
     /// <summary>
-    /// std::wstring as Module1 lays it out: the characters sit inline in _Bx while the capacity
+    /// std::wstring as NativeInterop lays it out: the characters sit inline in _Bx while the capacity
     /// _Myres is below 8, else on the heap at _Bx._Ptr; the length is at offset 16, the capacity at 20.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]

@@ -1,7 +1,7 @@
 // Stand-in for the native device-model-services engine's types (Fenvaza::DeviceModelServices::*,
 // its Datatypes::External value and communication types, errors, lifetime states and the
-// communication adapter) that 003's Module1 uses: compile-only declarations, opaque except for the
-// fields and enumerations Module1 reads. The engine itself is not here.
+// communication adapter) that 003's NativeInterop uses: compile-only declarations, opaque except for the
+// fields and enumerations NativeInterop reads. The engine itself is not here.
 #pragma warning disable CS0649, CS0169
 namespace Fenvaza.DeviceModelServices
 {

@@ -1,5 +1,5 @@
 // Stand-in for the native device-model-services engine: its absence is reported by every native
-// function that 003's Module1 calls.
+// function that 003's NativeInterop calls.
 using System;
 
 namespace NativeDms

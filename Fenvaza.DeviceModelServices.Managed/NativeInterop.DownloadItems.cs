@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-internal partial class Module1
+internal partial class NativeInterop
 {
 	/// <summary>
 	/// The three listed keys are mapped by name; any other value is cast by number, so both enums

@@ -1,6 +1,6 @@
 using Fenvaza.DeviceModelServices.Managed;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeInterop
 {
     /// <summary>
     /// Reads a native wide string into a managed one.

@@ -2,7 +2,7 @@ using Fenvaza.DeviceModelServices.Datatypes.External;
 using System.Runtime.InteropServices;
 using std;
 
-internal partial class Module1
+internal partial class NativeInterop
 {
     /// <summary>
     /// The EUInfo data starts 8 bytes into the holder, so callers must pass a holder laid out that

@@ -1,4 +1,4 @@
-internal partial class Module1
+internal partial class NativeInterop
 {
 	/// <summary>
 	/// Every CopyWriteSpecifiers variant follows one pattern. The flag becomes true only once the
@@ -14,7 +14,7 @@ internal partial class Module1
 		{
 			if ((global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)null != _First)
 			{
-				global::Module1.gdd(_First, _Last);
+				global::NativeInterop.gdd(_First, _Last);
 				__normal_214 = true;
 			}
 			__normal_214 = true;
@@ -23,7 +23,7 @@ internal partial class Module1
 		{
 			if (!__normal_214)
 			{
-				global::Module1.delete(__ptr_0, _First);
+				global::NativeInterop.delete(__ptr_0, _First);
 			}
 		}
 	}
@@ -39,7 +39,7 @@ internal partial class Module1
 		{
 			if ((global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)null != _First)
 			{
-				global::Module1.gdd(_First, _Last);
+				global::NativeInterop.gdd(_First, _Last);
 				__normal_215 = true;
 			}
 			__normal_215 = true;
@@ -48,7 +48,7 @@ internal partial class Module1
 		{
 			if (!__normal_215)
 			{
-				global::Module1.delete(__ptr_0, _First);
+				global::NativeInterop.delete(__ptr_0, _First);
 			}
 		}
 	}
@@ -65,8 +65,8 @@ internal partial class Module1
 	/// Like the other DestroyWriteSpecifier helpers, this runs gdc only and does not free the
 	/// storage. The allocator argument is not used.
 	/// </summary>
-	internal static unsafe void DestroyWriteSpecifierSlot(global::std.WriteSpecifierAllocator* a0, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::Module1.gdc(_Ptr);
-	internal static unsafe void DestroyWriteSpecifierAt(global::std.WriteSpecifierAllocatorHandle* _Al, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::Module1.gdc(_Ptr);
+	internal static unsafe void DestroyWriteSpecifierSlot(global::std.WriteSpecifierAllocator* a0, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::NativeInterop.gdc(_Ptr);
+	internal static unsafe void DestroyWriteSpecifierAt(global::std.WriteSpecifierAllocatorHandle* _Al, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::NativeInterop.gdc(_Ptr);
 	internal static unsafe global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* ForwardWriteSpecifierArg(global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Arg) => _Arg;
 	/// <summary>
 	/// This has the same guard pattern, taking the plain allocator type instead of the handle type.
@@ -79,7 +79,7 @@ internal partial class Module1
 		{
 			if ((global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)null != _First)
 			{
-				global::Module1.gdd(_First, _Last);
+				global::NativeInterop.gdd(_First, _Last);
 				__normal_216 = true;
 			}
 			__normal_216 = true;
@@ -88,11 +88,11 @@ internal partial class Module1
 		{
 			if (!__normal_216)
 			{
-				global::Module1.delete(__ptr_0, _First);
+				global::NativeInterop.delete(__ptr_0, _First);
 			}
 		}
 	}
-	internal static unsafe void DestroyWriteSpecifierValue(global::std.WriteSpecifierAllocatorHandle* a0, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::Module1.gdc(_Ptr);
+	internal static unsafe void DestroyWriteSpecifierValue(global::std.WriteSpecifierAllocatorHandle* a0, global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* _Ptr) => global::NativeInterop.gdc(_Ptr);
 	/// <summary>
 	/// This is a destroy-then-optionally-free helper. gdc always runs. The 44-byte block is
 	/// released only when bit 0 of the flags is set, so a flags value of 0 tears down an object
@@ -100,10 +100,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteWriteSpecifier(global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* a0, uint __flags)
 	{
-		global::Module1.gdc(a0);
+		global::NativeInterop.gdc(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 44U);
+			global::NativeInterop.delete(a0, 44U);
 		}
 		return a0;
 	}
@@ -120,7 +120,7 @@ internal partial class Module1
 		{
 			if ((global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)null != _First)
 			{
-				global::Module1.gdd(_First, _Last);
+				global::NativeInterop.gdd(_First, _Last);
 				__normal_217 = true;
 			}
 			__normal_217 = true;
@@ -129,7 +129,7 @@ internal partial class Module1
 		{
 			if (!__normal_217)
 			{
-				global::Module1.delete(__ptr_0, _First);
+				global::NativeInterop.delete(__ptr_0, _First);
 			}
 		}
 	}
@@ -144,7 +144,7 @@ internal partial class Module1
 		{
 			if ((global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)null != _First)
 			{
-				global::Module1.gdd(_First, _Last);
+				global::NativeInterop.gdd(_First, _Last);
 				__normal_218 = true;
 			}
 			__normal_218 = true;
@@ -153,7 +153,7 @@ internal partial class Module1
 		{
 			if (!__normal_218)
 			{
-				global::Module1.delete(__ptr_0, _First);
+				global::NativeInterop.delete(__ptr_0, _First);
 			}
 		}
 	}
@@ -164,8 +164,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe global::Fenvaza.DeviceModelServices.Managed.WriteResult ConvertWriteResult(global::Fenvaza.DeviceModelServices.Datatypes.External.WriteResult* writeResult)
 	{
-		global::Fenvaza.DeviceModelServices.Managed.StatusCode __tmp1 = global::Module1.ToManagedStatusCode((global::Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)global::Module1.gdf(writeResult)));
-		global::Fenvaza.DeviceModelServices.Managed.InnerErrorInfo __tmp2 = global::Module1.ToManagedInnerError(global::Module1.gde(writeResult));
+		global::Fenvaza.DeviceModelServices.Managed.StatusCode __tmp1 = global::NativeInterop.ToManagedStatusCode((global::Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)global::NativeInterop.gdf(writeResult)));
+		global::Fenvaza.DeviceModelServices.Managed.InnerErrorInfo __tmp2 = global::NativeInterop.ToManagedInnerError(global::NativeInterop.gde(writeResult));
 		return new global::Fenvaza.DeviceModelServices.Managed.WriteResult(__tmp1, __tmp2);
 	}
 	/// <summary>
@@ -243,7 +243,7 @@ internal partial class Module1
 	{
 		*(int*)a0 = 0;
 		*(int*)((nint)a0 + 4) = 0;
-		*(int*)a0 = global::Module1.eqf((std.ListHolderA*)a0);
+		*(int*)a0 = global::NativeInterop.eqf((std.ListHolderA*)a0);
 		return a0;
 	}
 	/// <summary>
@@ -253,10 +253,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteReadSpecifierCollection(global::std.ReadSpecifierVector* a0, uint __flags)
 	{
-		global::Module1.ReleaseReadSpecifiersB(a0);
+		global::NativeInterop.ReleaseReadSpecifiersB(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}
@@ -266,10 +266,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteWriteSpecifierCollection(global::std.WriteSpecifierList* a0, uint __flags)
 	{
-		global::Module1.ReleaseWriteSpecifiersB(a0);
+		global::NativeInterop.ReleaseWriteSpecifiersB(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}
@@ -279,10 +279,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteMonitoredItemCollection(global::std.MonitoredItemVector* a0, uint __flags)
 	{
-		global::Module1.ReleaseMonitoredItemsB(a0);
+		global::NativeInterop.ReleaseMonitoredItemsB(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}
@@ -292,10 +292,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteActionArgumentCollection(global::std.ArgumentStorage* a0, uint __flags)
 	{
-		global::Module1.ReleaseActionArgumentsB(a0);
+		global::NativeInterop.ReleaseActionArgumentsB(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}
@@ -305,10 +305,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteUintCollection(global::std.CapacityHolder* a0, uint __flags)
 	{
-		global::Module1.ReleaseUintBufferB(a0);
+		global::NativeInterop.ReleaseUintBufferB(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}
@@ -327,8 +327,8 @@ internal partial class Module1
 		global::Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence* __ptr_69 = (Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence*)*(int*)a0;
 		if ((global::Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence*)null != __ptr_69)
 		{
-			global::Module1.gdm(__ptr_69);
-			global::Module1.delete(__ptr_69, 12U);
+			global::NativeInterop.gdm(__ptr_69);
+			global::NativeInterop.delete(__ptr_69, 12U);
 		}
 	}
 	/// <summary>
@@ -364,16 +364,16 @@ internal partial class Module1
 	{
 		*(int*)a0 = 0;
 		*(int*)((nint)a0 + 4) = 0;
-		*(int*)a0 = global::Module1.eqf((std.ListHolderA*)a0);
+		*(int*)a0 = global::NativeInterop.eqf((std.ListHolderA*)a0);
 		return a0;
 	}
 	/// <summary>
 	/// These forward to the B variants, which leave the vector empty after the call.
 	/// </summary>
-	internal static unsafe void ReleaseActionArguments(global::std.ArgumentStorage* a0) => global::Module1.ReleaseActionArgumentsB(a0);
-	internal static unsafe void ReleaseMonitoredItems(global::std.MonitoredItemVector* a0) => global::Module1.ReleaseMonitoredItemsB(a0);
-	internal static unsafe void ReleaseWriteSpecifiers(global::std.WriteSpecifierList* a0) => global::Module1.ReleaseWriteSpecifiersB(a0);
-	internal static unsafe void ReleaseReadSpecifiers(global::std.ReadSpecifierVector* a0) => global::Module1.ReleaseReadSpecifiersB(a0);
+	internal static unsafe void ReleaseActionArguments(global::std.ArgumentStorage* a0) => global::NativeInterop.ReleaseActionArgumentsB(a0);
+	internal static unsafe void ReleaseMonitoredItems(global::std.MonitoredItemVector* a0) => global::NativeInterop.ReleaseMonitoredItemsB(a0);
+	internal static unsafe void ReleaseWriteSpecifiers(global::std.WriteSpecifierList* a0) => global::NativeInterop.ReleaseWriteSpecifiersB(a0);
+	internal static unsafe void ReleaseReadSpecifiers(global::std.ReadSpecifierVector* a0) => global::NativeInterop.ReleaseReadSpecifiersB(a0);
 	internal static unsafe global::std.xm* AssignUintEndIterator(global::std.CapacityHolder* a0, global::std.xm* a1)
 	{
 		*(int*)a1 = *(int*)((nint)a0 + 4);
@@ -384,7 +384,7 @@ internal partial class Module1
 		*(int*)a1 = *(int*)a0;
 		return a1;
 	}
-	internal static unsafe void ReleaseUintBuffer(global::std.CapacityHolder* a0) => global::Module1.ReleaseUintBufferB(a0);
+	internal static unsafe void ReleaseUintBuffer(global::std.CapacityHolder* a0) => global::NativeInterop.ReleaseUintBufferB(a0);
 	/// <summary>
 	/// All three pointers start at zero, which is the empty state that ReleaseUintBufferB treats as
 	/// nothing to free.
@@ -407,13 +407,13 @@ internal partial class Module1
 	/// GetRecordCount variant below uses the same 40-byte stride.
 	/// </summary>
 	internal static unsafe uint GetRecordCountA(global::std.NodeVectorA* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsA(global::std.NodeVectorA* a0) => global::Module1.ClearNodeVectorA(a0);
+	internal static unsafe void ReleaseRecordsA(global::std.NodeVectorA* a0) => global::NativeInterop.ClearNodeVectorA(a0);
 	internal static unsafe global::std.NodeItemB* GetRecordAtB(global::std.NodeVectorB* a0, uint _Pos) => (std.NodeItemB*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountB(global::std.NodeVectorB* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsB(global::std.NodeVectorB* a0) => global::Module1.ClearNodeVectorB(a0);
+	internal static unsafe void ReleaseRecordsB(global::std.NodeVectorB* a0) => global::NativeInterop.ClearNodeVectorB(a0);
 	internal static unsafe global::std.NodeItemC* GetRecordAtC(global::std.NodeVectorC* a0, uint _Pos) => (std.NodeItemC*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountC(global::std.NodeVectorC* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsC(global::std.NodeVectorC* a0) => global::Module1.ClearNodeVectorC(a0);
+	internal static unsafe void ReleaseRecordsC(global::std.NodeVectorC* a0) => global::NativeInterop.ClearNodeVectorC(a0);
 	internal static unsafe global::std.NodeCastJ* ReinterpretAsRecordIteratorD(global::std.NodeRefG* a0) => (std.NodeCastJ*)a0;
 	internal static unsafe global::Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence* GetLegacyDownloadSequencePointerB(global::std.wu* a0) => (Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence*)*(int*)a0;
 	/// <summary>
@@ -424,61 +424,61 @@ internal partial class Module1
 	{
 		if ((global::Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence*)null != _Ptr)
 		{
-			global::Module1.gdm(_Ptr);
-			global::Module1.delete(_Ptr, 12U);
+			global::NativeInterop.gdm(_Ptr);
+			global::NativeInterop.delete(_Ptr, 12U);
 		}
 	}
 	internal static unsafe global::std.NodeItemD* GetRecordAtD(global::std.NodeVectorD* a0, uint _Pos) => (std.NodeItemD*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountD(global::std.NodeVectorD* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsD(global::std.NodeVectorD* a0) => global::Module1.ClearNodeVectorD(a0);
+	internal static unsafe void ReleaseRecordsD(global::std.NodeVectorD* a0) => global::NativeInterop.ClearNodeVectorD(a0);
 	internal static unsafe global::std.NodeItemE* GetRecordAtE(global::std.NodeVectorE* a0, uint _Pos) => (std.NodeItemE*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountE(global::std.NodeVectorE* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsE(global::std.NodeVectorE* a0) => global::Module1.ClearNodeVectorE(a0);
+	internal static unsafe void ReleaseRecordsE(global::std.NodeVectorE* a0) => global::NativeInterop.ClearNodeVectorE(a0);
 	internal static unsafe global::std.NodeItemF* GetRecordAtF(global::std.NodeVectorF* a0, uint _Pos) => (std.NodeItemF*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountF(global::std.NodeVectorF* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsF(global::std.NodeVectorF* a0) => global::Module1.ClearNodeVectorF(a0);
+	internal static unsafe void ReleaseRecordsF(global::std.NodeVectorF* a0) => global::NativeInterop.ClearNodeVectorF(a0);
 	internal static unsafe global::std.NodeItemG* GetRecordAtG(global::std.NodeVectorG* a0, uint _Pos) => (std.NodeItemG*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountG(global::std.NodeVectorG* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsG(global::std.NodeVectorG* a0) => global::Module1.ClearNodeVectorG(a0);
+	internal static unsafe void ReleaseRecordsG(global::std.NodeVectorG* a0) => global::NativeInterop.ClearNodeVectorG(a0);
 	internal static unsafe global::std.NodeItemH* GetRecordAtH(global::std.NodeVectorH* a0, uint _Pos) => (std.NodeItemH*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountH(global::std.NodeVectorH* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsH(global::std.NodeVectorH* a0) => global::Module1.ClearNodeVectorH(a0);
+	internal static unsafe void ReleaseRecordsH(global::std.NodeVectorH* a0) => global::NativeInterop.ClearNodeVectorH(a0);
 	internal static unsafe global::std.NodeItemI* GetRecordAtI(global::std.NodeVectorI* a0, uint _Pos) => (std.NodeItemI*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountI(global::std.NodeVectorI* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsI(global::std.NodeVectorI* a0) => global::Module1.ClearNodeVectorI(a0);
+	internal static unsafe void ReleaseRecordsI(global::std.NodeVectorI* a0) => global::NativeInterop.ClearNodeVectorI(a0);
 	internal static unsafe global::std.NodeItemJ* GetRecordAtJ(global::std.NodeVectorJ* a0, uint _Pos) => (std.NodeItemJ*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountJ(global::std.NodeVectorJ* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsJ(global::std.NodeVectorJ* a0) => global::Module1.ClearNodeVectorJ(a0);
+	internal static unsafe void ReleaseRecordsJ(global::std.NodeVectorJ* a0) => global::NativeInterop.ClearNodeVectorJ(a0);
 	internal static unsafe global::std.NodeItemK* GetRecordAtK(global::std.NodeVectorK* a0, uint _Pos) => (std.NodeItemK*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountK(global::std.NodeVectorK* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsK(global::std.NodeVectorK* a0) => global::Module1.ClearNodeVectorK(a0);
+	internal static unsafe void ReleaseRecordsK(global::std.NodeVectorK* a0) => global::NativeInterop.ClearNodeVectorK(a0);
 	internal static unsafe global::std.NodeItemL* GetRecordAtL(global::std.NodeVectorL* a0, uint _Pos) => (std.NodeItemL*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountL(global::std.NodeVectorL* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsL(global::std.NodeVectorL* a0) => global::Module1.ClearNodeVectorL(a0);
+	internal static unsafe void ReleaseRecordsL(global::std.NodeVectorL* a0) => global::NativeInterop.ClearNodeVectorL(a0);
 	internal static unsafe global::std.NodeItemM* GetRecordAtM(global::std.NodeVectorM* a0, uint _Pos) => (std.NodeItemM*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountM(global::std.NodeVectorM* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsM(global::std.NodeVectorM* a0) => global::Module1.ClearNodeVectorM(a0);
+	internal static unsafe void ReleaseRecordsM(global::std.NodeVectorM* a0) => global::NativeInterop.ClearNodeVectorM(a0);
 	internal static unsafe global::std.NodeItemN* GetRecordAtN(global::std.NodeVectorN* a0, uint _Pos) => (std.NodeItemN*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountN(global::std.NodeVectorN* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsN(global::std.NodeVectorN* a0) => global::Module1.ClearNodeVectorN(a0);
+	internal static unsafe void ReleaseRecordsN(global::std.NodeVectorN* a0) => global::NativeInterop.ClearNodeVectorN(a0);
 	internal static unsafe global::std.NodeItemO* GetRecordAtO(global::std.NodeVectorO* a0, uint _Pos) => (std.NodeItemO*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountO(global::std.NodeVectorO* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsO(global::std.NodeVectorO* a0) => global::Module1.ClearNodeVectorO(a0);
+	internal static unsafe void ReleaseRecordsO(global::std.NodeVectorO* a0) => global::NativeInterop.ClearNodeVectorO(a0);
 	internal static unsafe global::std.NodeCastK* ReinterpretAsRecordIteratorP(global::std.NodeRefH* a0) => (std.NodeCastK*)a0;
 	internal static unsafe global::Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception* GetExceptionPointerB(global::std.xh* a0) => (Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception*)*(int*)a0;
 	internal static unsafe global::Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception* GetExceptionPointerC(global::std.xh* a0) => (Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception*)*(int*)a0;
 	internal static unsafe global::std.NodeItemP* GetRecordAtQ(global::std.NodeVectorP* a0, uint _Pos) => (std.NodeItemP*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountQ(global::std.NodeVectorP* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsQ(global::std.NodeVectorP* a0) => global::Module1.ClearNodeVectorP(a0);
+	internal static unsafe void ReleaseRecordsQ(global::std.NodeVectorP* a0) => global::NativeInterop.ClearNodeVectorP(a0);
 	internal static unsafe global::std.NodeItemQ* GetRecordAtR(global::std.NodeVectorQ* a0, uint _Pos) => (std.NodeItemQ*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountR(global::std.NodeVectorQ* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
-	internal static unsafe void ReleaseRecordsR(global::std.NodeVectorQ* a0) => global::Module1.ClearNodeVectorQ(a0);
+	internal static unsafe void ReleaseRecordsR(global::std.NodeVectorQ* a0) => global::NativeInterop.ClearNodeVectorQ(a0);
 	internal static unsafe global::std.NodeItemS* GetRecordAtS(global::std.NodeVectorS* a0, uint _Pos) => (std.NodeItemS*)(((int)_Pos * 40) + *(int*)a0);
 	internal static unsafe uint GetRecordCountS(global::std.NodeVectorS* a0) => (uint)((*(int*)((nint)a0 + 4) - *(int*)a0) / 40);
 	/// <summary>
 	/// This forwards to ClearNodeVectorR, even though the records here are of type S.
 	/// </summary>
-	internal static unsafe void ReleaseRecordsS(global::std.NodeVectorS* a0) => global::Module1.ClearNodeVectorR(a0);
+	internal static unsafe void ReleaseRecordsS(global::std.NodeVectorS* a0) => global::NativeInterop.ClearNodeVectorR(a0);
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsSameAdapterIterator(global::std.IteratorA* a0, global::std.IteratorA* _Right) => *(int*)a0 == *(int*)_Right;
 	internal static unsafe global::Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter** GetAdapterIteratorPointerB(global::std.IteratorA* a0) => (Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter**)*(int*)a0;
@@ -521,7 +521,7 @@ internal partial class Module1
 	/// <summary>
 	/// The block at the first word is freed as one 24-byte unit.
 	/// </summary>
-	internal static unsafe void ReleaseAdapterBuffer(global::std.ListHolderA* a0) => global::Module1.FreeAligned((void*)*(int*)a0, 1U, 24U);
+	internal static unsafe void ReleaseAdapterBuffer(global::std.ListHolderA* a0) => global::NativeInterop.FreeAligned((void*)*(int*)a0, 1U, 24U);
 	/// <summary>
 	/// This uses the same setup as InitializeEmptyDataChangeCallbackCollection. _Parg is not read.
 	/// </summary>
@@ -529,7 +529,7 @@ internal partial class Module1
 	{
 		*(int*)a0 = 0;
 		*(int*)((nint)a0 + 4) = 0;
-		*(int*)a0 = global::Module1.eqf((std.ListHolderA*)a0);
+		*(int*)a0 = global::NativeInterop.eqf((std.ListHolderA*)a0);
 		return a0;
 	}
 	internal static unsafe global::std.NodeItemR* GetRecordAtT(global::std.NodeVectorR* a0, uint _Pos) => (std.NodeItemR*)(((int)_Pos * 40) + *(int*)a0);
@@ -537,7 +537,7 @@ internal partial class Module1
 	/// <summary>
 	/// This forwards to ClearNodeVectorS, even though the vector type here is R.
 	/// </summary>
-	internal static unsafe void ReleaseRecordsT(global::std.NodeVectorR* a0) => global::Module1.ClearNodeVectorS(a0);
+	internal static unsafe void ReleaseRecordsT(global::std.NodeVectorR* a0) => global::NativeInterop.ClearNodeVectorS(a0);
 	/// <summary>
 	/// This works the same way as the write-specifier release, but for 28-byte action arguments.
 	/// Each live element goes through fwr, then the capacity ((end - first) / 28) is freed and the
@@ -551,9 +551,9 @@ internal partial class Module1
 			global::Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* __last = (Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument*)*(int*)((nint)a0 + 4);
 			for (global::Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* __cur = __first; __cur != __last; __cur = (Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument*)((nint)__cur + 28))
 			{
-				global::Module1.fwr(__cur);
+				global::NativeInterop.fwr(__cur);
 			}
-			global::Module1.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 28), 28U);
+			global::NativeInterop.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 28), 28U);
 			*(int*)a0 = 0;
 			*(int*)((nint)a0 + 4) = 0;
 			*(int*)((nint)a0 + 8) = 0;
@@ -572,9 +572,9 @@ internal partial class Module1
 			global::Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier* __last = (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier*)*(int*)((nint)a0 + 4);
 			for (global::Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier* __cur = __first; __cur != __last; __cur = (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier*)((nint)__cur + 40))
 			{
-				global::Module1.fxm(__cur);
+				global::NativeInterop.fxm(__cur);
 			}
-			global::Module1.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 40), 40U);
+			global::NativeInterop.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 40), 40U);
 			*(int*)a0 = 0;
 			*(int*)((nint)a0 + 4) = 0;
 			*(int*)((nint)a0 + 8) = 0;
@@ -596,11 +596,11 @@ internal partial class Module1
 			// visits 1000, 1044 and 1088, which is three elements.
 			for (global::Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier* __cur = __first; __cur != __last; __cur = (Fenvaza.DeviceModelServices.Datatypes.External.WriteSpecifier*)((nint)__cur + 44))
 			{
-				global::Module1.gdc(__cur);
+				global::NativeInterop.gdc(__cur);
 			}
 			// The block is freed with its capacity, not its size. That is (end - first) / 44, so
 			// end=1176 and first=1000 give 4 slots.
-			global::Module1.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 44), 44U);
+			global::NativeInterop.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 44), 44U);
 			*(int*)a0 = 0;
 			*(int*)((nint)a0 + 4) = 0;
 			*(int*)((nint)a0 + 8) = 0;
@@ -619,9 +619,9 @@ internal partial class Module1
 			global::Fenvaza.DeviceModelServices.Datatypes.External.ReadSpecifier* __last = (Fenvaza.DeviceModelServices.Datatypes.External.ReadSpecifier*)*(int*)((nint)a0 + 4);
 			for (global::Fenvaza.DeviceModelServices.Datatypes.External.ReadSpecifier* __cur = __first; __cur != __last; __cur = (Fenvaza.DeviceModelServices.Datatypes.External.ReadSpecifier*)((nint)__cur + 44))
 			{
-				global::Module1.fyh(__cur);
+				global::NativeInterop.fyh(__cur);
 			}
-			global::Module1.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 44), 44U);
+			global::NativeInterop.FreeAligned(__first, (uint)((*(int*)((nint)a0 + 8) - (int)__first) / 44), 44U);
 			*(int*)a0 = 0;
 			*(int*)((nint)a0 + 4) = 0;
 			*(int*)((nint)a0 + 8) = 0;
@@ -643,7 +643,7 @@ internal partial class Module1
 		uint __tmp0 = (uint)*(int*)a0;
 		if (0U != __tmp0)
 		{
-			global::Module1.FreeAligned((void*)__tmp0, (uint)((int)((uint)*(int*)((nint)a0 + 8) - __tmp0) >> 2), 4U);
+			global::NativeInterop.FreeAligned((void*)__tmp0, (uint)((int)((uint)*(int*)((nint)a0 + 8) - __tmp0) >> 2), 4U);
 			*(int*)a0 = 0;
 			*(int*)((nint)a0 + 4) = 0;
 			*(int*)((nint)a0 + 8) = 0;
@@ -673,10 +673,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteLegacyDownloadSequence(global::Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence* a0, uint __flags)
 	{
-		global::Module1.gdm(a0);
+		global::NativeInterop.gdm(a0);
 		if (0U != (__flags & 1U))
 		{
-			global::Module1.delete(a0, 12U);
+			global::NativeInterop.delete(a0, 12U);
 		}
 		return a0;
 	}

@@ -1,4 +1,4 @@
-internal partial class Module1
+internal partial class NativeInterop
 {
     /// <summary>
     /// Compares _N 16-bit units, returning -1 or 1 at the first unit that differs and 0 when all of
@@ -38,7 +38,7 @@ internal partial class Module1
         }
         else
         {
-            return Module1.CompareWideChars(_UFirst1, _UFirst2, _Count);
+            return NativeInterop.CompareWideChars(_UFirst1, _UFirst2, _Count);
         }
     }
     /// <summary>
@@ -49,18 +49,18 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(std.TreeNode**)a = Module1.ccy((std.TreeHead*)a);
+        *(std.TreeNode**)a = NativeInterop.ccy((std.TreeHead*)a);
         return a;
     }
     internal static unsafe void FreeTreeHead(std.TreeHead* a)
     {
-        Module1.FreeAligned(*(void**)a, 1U, 64U);
+        NativeInterop.FreeAligned(*(void**)a, 1U, 64U);
     }
     internal static unsafe std.TreeRoot* InitTreeRoot(std.TreeRoot* a, std.ArgPlaceholder* _Parg)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(std.TreeNode**)a = Module1.ccy((std.TreeHead*)a);
+        *(std.TreeNode**)a = NativeInterop.ccy((std.TreeHead*)a);
         return a;
     }
     internal static unsafe std.TreeNode** TreeHeadAsNodePtr(std.TreeHead* a)
@@ -69,13 +69,13 @@ internal partial class Module1
     }
     internal static unsafe void FreeTreeNode(std.TreeHead* a, std.TreeNode* _Pnode)
     {
-        Module1.FreeAligned((void*)_Pnode, 1U, 64U);
+        NativeInterop.FreeAligned((void*)_Pnode, 1U, 64U);
     }
     internal static unsafe std.TreeHead* InitTreeHeader(std.TreeHead* a, std.ArgPlaceholder* _Parg)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(std.TreeNode**)a = Module1.ccy(a);
+        *(std.TreeNode**)a = NativeInterop.ccy(a);
         return a;
     }
     internal static unsafe std.TreeIterator* CopyRootToIterator(std.TreeRoot* a, std.TreeIterator* b)
@@ -98,7 +98,7 @@ internal partial class Module1
             {
                 // _Count << 1 turns a count of 16-bit units into bytes; for example, size 3 copies
                 // 4 units, which is 8 bytes.
-                Module1.memmove((void*)a, (void*)_Right, _Count << 1);
+                NativeInterop.memmove((void*)a, (void*)_Right, _Count << 1);
             }
         }
         else
@@ -112,7 +112,7 @@ internal partial class Module1
         *(int*)((nint)a + 16) = *(int*)((nint)_Right + 16);
         *(int*)((nint)a + 20) = *(int*)((nint)_Right + 20);
         // _Right is reset by bnx after its contents have moved, leaving it usable.
-        Module1.bnx(_Right, false, 0U);
+        NativeInterop.bnx(_Right, false, 0U);
     }
     internal static unsafe std.TreeIterator* MakeIterator(std.TreeIterator* a, std.TreeNode* _Pnode, std.NodeList* _Plist)
     {
@@ -131,7 +131,7 @@ internal partial class Module1
     }
     internal static unsafe void FreeNodeBlock(std.NodeAllocator* a, std.TreeNode* _Ptr, uint _Count)
     {
-        Module1.FreeAligned((void*)_Ptr, _Count, 64U);
+        NativeInterop.FreeAligned((void*)_Ptr, _Count, 64U);
     }
     internal static unsafe std.NodeList* TreeHeadAsList(std.TreeHead* a)
     {
@@ -143,7 +143,7 @@ internal partial class Module1
     }
     internal static unsafe void ResetTreeHeadSize(std.TreeHead* a)
     {
-        *(std.TreeNode**)a = Module1.ccy(a);
+        *(std.TreeNode**)a = NativeInterop.ccy(a);
     }
     /// <summary>
     /// Node layout as these accessors read it: left link at 0, parent at 4, right at 8, flag bytes
@@ -182,7 +182,7 @@ internal partial class Module1
     }
     internal static unsafe std.IteratorHandle* ResetIterator(std.IteratorHandle* a)
     {
-        Module1.cdj((std.NodeIteratorBase*)a);
+        NativeInterop.cdj((std.NodeIteratorBase*)a);
         return a;
     }
     internal static unsafe std.IteratorHandle* MakeIteratorFromNode(std.IteratorHandle* a, std.TreeNode* _Pnode, std.NodeList* _Plist)
@@ -204,7 +204,7 @@ internal partial class Module1
     }
     internal static unsafe void FreeNodeStorage(std.NodeAllocatorRef* a, std.TreeNode* _Ptr, uint _Count)
     {
-        Module1.FreeAligned((void*)_Ptr, _Count, 64U);
+        NativeInterop.FreeAligned((void*)_Ptr, _Count, 64U);
     }
 
     internal static unsafe uint* TreeSizeField(std.TreeHead* a)
@@ -249,13 +249,13 @@ internal partial class Module1
         if (*(sbyte*)((nint)_Rootnode + 13) == 0)
         {
             do {
-                Module1.DestroyTreeSubtree(a, *(std.TreeNode**)((nint)_Node + 8));
+                NativeInterop.DestroyTreeSubtree(a, *(std.TreeNode**)((nint)_Node + 8));
                 // The left link is read before the node is destroyed and freed, because the node's
                 // memory is gone after FreeAligned.
                 _Node = *(std.TreeNode**)_Node;
                 // The stored value at offset 16 is destroyed before its node memory is released.
-                Module1.cfi((std.NodeValueBox*)((nint)_Rootnode + 16), 0U);
-                Module1.FreeAligned((void*)_Rootnode, 1U, 64U);
+                NativeInterop.cfi((std.NodeValueBox*)((nint)_Rootnode + 16), 0U);
+                NativeInterop.FreeAligned((void*)_Rootnode, 1U, 64U);
                 _Rootnode = _Node;
             } while (*(sbyte*)((nint)_Node + 13) == 0);
         }
@@ -283,7 +283,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.TreeNode* AllocateNodes(std.NodeAllocator* a, uint _Count)
     {
-        return (std.TreeNode*)(Module1.AllocateAligned(_Count, 64U, true));
+        return (std.TreeNode*)(NativeInterop.AllocateAligned(_Count, 64U, true));
     }
     internal static unsafe std.NodeList* TreeHeadAsIterList(std.TreeHead* a)
     {
@@ -299,13 +299,13 @@ internal partial class Module1
     }
     internal static unsafe std.TreeNode* AllocateNodeBlock(std.NodeAllocatorRef* a, uint _Count)
     {
-        return (std.TreeNode*)(Module1.AllocateAligned(_Count, 64U, true));
+        return (std.TreeNode*)(NativeInterop.AllocateAligned(_Count, 64U, true));
     }
     internal static unsafe std.InsertResult* InsertValueAtRoot(std.TreeRoot* a, std.InsertResult* b, std.NodeValueBox* _Val)
     {
         // Passes false and an empty tag to ced; the result goes into b, which is returned.
         std.NilTag _Dummy = default(std.NilTag);
-        Module1.ced(a, b, false, _Val, _Dummy);
+        NativeInterop.ced(a, b, false, _Val, _Dummy);
         return b;
     }
     internal static unsafe std.ContainerState* StringAsSelf(std.ContainerState* _Arg)
@@ -341,7 +341,7 @@ internal partial class Module1
     }
     internal static unsafe void DestroyValue(std.NodeAllocator* a, std.NodeValueBox* _Ptr)
     {
-        Module1.cfi(_Ptr, 0U);
+        NativeInterop.cfi(_Ptr, 0U);
     }
     internal static unsafe void AssignNodeSlot(std.NodeAllocator* a, std.TreeNode** _Ptr, std.TreeNode** _Al)
     {
@@ -385,7 +385,7 @@ internal partial class Module1
     }
     internal static unsafe void DestroyNodeValue(std.NodeAllocatorRef* _Al, std.NodeValueBox* _Ptr)
     {
-        Module1.cfi(_Ptr, 0U);
+        NativeInterop.cfi(_Ptr, 0U);
     }
     internal static unsafe std.TreeNode** NodeSlotReturn(std.TreeNode** _Arg)
     {
@@ -400,7 +400,7 @@ internal partial class Module1
     }
     internal static unsafe std.TreeIterator* ClearIterator(std.TreeIterator* a)
     {
-        Module1.cez((std.NodeIteratorBase*)a);
+        NativeInterop.cez((std.NodeIteratorBase*)a);
         return a;
     }
     internal static unsafe std.NodeList* InitNodeList(std.NodeList* a)
@@ -432,7 +432,7 @@ internal partial class Module1
     internal static unsafe bool StringLessThan(std.ArgPlaceholder* a, std.ContainerState* _Left, std.ContainerState* _Right)
     {
         // Strict ordering for the tree: true only when cfk reports the left string sorts first.
-        return (byte)(Module1.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
+        return (byte)(NativeInterop.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
     }
     internal static unsafe std.ArgPlaceholder* LinkedAsHeader(std.ListBase* a)
     {
@@ -440,7 +440,7 @@ internal partial class Module1
     }
     internal static unsafe std.IteratorHandle* ClearIteratorPtr(std.IteratorHandle* a)
     {
-        Module1.cez((std.NodeIteratorBase*)a);
+        NativeInterop.cez((std.NodeIteratorBase*)a);
         return a;
     }
     internal static unsafe std.NodeAllocatorRef* AllocatorIdentity(std.NodeAllocatorRef* a)
@@ -452,7 +452,7 @@ internal partial class Module1
     }
     internal static unsafe void DestroyAllocValue(std.NodeAllocatorRef* a, std.NodeValueBox* _Ptr)
     {
-        Module1.cfi(_Ptr, 0U);
+        NativeInterop.cfi(_Ptr, 0U);
     }
     internal static unsafe void AssignAllocNodeSlot(std.NodeAllocatorRef* a, std.TreeNode** _Ptr, std.TreeNode** _Left)
     {
@@ -468,7 +468,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StringLessOp(std.ContainerState* _Left, std.ContainerState* _Right)
     {
-        return (byte)(Module1.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
+        return (byte)(NativeInterop.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
     }
     /// <summary>
     /// Fixed upper bound on node count; the item containers use 1073741823 instead.
@@ -494,7 +494,7 @@ internal partial class Module1
     {
         /* do three-way lexicographical comparison */
         var _Count = (_Left_size >= _Right_size ? _Right_size : _Left_size);
-        int _Result = Module1.CompareChars(_Left, _Right, _Count);
+        int _Result = NativeInterop.CompareChars(_Left, _Right, _Count);
         if (_Result != 0)
         {
             return (_Result);
@@ -519,7 +519,7 @@ internal partial class Module1
     }
     internal static unsafe std.TreeNode* AllocateRootValue(std.TreeRoot* a, std.NilTag _Tag, std.NodeValueBox* _Val)
     {
-        return Module1.cft((std.TreeHead*)a, _Val);
+        return NativeInterop.cft((std.TreeHead*)a, _Val);
     }
     internal static unsafe std.TreeIterator* IteratorIdentity(std.TreeIterator* _Arg)
     {
@@ -535,7 +535,7 @@ internal partial class Module1
     }
     internal static unsafe void FreeTreeNodeBlock(std.TreeHead* a, std.TreeNode* _Pnode)
     {
-        Module1.FreeAligned((void*)_Pnode, 1U, 64U);
+        NativeInterop.FreeAligned((void*)_Pnode, 1U, 64U);
     }
     /// <summary>
     /// Copy-constructs a value in place with cfz when _Ptr is not null. If cfz throws, the storage
@@ -549,7 +549,7 @@ internal partial class Module1
         {
             if (_Ptr != null)
             {
-                Module1.cfz(_Ptr, _Al);
+                NativeInterop.cfz(_Ptr, _Al);
             }
             _Ok = true;
         }
@@ -557,7 +557,7 @@ internal partial class Module1
         {
             if (!_Ok)
             {
-                Module1.delete((void*)_UPtr, (void*)_Ptr);
+                NativeInterop.delete((void*)_UPtr, (void*)_Ptr);
             }
         }
     }
@@ -569,7 +569,7 @@ internal partial class Module1
         {
             if (_Ptr != null)
             {
-                Module1.cfz(_Ptr, _Al0);
+                NativeInterop.cfz(_Ptr, _Al0);
             }
             _Ok = true;
         }
@@ -577,7 +577,7 @@ internal partial class Module1
         {
             if (!_Ok)
             {
-                Module1.delete((void*)_UPtr, (void*)_Ptr);
+                NativeInterop.delete((void*)_UPtr, (void*)_Ptr);
             }
         }
     }
@@ -589,7 +589,7 @@ internal partial class Module1
         {
             if (_Ptr != null)
             {
-                Module1.cfz(_Ptr, _Al);
+                NativeInterop.cfz(_Ptr, _Al);
             }
             _Ok = true;
         }
@@ -597,7 +597,7 @@ internal partial class Module1
         {
             if (!_Ok)
             {
-                Module1.delete((void*)_UPtr, (void*)_Ptr);
+                NativeInterop.delete((void*)_UPtr, (void*)_Ptr);
             }
         }
     }
@@ -611,12 +611,12 @@ internal partial class Module1
             return null;
         }
 
-        var nativeMessage = Module1.fxc(unmanagedInnerErrorInfo);
-        var nativeDiagnostics = Module1.fxb(unmanagedInnerErrorInfo);
-        var nativeAdditionalInfo = Module1.fxa(unmanagedInnerErrorInfo);
-        var message = Module1.ghr(nativeMessage);
-        var diagnostics = Module1.ghr(nativeDiagnostics);
-        string additionalInfo = Module1.ghr(nativeAdditionalInfo);
+        var nativeMessage = NativeInterop.fxc(unmanagedInnerErrorInfo);
+        var nativeDiagnostics = NativeInterop.fxb(unmanagedInnerErrorInfo);
+        var nativeAdditionalInfo = NativeInterop.fxa(unmanagedInnerErrorInfo);
+        var message = NativeInterop.ghr(nativeMessage);
+        var diagnostics = NativeInterop.ghr(nativeDiagnostics);
+        string additionalInfo = NativeInterop.ghr(nativeAdditionalInfo);
 
         return new Fenvaza.DeviceModelServices.Managed.InnerErrorInfo(message, diagnostics, additionalInfo);
     }
@@ -628,7 +628,7 @@ internal partial class Module1
     {
         if ((nint)a != (nint)_Right)
         {
-            Module1.bny(a, _Right, 0U, 4294967295U);
+            NativeInterop.bny(a, _Right, 0U, 4294967295U);
         }
         return a;
     }
@@ -637,7 +637,7 @@ internal partial class Module1
     }
     internal static unsafe std.ContainerState* ReplaceString(std.ContainerState* a, std.ContainerState* _Right)
     {
-        return Module1.bny(a, _Right, 0U, 4294967295U);
+        return NativeInterop.bny(a, _Right, 0U, 4294967295U);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ErrorIsLess(std.AllocatorRef* _Left, std.AllocatorRef* _Right)
@@ -670,12 +670,12 @@ internal partial class Module1
         {
             throw new System.ArgumentNullException(nameof(idToConvert));
         }
-        Module1.fxk(a, idToConvert.Id);
+        NativeInterop.fxk(a, idToConvert.Id);
         return a;
     }
     internal static unsafe Fenvaza.DeviceModelServices.Managed.MonitoredItemId ToManagedMonitoredItemId(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* idToConvert)
     {
-        return new Fenvaza.DeviceModelServices.Managed.MonitoredItemId(Module1.fxj(idToConvert));
+        return new Fenvaza.DeviceModelServices.Managed.MonitoredItemId(NativeInterop.fxj(idToConvert));
     }
     /// <summary>
     /// An empty vector is three null pointers: begin, end and capacity.
@@ -787,11 +787,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeItemBlock(std.ItemAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Ptr, uint _Count)
     {
-        Module1.FreeAligned((void*)_Ptr, _Count, 4U);
+        NativeInterop.FreeAligned((void*)_Ptr, _Count, 4U);
     }
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* AllocateItemBlock(std.ItemAllocator* a, uint _Count)
     {
-        return (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId*)(Module1.AllocateAligned(_Count, 4U, true));
+        return (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId*)(NativeInterop.AllocateAligned(_Count, 4U, true));
     }
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId** ItemRangeEndPointer(std.ItemRange* a)
     {
@@ -832,11 +832,11 @@ internal partial class Module1
     }
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* AllocateRecords(std.ItemRecordAllocator* a, uint _Count)
     {
-        return (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId*)(Module1.AllocateAligned(_Count, 4U, true));
+        return (Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId*)(NativeInterop.AllocateAligned(_Count, 4U, true));
     }
     internal static unsafe void FreeRecords(std.ItemRecordAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Ptr, uint _Count)
     {
-        Module1.FreeAligned((void*)_Ptr, _Count, 4U);
+        NativeInterop.FreeAligned((void*)_Ptr, _Count, 4U);
     }
     internal static unsafe uint RecordMaxCount(std.ItemRecordAllocator* a)
     {
@@ -865,7 +865,7 @@ internal partial class Module1
     {
         std._Any_tag _AnyTag = default(std._Any_tag);
         std._General_ptr_iterator_tag _IterTag = default(std._General_ptr_iterator_tag);
-        return Module1.cif(_First, _Last, _Dest, (std.ItemAllocator*)a, _IterTag, _AnyTag);
+        return NativeInterop.cif(_First, _Last, _Dest, (std.ItemAllocator*)a, _IterTag, _AnyTag);
     }
     internal static unsafe void DestroyItemRange(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _First, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Last, std.ItemAllocator* _Al)
     {
@@ -889,7 +889,7 @@ internal partial class Module1
     {
         std._Any_tag _AnyTag = default(std._Any_tag);
         std._General_ptr_iterator_tag _IterTag = default(std._General_ptr_iterator_tag);
-        return Module1.cif(_First1, _Last1, _Dest, _Al, _IterTag, _AnyTag);
+        return NativeInterop.cif(_First1, _Last1, _Dest, _Al, _IterTag, _AnyTag);
     }
     internal static unsafe void MoveItemRange(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _First1, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Last1, std.ItemAllocator* _Al, std.AllocTagAlt _At)
     {
@@ -902,7 +902,7 @@ internal partial class Module1
     {
         std._Any_tag _AnyTag = default(std._Any_tag);
         std._General_ptr_iterator_tag _IterTag = default(std._General_ptr_iterator_tag);
-        return Module1.cif(_First, _Last, _Dest, _Al, _IterTag, _AnyTag);
+        return NativeInterop.cif(_First, _Last, _Dest, _Al, _IterTag, _AnyTag);
     }
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId** AssignItemSlot(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId** _Dest, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Src)
     {
@@ -932,7 +932,7 @@ internal partial class Module1
             var _Idx = ((nint)_Val - (nint)(*(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier**)a)) / 40; /* 0 <= _Idx */
             if (_Last == *(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier**)((nint)a + 8))
             { /* container full, make room */
-                Module1.ciq(a, 1U);
+                NativeInterop.ciq(a, 1U);
             }
 
             var _Ptr = *(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier**)((nint)a + 4);
@@ -945,7 +945,7 @@ internal partial class Module1
             {
                 if (_Ptr != null)
                 {
-                    Module1.fxl(_Ptr, _Val1);
+                    NativeInterop.fxl(_Ptr, _Val1);
                 }
                 _Ok = true;
             }
@@ -955,7 +955,7 @@ internal partial class Module1
                 // pointer is left unchanged, so the list size stays as it was.
                 if (!_Ok)
                 {
-                    Module1.delete((void*)_UPtr, (void*)_Ptr);
+                    NativeInterop.delete((void*)_UPtr, (void*)_Ptr);
                 }
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + 40;/* increment end */
@@ -964,7 +964,7 @@ internal partial class Module1
         {
             if (_Last == *(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier**)((nint)a + 8))
             { /* container full, make room */
-                Module1.ciq(a, 1U);
+                NativeInterop.ciq(a, 1U);
             }
 
             var _Ptr = *(Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemSpecifier**)((nint)a + 4);
@@ -974,7 +974,7 @@ internal partial class Module1
             {
                 if (_Ptr != null)
                 {
-                    Module1.fxl(_Ptr, _Val);
+                    NativeInterop.fxl(_Ptr, _Val);
                 }
                 _Ok = true;
             }
@@ -982,7 +982,7 @@ internal partial class Module1
             {
                 if (!_Ok)
                 {
-                    Module1.delete((void*)_UPtr, (void*)_Ptr);
+                    NativeInterop.delete((void*)_UPtr, (void*)_Ptr);
                 }
             }
 

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Fenvaza.DeviceModelServices;
 
-unsafe partial class Module1
+unsafe partial class NativeInterop
 {
 
     #region Class Methods

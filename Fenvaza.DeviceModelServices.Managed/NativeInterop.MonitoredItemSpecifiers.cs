@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using OPCUADataType = Fenvaza.DeviceModelServices.Managed.OPCUADataType;
 
-internal partial class Module1
+internal partial class NativeInterop
 {
     /// <summary>
     /// Reinterprets the vector as its begin pointer at offset 0. This works only while the vector's

@@ -4,7 +4,7 @@ using Fenvaza.DeviceModelServices.Managed;
 using Datatypes = Fenvaza.DeviceModelServices.Datatypes;
 using Managed = Fenvaza.DeviceModelServices.Managed;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeInterop
 {
     internal static char* wmemmove(char* _S1, char* _S2, uint _N) { return (char*)memmove(_S1, _S2, _N << 1); }
     internal static void DestroyExceptionPtr(std.exception_ptr* self) { __ExceptionPtrDestroy(self); }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-internal partial class Module1
+internal partial class NativeInterop
 {
     /// <summary>
     /// Builds the managed download sequence from the native one. The native sequence is only read

@@ -1,6 +1,6 @@
 using System;
 
-internal partial class Module1
+internal partial class NativeInterop
 {
     /// <summary>
     /// Fills the caller-supplied native buffer in place and returns the same pointer, so the caller

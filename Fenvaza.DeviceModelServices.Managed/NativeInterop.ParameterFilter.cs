@@ -10,7 +10,7 @@ using Ext = Fenvaza.DeviceModelServices.Datatypes.External;
 ///
 /// The classes and functions here marshall data between the managed and unmanaged boundary.
 /// </summary>
-internal partial class Module1
+internal partial class NativeInterop
 {
     // ReSharper disable once InconsistentNaming
     internal static ParameterFilter ToManagedParameterFilter(Ext.ParameterFilter.FilterType parameterFilter)

@@ -1,4 +1,4 @@
-internal unsafe partial class Module1
+internal unsafe partial class NativeInterop
 {
 	internal static global::Fenvaza.DeviceModelServices.Datatypes.External.Value** IdentityValuePtrPtr(global::Fenvaza.DeviceModelServices.Datatypes.External.Value** _Arg)
 	{
@@ -114,7 +114,7 @@ internal unsafe partial class Module1
 		global::System.UInt32 _Count = (global::System.UInt32)((byte*)_Last - (byte*)_First);
 		// memmove is used because the source and destination may overlap, which memcpy does not
 		// allow. An empty range copies zero bytes and leaves _Ptr unchanged.
-		Module1.memmove(_Ptr, _First, _Count);
+		NativeInterop.memmove(_Ptr, _First, _Count);
 		// This returns one past the last written slot, so the caller can keep appending from
 		// there.
 		return (global::Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter**)((byte*)_Ptr + _Count);
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefE((global::std.NodeRefE*)i);
+				NativeInterop.DestroyNodeRefE((global::std.NodeRefE*)i);
 				// The stride must match the 40-byte element size used by AllocateAligned, or the
 				// walk skips past _Last.
 				i = (global::std.NodeItemA*)((byte*)i + 40);
@@ -162,7 +162,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefD((global::std.NodeRefD*)i);
+				NativeInterop.DestroyNodeRefD((global::std.NodeRefD*)i);
 				i = (global::std.NodeItemB*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -176,7 +176,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefC((global::std.NodeRefC*)i);
+				NativeInterop.DestroyNodeRefC((global::std.NodeRefC*)i);
 				i = (global::std.NodeItemC*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -190,7 +190,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefB((global::std.NodeRefB*)i);
+				NativeInterop.DestroyNodeRefB((global::std.NodeRefB*)i);
 				i = (global::std.NodeItemD*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -204,7 +204,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefA((global::std.NodeRefA*)i);
+				NativeInterop.DestroyNodeRefA((global::std.NodeRefA*)i);
 				i = (global::std.NodeItemE*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -218,7 +218,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefG((global::std.NodeRefG*)i);
+				NativeInterop.DestroyNodeRefG((global::std.NodeRefG*)i);
 				i = (global::std.NodeItemF*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -232,7 +232,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefH((global::std.NodeRefH*)i);
+				NativeInterop.DestroyNodeRefH((global::std.NodeRefH*)i);
 				i = (global::std.NodeItemG*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefI((global::std.NodeRefI*)i);
+				NativeInterop.DestroyNodeRefI((global::std.NodeRefI*)i);
 				i = (global::std.NodeItemH*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -260,7 +260,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefJ((global::std.NodeRefJ*)i);
+				NativeInterop.DestroyNodeRefJ((global::std.NodeRefJ*)i);
 				i = (global::std.NodeItemI*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -274,7 +274,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefK((global::std.NodeRefK*)i);
+				NativeInterop.DestroyNodeRefK((global::std.NodeRefK*)i);
 				i = (global::std.NodeItemJ*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -288,7 +288,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefL((global::std.NodeRefL*)i);
+				NativeInterop.DestroyNodeRefL((global::std.NodeRefL*)i);
 				i = (global::std.NodeItemK*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefM((global::std.NodeRefM*)i);
+				NativeInterop.DestroyNodeRefM((global::std.NodeRefM*)i);
 				i = (global::std.NodeItemL*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -316,7 +316,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefN((global::std.NodeRefN*)i);
+				NativeInterop.DestroyNodeRefN((global::std.NodeRefN*)i);
 				i = (global::std.NodeItemM*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -330,7 +330,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefR((global::std.NodeRefR*)i);
+				NativeInterop.DestroyNodeRefR((global::std.NodeRefR*)i);
 				i = (global::std.NodeItemN*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -344,7 +344,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefO((global::std.NodeRefO*)i);
+				NativeInterop.DestroyNodeRefO((global::std.NodeRefO*)i);
 				i = (global::std.NodeItemO*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -358,7 +358,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefP((global::std.NodeRefP*)i);
+				NativeInterop.DestroyNodeRefP((global::std.NodeRefP*)i);
 				i = (global::std.NodeItemP*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -372,7 +372,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefQ((global::std.NodeRefQ*)i);
+				NativeInterop.DestroyNodeRefQ((global::std.NodeRefQ*)i);
 				i = (global::std.NodeItemQ*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -386,7 +386,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefS((global::std.NodeRefS*)i);
+				NativeInterop.DestroyNodeRefS((global::std.NodeRefS*)i);
 				i = (global::std.NodeItemS*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -409,7 +409,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefF((global::std.NodeRefF*)i);
+				NativeInterop.DestroyNodeRefF((global::std.NodeRefF*)i);
 				i = (global::std.NodeItemR*)((byte*)i + 40);
 			} while ((global::System.IntPtr)i != (global::System.IntPtr)_Last);
 		}
@@ -543,7 +543,7 @@ internal unsafe partial class Module1
 	
 	internal static void DestroyYiElement(global::std.NodeItemN* a)
 	{
-		Module1.DestroyNodeRefR((global::std.NodeRefR*)a);
+		NativeInterop.DestroyNodeRefR((global::std.NodeRefR*)a);
 	}
 	
 	internal static global::std.NodeVectorO* ZeroInitAabHeader(global::std.NodeVectorO* a)
@@ -580,7 +580,7 @@ internal unsafe partial class Module1
 	
 	internal static void DestroyYdElement(global::std.NodeItemS* a)
 	{
-		Module1.DestroyNodeRefS((global::std.NodeRefS*)a);
+		NativeInterop.DestroyNodeRefS((global::std.NodeRefS*)a);
 	}
 	
 	internal static global::std.NodeCastL* ZeroInitAamHeader(global::std.NodeCastL* a)
@@ -620,12 +620,12 @@ internal unsafe partial class Module1
 	
 	internal static void DestroyYdPtr(global::std.NodeRefS* a)
 	{
-		Module1.DestroyNodeRefS(a);
+		NativeInterop.DestroyNodeRefS(a);
 	}
 	
 	internal static void DestroyYiPtr(global::std.NodeRefR* a)
 	{
-		Module1.DestroyNodeRefR(a);
+		NativeInterop.DestroyNodeRefR(a);
 	}
 	
 	/// <summary>
@@ -845,14 +845,14 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static global::std.NodeLinkB* CreateAciFromKey(global::std.IteratorB* a, global::std.NodeLinkB* b, global::Fenvaza.DeviceModelServices.Datatypes.External.SubscriptionId* _Keyval)
 	{
-		*(int*)b = Module1.FindNodeByKey(a, _Keyval);
+		*(int*)b = NativeInterop.FindNodeByKey(a, _Keyval);
 		return b;
 	}
 	
 	[return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static bool SubscriptionIdLess(global::std.ListArgA* a, global::Fenvaza.DeviceModelServices.Datatypes.External.SubscriptionId* _Left, global::Fenvaza.DeviceModelServices.Datatypes.External.SubscriptionId* _Right)
 	{
-		return Module1.SubscriptionIdEquals(_Left, _Right);
+		return NativeInterop.SubscriptionIdEquals(_Left, _Right);
 	}
 	
 	internal static global::std.NodeBlockT* ZeroInitAcjHeader(global::std.NodeBlockT* a)
@@ -1023,7 +1023,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static global::std.NodeItemN* AllocateAaaArray(global::std.NodeAllocN* a, global::System.UInt32 _Count)
 	{
-		return (global::std.NodeItemN*)Module1.AllocateAligned(_Count, 40u, true);
+		return (global::std.NodeItemN*)NativeInterop.AllocateAligned(_Count, 40u, true);
 	}
 	
 	/// <summary>
@@ -1057,7 +1057,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static global::std.NodeItemS* AllocateAakArray(global::std.NodeAllocS* a, global::System.UInt32 _Count)
 	{
-		return (global::std.NodeItemS*)Module1.AllocateAligned(_Count, 40u, true);
+		return (global::std.NodeItemS*)NativeInterop.AllocateAligned(_Count, 40u, true);
 	}
 	
 	/// <summary>
@@ -1106,7 +1106,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static global::std.NodeItemN* AllocateAaaFromAfv(global::std.NodeAllocRebindN* a, global::System.UInt32 _Count)
 	{
-		return (global::std.NodeItemN*)Module1.AllocateAligned(_Count, 40u, true);
+		return (global::std.NodeItemN*)NativeInterop.AllocateAligned(_Count, 40u, true);
 	}
 	
 	internal static global::std.NodeAllocS* CastAgcToAek(global::std.NodeAllocWrapperS* a)
@@ -1124,7 +1124,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static global::std.NodeItemS* AllocateAakFromAgd(global::std.NodeAllocRebindS* a, global::System.UInt32 _Count)
 	{
-		return (global::std.NodeItemS*)Module1.AllocateAligned(_Count, 40u, true);
+		return (global::std.NodeItemS*)NativeInterop.AllocateAligned(_Count, 40u, true);
 	}
 	
 	internal static global::System.UInt32 AfvMaxSizeAlt(global::std.NodeAllocRebindN* a)
@@ -1243,7 +1243,7 @@ internal unsafe partial class Module1
 		// unchanged.
 		global::System.UInt32 _Count = (global::System.UInt32)((byte*)_Last - (byte*)_First);
 		// memmove keeps the copy correct when the destination lies inside the source range.
-		Module1.memmove(_Dest, _First, _Count);
+		NativeInterop.memmove(_Dest, _First, _Count);
 		return (global::Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter**)((byte*)_Dest + _Count);
 	}
 	
@@ -1275,7 +1275,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefE((global::std.NodeRefE*)_First);
+				NativeInterop.DestroyNodeRefE((global::std.NodeRefE*)_First);
 				_First = (global::std.NodeItemA*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1293,7 +1293,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefD((global::std.NodeRefD*)_First);
+				NativeInterop.DestroyNodeRefD((global::std.NodeRefD*)_First);
 				_First = (global::std.NodeItemB*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1311,7 +1311,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefC((global::std.NodeRefC*)_First);
+				NativeInterop.DestroyNodeRefC((global::std.NodeRefC*)_First);
 				_First = (global::std.NodeItemC*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1329,7 +1329,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefB((global::std.NodeRefB*)_First);
+				NativeInterop.DestroyNodeRefB((global::std.NodeRefB*)_First);
 				_First = (global::std.NodeItemD*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1347,7 +1347,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefA((global::std.NodeRefA*)_First);
+				NativeInterop.DestroyNodeRefA((global::std.NodeRefA*)_First);
 				_First = (global::std.NodeItemE*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1365,7 +1365,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefG((global::std.NodeRefG*)_First);
+				NativeInterop.DestroyNodeRefG((global::std.NodeRefG*)_First);
 				_First = (global::std.NodeItemF*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1383,7 +1383,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefH((global::std.NodeRefH*)_First);
+				NativeInterop.DestroyNodeRefH((global::std.NodeRefH*)_First);
 				_First = (global::std.NodeItemG*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1401,7 +1401,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefI((global::std.NodeRefI*)_First);
+				NativeInterop.DestroyNodeRefI((global::std.NodeRefI*)_First);
 				_First = (global::std.NodeItemH*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}
@@ -1419,7 +1419,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				Module1.DestroyNodeRefJ((global::std.NodeRefJ*)_First);
+				NativeInterop.DestroyNodeRefJ((global::std.NodeRefJ*)_First);
 				_First = (global::std.NodeItemI*)((byte*)_First + 40);
 			} while ((global::System.IntPtr)_First != (global::System.IntPtr)_Last);
 		}

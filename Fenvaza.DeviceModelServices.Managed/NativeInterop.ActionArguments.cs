@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-unsafe partial class Module1
+unsafe partial class NativeInterop
 {
     /// <summary>
     /// Maps each native variable type to the managed enum member of the same name. Any value not

@@ -1,9 +1,9 @@
-// Stand-in for the native functions 003's Module1 calls and does not hold: the C runtime's (memmove,
+// Stand-in for the native functions 003's NativeInterop calls and does not hold: the C runtime's (memmove,
 // operator new and delete, its invalid-parameter and exception_ptr helpers), the C++ library's, and
 // the native engine's accessors and conversions. Every one throws NotSupportedException, since the
 // native engine is not present.
-// Compiled into 003 through a link, not into NativeDms.dll: Module1 is 003's internal partial class,
-// calls these as its own members (also as Module1.memmove and the like), and a partial class cannot
+// Compiled into 003 through a link, not into NativeDms.dll: NativeInterop is 003's internal partial class,
+// calls these as its own members (also as NativeInterop.memmove and the like), and a partial class cannot
 // span two assemblies; several also take or return 003's own managed types, which NativeDms cannot
 // reference without a cycle.
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using External = Fenvaza.DeviceModelServices.Datatypes.External;
 using Managed = Fenvaza.DeviceModelServices.Managed;
 using Native = Fenvaza.DeviceModelServices;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeInterop
 {
     internal static void __ExceptionPtrCopy(std.exception_ptr* destination, std.exception_ptr* source) => throw NativeEngine.NotPresent();
     internal static void __ExceptionPtrDestroy(std.exception_ptr* exception) => throw NativeEngine.NotPresent();

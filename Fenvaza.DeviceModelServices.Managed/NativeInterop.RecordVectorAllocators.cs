@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Mixed mode code for module
 /// </summary>
-internal partial class Module1
+internal partial class NativeInterop
 {
 	/// <summary>
 	/// Destroys each element of [_First, _Last) in order, from first to last. The allocator and tag
