@@ -16,7 +16,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowAbortedDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* abortedRequest, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartShowAbortedDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(abortedRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowAbortedDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(abortedRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -24,7 +24,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowAcknowledgeDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* acknowledgementRequest, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartShowAcknowledgeDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(acknowledgementRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowAcknowledgeDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(acknowledgementRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowDelayMessageDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* delayMessageRequest, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartShowDelayMessageDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(delayMessageRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowDelayMessageDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(delayMessageRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartUpdateDialogInformation(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* infoRequest, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartUpdateDialogInformation(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(infoRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartUpdateDialogInformation(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(infoRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartAbortingNotification(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* abortingNotification, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartAbortingNotification(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(abortingNotification), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartAbortingNotification(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(abortingNotification), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowParameterInputDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* parameterInputRequest, NativeVoidCallback* callback)
     {
-      _builtinDialogSupport.StartShowParameterInputDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(parameterInputRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowParameterInputDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(parameterInputRequest), new BuiltinDialogCallback<VoidResult>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowInputDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* inputRequest, NativeInputCallback* callback)
     {
-      _builtinDialogSupport.StartShowInputDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(inputRequest), new BuiltinDialogCallback<String>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowInputDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(inputRequest), new BuiltinDialogCallback<String>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowSelectionDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* selectionRequest, NativeChoiceCallback* callback)
     {
-      _builtinDialogSupport.StartShowSelectionDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(selectionRequest), new BuiltinDialogCallback<UInt32>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowSelectionDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(selectionRequest), new BuiltinDialogCallback<UInt32>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartShowMenuDialog(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* showMenuRequest, NativeChoiceCallback* callback)
     {
-      _builtinDialogSupport.StartShowMenuDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(showMenuRequest), new BuiltinDialogCallback<UInt32>(callIdentifier, callback));
+      _builtinDialogSupport.StartShowMenuDialog(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(showMenuRequest), new BuiltinDialogCallback<UInt32>(callIdentifier, callback));
     }
 
     /// <summary>
@@ -88,7 +88,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void StartOnMethodDebugInfo(NativeEditContext* editContext, NativeCallIdentifier* callIdentifier, ContainerState* methodDebugXmlOutput, NativeDebugInfoCallback* callback)
     {
-      _builtinDialogSupport.StartOnMethodDebugInfo(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ghr(methodDebugXmlOutput), new BuiltinDialogCallback<String>(callIdentifier, callback));
+      _builtinDialogSupport.StartOnMethodDebugInfo(NativeConversions.ConvertCallIdentifier(callIdentifier), NativeInterop.ToManagedEditContext(editContext), StringConversion.ToManagedString(methodDebugXmlOutput), new BuiltinDialogCallback<String>(callIdentifier, callback));
     }
   }
 }

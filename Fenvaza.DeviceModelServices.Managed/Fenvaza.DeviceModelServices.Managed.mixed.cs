@@ -661,13 +661,13 @@ internal unsafe partial class NativeInterop
     {
         // 65535 is the end-of-stream marker for 16-bit characters. It is mapped to 0, so callers
         // never see the marker as a character.
-        ushort _Ret = *_Meta == 65535 ? (ushort)0 : *_Meta;
+        ushort _Ret = *_Meta == ushort.MaxValue ? (ushort)0 : *_Meta;
         return _Ret;
     }
 
     internal static ushort GetSentinelUShort()
     {
-        return 65535;
+        return ushort.MaxValue;
     }
 
     internal static void ReleaseInvalidValue(Fenvaza.DeviceModelServices.Datatypes.External.InvalidValue* a)

@@ -218,9 +218,9 @@ namespace Fenvaza.DeviceModelServices.Managed
     /// </summary>
     private void LogDebug(ContainerState* context, ContainerState* message)
     {
-      // Both native arguments are converted through StringConversion.ghr before the managed logger
+      // Both native arguments are converted through StringConversion.ToManagedString before the managed logger
       // is called, so the logger receives managed values rather than ContainerState pointers.
-      _logging.LogDebug(StringConversion.ghr(context), StringConversion.ghr(message));
+      _logging.LogDebug(StringConversion.ToManagedString(context), StringConversion.ToManagedString(message));
     }
 
     /// <summary>Logging a Info message
@@ -228,7 +228,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     private void LogInfo(ContainerState* context, ContainerState* message)
     {
       // Same conversion of context and message as LogDebug, at Info level.
-      _logging.LogInfo(StringConversion.ghr(context), StringConversion.ghr(message));
+      _logging.LogInfo(StringConversion.ToManagedString(context), StringConversion.ToManagedString(message));
     }
 
     /// <summary>Logging a warning message
@@ -236,7 +236,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     private void LogWarn(ContainerState* context, ContainerState* message)
     {
       // Same conversion of context and message as LogDebug, at Warn level.
-      _logging.LogWarn(StringConversion.ghr(context), StringConversion.ghr(message));
+      _logging.LogWarn(StringConversion.ToManagedString(context), StringConversion.ToManagedString(message));
     }
 
     /// <summary>Logging an error message
@@ -244,7 +244,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     private void LogError(ContainerState* context, ContainerState* message)
     {
       // Same conversion of context and message as LogDebug, at Error level.
-      _logging.LogError(StringConversion.ghr(context), StringConversion.ghr(message));
+      _logging.LogError(StringConversion.ToManagedString(context), StringConversion.ToManagedString(message));
     }
 
     /// <summary>Logging a fatal message
@@ -252,7 +252,7 @@ namespace Fenvaza.DeviceModelServices.Managed
     private void LogFatal(ContainerState* context, ContainerState* message)
     {
       // Same conversion of context and message as LogDebug, at Fatal level.
-      _logging.LogFatal(StringConversion.ghr(context), StringConversion.ghr(message));
+      _logging.LogFatal(StringConversion.ToManagedString(context), StringConversion.ToManagedString(message));
     }
   }
 }

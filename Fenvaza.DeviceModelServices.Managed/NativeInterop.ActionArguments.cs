@@ -107,16 +107,16 @@ unsafe partial class NativeInterop
     /// The status code is read as a 32-bit int at the address fwk returns and then cast to the
     /// native StatusCode type. That native field must therefore be int-sized.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.Error(ghr(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
+    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.Error(ToManagedString(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
     /// <summary>
     /// Same conversion as ToManagedError, but it builds the UnknownEditContextError subtype, so
     /// callers can tell this case apart by type.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedUnknownEditContextError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.UnknownEditContextError(ghr(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
+    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedUnknownEditContextError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.UnknownEditContextError(ToManagedString(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
     /// <summary>
     /// Same conversion as ToManagedError, but it builds the ConfigurationFailedError subtype.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedConfigurationFailedError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.ConfigurationFailedError(ghr(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
+    internal static Fenvaza.DeviceModelServices.Managed.Errors.Error ToManagedConfigurationFailedError(Fenvaza.DeviceModelServices.Errors.Error* error) => new Fenvaza.DeviceModelServices.Managed.Errors.ConfigurationFailedError(ToManagedString(fwp(error)), ToManagedStatusCode((Fenvaza.DeviceModelServices.Datatypes.External.StatusCode.Type)(*(int*)(fwk(error)))));
 
     /// <summary>
     /// The subtype checks run before the general case. A BuiltinDialogAbortedError or
@@ -128,9 +128,9 @@ unsafe partial class NativeInterop
     /// the default four-byte BOOL.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsBuiltinDialogAbortedError(Fenvaza.DeviceModelServices.Managed.Errors.Error u) => u is Fenvaza.DeviceModelServices.Managed.Errors.BuiltinDialogAbortedError;
+    internal static bool IsBuiltinDialogAbortedError(Fenvaza.DeviceModelServices.Managed.Errors.Error error) => error is Fenvaza.DeviceModelServices.Managed.Errors.BuiltinDialogAbortedError;
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsInvalidSubscriptionIdError(Fenvaza.DeviceModelServices.Managed.Errors.Error u) => u is Fenvaza.DeviceModelServices.Managed.Errors.InvalidSubscriptionIdError;
+    internal static bool IsInvalidSubscriptionIdError(Fenvaza.DeviceModelServices.Managed.Errors.Error error) => error is Fenvaza.DeviceModelServices.Managed.Errors.InvalidSubscriptionIdError;
     /// <summary>
     /// Storage layout, which assumes 4-byte pointers: start at offset 0, finish at offset 4,
     /// capacity end at offset 8. Every offset below relies on this.
@@ -242,7 +242,7 @@ unsafe partial class NativeInterop
     /// The count and the 28-byte size must match the values used at allocation, so FreeAligned can
     /// release the block it handed out.
     /// </summary>
-    internal static void DeallocateArguments(ArgumentAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Ptr, uint _Count) { FreeAligned((void*)_Ptr, _Count, 28u); }
+    internal static void DeallocateArguments(ArgumentAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Ptr, uint _Count) { FreeAligned(_Ptr, _Count, 28u); }
     internal static Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* AllocateArguments(ArgumentAllocator* a, uint _Count) => (Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument*)AllocateAligned(_Count, 28u, true);
     internal static void ReleaseNothing(ArgumentStorageView* a) { }
     /// <summary>
@@ -271,7 +271,7 @@ unsafe partial class NativeInterop
     internal static ArgumentAllocator* AsAllocatorBaseView(ArgumentAllocatorBase* a) => (ArgumentAllocator*)a;
     internal static uint GetMaxSizeForBuffer(ArgumentAllocatorRef* _Al) => 153391689;
     internal static Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* AllocateBuffer(ArgumentAllocatorRef* a, uint _Count) => (Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument*)AllocateAligned(_Count, 28u, true);
-    internal static void DeallocateBuffer(ArgumentAllocatorRef* a, Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Ptr, uint _Count) { FreeAligned((void*)_Ptr, _Count, 28u); }
+    internal static void DeallocateBuffer(ArgumentAllocatorRef* a, Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Ptr, uint _Count) { FreeAligned(_Ptr, _Count, 28u); }
     internal static uint GetMaxAllocationSize(ArgumentAllocatorRef* a) => 153391689;
     internal static Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* ForwardArgument(Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Val) => _Val;
     internal static Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* ForwardPointer(Fenvaza.DeviceModelServices.Datatypes.External.ActionArgument* _Ptr) => _Ptr;
@@ -356,7 +356,7 @@ unsafe partial class NativeInterop
     /// </summary>
     internal static System.Exception ToManagedException(Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception* exception)
     {
-        string msg = ghr(fwt(exception));
+        string msg = ToManagedString(fwt(exception));
         Fenvaza.DeviceModelServices.Infrastructure.Exceptions.Exception* inner_exception = fws(exception);
         return inner_exception != null ? new System.Exception(msg, ToManagedException(inner_exception)) : new System.Exception(msg);
     }

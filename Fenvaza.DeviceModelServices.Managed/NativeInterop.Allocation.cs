@@ -50,7 +50,7 @@ internal unsafe partial class NativeInterop
         if (_Count == 0) return null;
         // Checks for overflow before multiplying. With _Sz 8 the limit is 4294967295 / 8 =
         // 536870911 elements, and any count above that throws.
-        if (4294967295 / _Sz < _Count) ThrowBadAlloc();
+        if (uint.MaxValue / _Sz < _Count) ThrowBadAlloc();
         _Bytes = _Count * _Sz;
         // Only blocks of 4096 bytes or more take the over-aligned path, and FreeAligned uses the
         // same 4096 threshold. The element count and size passed to free must therefore match the
@@ -86,7 +86,7 @@ internal unsafe partial class NativeInterop
     {
         // A product that overflows could never have come from AllocateAligned, so it is rejected
         // before the multiply below.
-        if (_Count > 4294967295 / _Sz) _invalid_parameter_noinfo_noreturn();
+        if (_Count > uint.MaxValue / _Sz) _invalid_parameter_noinfo_noreturn();
         else if (4096 <= _Count * _Sz)
         {
             // Large blocks must sit on a 32-byte boundary, because they came from the rounded
@@ -257,27 +257,27 @@ internal unsafe partial class NativeInterop
     /// <summary>
     /// Reserves one character for the terminator from the 2-byte element limit.
     /// </summary>
-    internal static uint CnMaxSize(std.ContainerState* self) { return 4294967295 / 2 - 1; }
+    internal static uint CnMaxSize(std.ContainerState* self) { return uint.MaxValue / 2 - 1; }
     /// <summary>
     /// Reserves one byte for the terminator.
     /// </summary>
-    internal static uint BtMaxSize(std.ByteContainerState* self) { return 4294967295 - 1; }
+    internal static uint BtMaxSize(std.ByteContainerState* self) { return uint.MaxValue - 1; }
     internal static void FreeEsChars(std.AllocatorRefView* self, char* _Ptr, uint _Count) { FreeAligned(_Ptr, _Count, 2); }
     internal static std.AllocatorRefView* AssignEsAlt(std.AllocatorRefView* self, std.AllocatorRefView* _Al) { return self; }
     internal static void FreeEuBytes(std.ByteAllocatorRefView* self, sbyte* _Ptr, uint _Count) { FreeAligned(_Ptr, _Count, 1); }
     internal static std.ByteAllocatorRefView* AssignEuAlt(std.ByteAllocatorRefView* self, std.ByteAllocatorRefView* _Al) { return self; }
     internal static std.ElementNodeRef* ExAsEy(std.ElementAllocatorRef* self) { return (std.ElementNodeRef*)self; }
     internal static std.CharStringBuffer* DtAsDxAlt(std.CharStringValue* self) { return (std.CharStringBuffer*)self; }
-    internal static uint EaMaxSize(std.AllocatorRef* self, std.NilTag nil) { return 4294967295 / 2; }
+    internal static uint EaMaxSize(std.AllocatorRef* self, std.NilTag nil) { return uint.MaxValue / 2; }
     internal static char* AllocChars(std.AllocatorRef* self, uint _Count) { return (char*)AllocateAligned(_Count, 2, true); }
-    internal static uint EcMaxSize(std.ByteAllocatorRef* self, std.NilTag nil) { return 4294967295U; }
+    internal static uint EcMaxSize(std.ByteAllocatorRef* self, std.NilTag nil) { return uint.MaxValue; }
     internal static sbyte* AllocSBytes(std.ByteAllocatorRef* self, uint _Count) { return (sbyte*)AllocateAligned(_Count, 1, true); }
-    internal static uint EsMaxSize(std.AllocatorRefView* _Al) { return 4294967295 / 2; }
-    internal static uint EuMaxSize(std.ByteAllocatorRefView* _Al) { return 4294967295U; }
+    internal static uint EsMaxSize(std.AllocatorRefView* _Al) { return uint.MaxValue / 2; }
+    internal static uint EuMaxSize(std.ByteAllocatorRefView* _Al) { return uint.MaxValue; }
     internal static char* AllocEsChars(std.AllocatorRefView* self, uint _Count) { return (char*)AllocateAligned(_Count, 2, true); }
     internal static sbyte* AllocEuBytes(std.ByteAllocatorRefView* self, uint _Count) { return (sbyte*)AllocateAligned(_Count, 1, true); }
-    internal static uint EsMaxSizeAlt(std.AllocatorRefView* self) { return 4294967295 / 2; }
-    internal static uint EuMaxSizeAlt(std.ByteAllocatorRefView* self) { return 4294967295U; }
+    internal static uint EsMaxSizeAlt(std.AllocatorRefView* self) { return uint.MaxValue / 2; }
+    internal static uint EuMaxSizeAlt(std.ByteAllocatorRefView* self) { return uint.MaxValue; }
     internal static std.ByteAllocatorRef* EcIdentity(std.ByteAllocatorRef* _Arg) { return _Arg; }
     internal static std.ElementAllocatorRef* ZeroInitEx(std.ElementAllocatorRef* self, std._Zero_then_variadic_args_t tag)
     {

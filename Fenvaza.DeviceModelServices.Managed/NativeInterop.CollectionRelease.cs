@@ -173,7 +173,7 @@ internal partial class NativeInterop
 	/// IsSameIterator.
 	/// </summary>
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsSameIteratorStrict(global::std.vm* a0, global::std.vm* _Right) => *(int*)a0 != *(int*)_Right;
+	internal static unsafe bool WriteResultIteratorNotEqual(global::std.vm* a0, global::std.vm* _Right) => *(int*)a0 != *(int*)_Right;
 	/// <summary>
 	/// The iterator's single word is the element address itself, so dereferencing it is just a
 	/// cast.
@@ -354,7 +354,7 @@ internal partial class NativeInterop
 	/// IsSameAdapterIterator.
 	/// </summary>
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsSameAdapterIteratorStrict(global::std.IteratorA* a0, global::std.IteratorA* _Right) => *(int*)a0 != *(int*)_Right;
+	internal static unsafe bool AdapterIteratorNotEqual(global::std.IteratorA* a0, global::std.IteratorA* _Right) => *(int*)a0 != *(int*)_Right;
 	internal static unsafe global::Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter** GetAdapterIteratorPointer(global::std.xm* a0) => (Fenvaza.DeviceModelServices.Managed.DeviceCommunicationAdapter**)*(int*)a0;
 	/// <summary>
 	/// This uses the same two-step setup as InitializeDataChangeCallbackCollection: zero both
@@ -686,42 +686,42 @@ internal partial class NativeInterop
 	/// </summary>
 	internal static unsafe global::std.aat* GetIteratorEndPointer(global::std.yd* a0) => (std.aat*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmpty(global::std.yd* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmpty(global::std.yd* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aau* GetIteratorEndPointerB(global::std.ye* a0) => (std.aau*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyB(global::std.ye* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyB(global::std.ye* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aav* GetIteratorEndPointerC(global::std.yf* a0) => (std.aav*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyC(global::std.yf* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyC(global::std.yf* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aaw* GetIteratorEndPointerD(global::std.yh* a0) => (std.aaw*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyD(global::std.yh* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyD(global::std.yh* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aax* GetIteratorEndPointerE(global::std.yi* a0) => (std.aax*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyE(global::std.yi* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyE(global::std.yi* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aay* GetIteratorEndPointerF(global::std.yj* a0) => (std.aay*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyF(global::std.yj* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyF(global::std.yj* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aaz* GetIteratorEndPointerG(global::std.yk* a0) => (std.aaz*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyG(global::std.yk* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyG(global::std.yk* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.aba* GetIteratorEndPointerH(global::std.yl* a0) => (std.aba*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyH(global::std.yl* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyH(global::std.yl* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abb* GetIteratorEndPointerI(global::std.ym* a0) => (std.abb*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyI(global::std.ym* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyI(global::std.ym* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abc* GetIteratorEndPointerJ(global::std.yn* a0) => (std.abc*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyJ(global::std.yn* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyJ(global::std.yn* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abd* GetIteratorEndPointerK(global::std.yo* a0) => (std.abd*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyK(global::std.yo* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyK(global::std.yo* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abe* GetIteratorEndPointerL(global::std.yp* a0) => (std.abe*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyL(global::std.yp* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyL(global::std.yp* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abf* GetIteratorEndPointerM(global::std.yq* a0) => (std.abf*)*(int*)&((byte*)a0)[36];
 	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsIteratorEmptyM(global::std.yq* a0) => (byte)(*(int*)&((byte*)a0)[36] == 0 ? 1 : 0) != 0;
+	internal static unsafe bool IsIteratorEmptyM(global::std.yq* a0) => *(int*)&((byte*)a0)[36] == 0;
 	internal static unsafe global::std.abg* GetIteratorEndPointerN(global::std.NodeRefA* a0) => (std.abg*)*(int*)&((byte*)a0)[36];
 }

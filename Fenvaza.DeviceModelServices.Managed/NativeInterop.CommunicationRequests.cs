@@ -28,9 +28,9 @@ internal partial class NativeInterop
     /// Maps the native lifetime state one-to-one onto the managed enum. Any value with no case,
     /// such as a value cast from an unknown integer, throws instead of falling back to a default.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.Managed.SystemState ToManagedSystemState(Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type statusCode)
+    internal static Fenvaza.DeviceModelServices.Managed.SystemState ToManagedSystemState(Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type systemState)
     {
-        switch (statusCode)
+        switch (systemState)
         {
             case Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type.Initial:
                 return Fenvaza.DeviceModelServices.Managed.SystemState.Initial;
@@ -53,9 +53,9 @@ internal partial class NativeInterop
     /// Inverse of ToManagedSystemState. The two switches must list the same members, or a state
     /// that converts one way will throw on the way back.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type ToNativeSystemStateType(Fenvaza.DeviceModelServices.Managed.SystemState statusCode)
+    internal static Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type ToNativeSystemStateType(Fenvaza.DeviceModelServices.Managed.SystemState systemState)
     {
-        switch (statusCode)
+        switch (systemState)
         {
         case Fenvaza.DeviceModelServices.Managed.SystemState.Initial:
             return Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type.Initial;
@@ -70,7 +70,6 @@ internal partial class NativeInterop
         case Fenvaza.DeviceModelServices.Managed.SystemState.All:
             return Fenvaza.DeviceModelServices.LifetimeManager.SystemState.Type.All;
         default:
-            // The parameter name in this exception does not match this method's parameter either.
             throw new ArgumentException("Invalid SystemState", "systemState");
         }
     }
@@ -120,11 +119,11 @@ internal partial class NativeInterop
     internal static unsafe Fenvaza.DeviceModelServices.Managed.Communication.EddDataTypeInfo ToManagedEddDataTypeInfo(Fenvaza.DeviceModelServices.Datatypes.External.Communication.EddDataTypeInfo* requestToConvert)
     {
         // Only the data type and size are copied; a new native field has to be added here by hand.
-        Fenvaza.DeviceModelServices.Managed.Communication.EddDataTypeInfo edt = default(Fenvaza.DeviceModelServices.Managed.Communication.EddDataTypeInfo);
+        Fenvaza.DeviceModelServices.Managed.Communication.EddDataTypeInfo eddDataTypeInfo = default(Fenvaza.DeviceModelServices.Managed.Communication.EddDataTypeInfo);
         // ToManagedDataType decides what happens to a data type it does not know.
-        edt.EddDataType = ToManagedDataType(requestToConvert->EddDataType);
-        edt.Size = requestToConvert->Size;
-        return edt;
+        eddDataTypeInfo.EddDataType = ToManagedDataType(requestToConvert->EddDataType);
+        eddDataTypeInfo.Size = requestToConvert->Size;
+        return eddDataTypeInfo;
     }
 
     /*!

@@ -179,7 +179,7 @@ internal partial class NativeInterop
 	internal static unsafe bool DownloadItemIteratorNotEquals(std.DownloadItemIterator* iterator, std.DownloadItemIterator* _Right)
 	{
 		// Iterators compare only by the address they hold; no container check is made.
-		return (byte)((((*(int*)iterator == *(int*)_Right) ? 1 : 0) == 0) ? 1 : 0) != 0;
+		return *(int*)iterator != *(int*)_Right;
 	}
 
 	internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.DownloadItem* GetIteratorTarget(std.DownloadItemIterator* iterator)
@@ -318,7 +318,7 @@ internal partial class NativeInterop
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool DownloadItemIteratorEquals(std.DownloadItemIterator* iterator, std.DownloadItemIterator* _Right)
 	{
-		return (byte)((*(int*)iterator == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)iterator == *(int*)_Right;
 	}
 
 	internal static unsafe std.DownloadItemIterator* AdvanceIterator(std.DownloadItemIterator* iterator)
@@ -973,7 +973,7 @@ internal partial class NativeInterop
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool EddFileIteratorNotEquals(std.EddFileIterator* iterator, std.EddFileIterator* _Right)
 	{
-		return (byte)((((*(int*)iterator == *(int*)_Right) ? 1 : 0) == 0) ? 1 : 0) != 0;
+		return *(int*)iterator != *(int*)_Right;
 	}
 
 	internal static unsafe std.EddFileIterator* AdvanceEddFileIterator(std.EddFileIterator* iterator)
@@ -1008,7 +1008,7 @@ internal partial class NativeInterop
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool EddFileIteratorEquals(std.EddFileIterator* iterator, std.EddFileIterator* _Right)
 	{
-		return (byte)((*(int*)iterator == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)iterator == *(int*)_Right;
 	}
 
 	internal static unsafe std.EddFileIterator* InitEddFileIteratorAt(std.EddFileIterator* iterator, Fenvaza.DeviceModelServices.Datatypes.External.EddFile* _Parg, std._Container_base0* _Pvector)

@@ -648,9 +648,9 @@ internal partial class NativeInterop
     /// Maps each native OPC UA type code to the managed enum member of the same name. Any code not
     /// listed, including one added only on the native side, throws an ArgumentException.
     /// </summary>
-    internal static OPCUADataType ToManagedDataType2(Fenvaza.DeviceModelServices.Datatypes.External.OPCUADataType.Type eddVariableType)
+    internal static OPCUADataType ToManagedOpcUaDataType(Fenvaza.DeviceModelServices.Datatypes.External.OPCUADataType.Type opcUaDataType)
     {
-        switch (eddVariableType)
+        switch (opcUaDataType)
         {
             default:
                 throw new ArgumentException("Invalid OPCUADataType");
@@ -710,12 +710,12 @@ internal partial class NativeInterop
     }
 
     /// <summary>
-    /// This is the reverse of ToManagedDataType2. Both switches must list the same members, or a
+    /// This is the reverse of ToManagedOpcUaDataType. Both switches must list the same members, or a
     /// value converted one way will throw when converted back.
     /// </summary>
-    internal static Fenvaza.DeviceModelServices.Datatypes.External.OPCUADataType.Type ToNativeDataType(OPCUADataType eddVariableType)
+    internal static Fenvaza.DeviceModelServices.Datatypes.External.OPCUADataType.Type ToNativeDataType(OPCUADataType opcUaDataType)
     {
-        switch (eddVariableType)
+        switch (opcUaDataType)
         {
             default:
                 throw new ArgumentException("Invalid OPCUADataType");

@@ -5,19 +5,19 @@ internal unsafe partial class NativeInterop
     /// <summary>
     /// Reads a native wide string into a managed one.
     /// </summary>
-    internal static string ghr(std.ContainerState* nativeString) { return StringConversion.ghr(nativeString); }
+    internal static string ToManagedString(std.ContainerState* nativeString) { return StringConversion.ToManagedString(nativeString); }
     /// <summary>
     /// Reads a native wide string into a managed one.
     /// </summary>
-    internal static string convertNativeString(std.ContainerState* nativeString) { return StringConversion.ghr(nativeString); }
+    internal static string convertNativeString(std.ContainerState* nativeString) { return StringConversion.ToManagedString(nativeString); }
     /// <summary>
     /// Reads a native wide string into a managed one.
     /// </summary>
-    internal static string getManagedString(std.ContainerState* nativeString) { return StringConversion.ghr(nativeString); }
+    internal static string getManagedString(std.ContainerState* nativeString) { return StringConversion.ToManagedString(nativeString); }
     /// <summary>
     /// Reads a native wide string into a managed one.
     /// </summary>
-    internal static string ConvertNativeStringToManaged(std.ContainerState* nativeString) { return StringConversion.ghr(nativeString); }
+    internal static string ConvertNativeStringToManaged(std.ContainerState* nativeString) { return StringConversion.ToManagedString(nativeString); }
     /// <summary>
     /// Sized delete: the size plays no part, the block goes to the plain delete.
     /// </summary>

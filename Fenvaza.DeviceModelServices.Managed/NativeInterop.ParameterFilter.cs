@@ -104,9 +104,9 @@ internal partial class NativeInterop
         return returnValue;
     }
 
-    internal static unsafe Ext.LegacyDownloadSequence* ToNativeLegacyDownloadSequence(LegacyDownloadSequence managedReviseDownloadSequenceResult)
+    internal static unsafe Ext.LegacyDownloadSequence* ToNativeLegacyDownloadSequence(LegacyDownloadSequence managedDownloadSequence)
     {
-        std.DownloadItemVector* downloadSequence = but(managedReviseDownloadSequenceResult.DownloadSequence);
+        std.DownloadItemVector* downloadSequence = but(managedDownloadSequence.DownloadSequence);
         // Allocates 12 bytes of native memory for the result; this size must match the one passed
         // to delete on the failure path.
         var memory = (Ext.LegacyDownloadSequence*)@new(12u);

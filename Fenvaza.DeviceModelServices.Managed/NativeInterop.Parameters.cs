@@ -40,7 +40,7 @@ unsafe partial class NativeInterop
     internal static void DeallocatePackages(std.ContainerProxyC* allocator, PackageAttachment* _Ptr, uint _Count)
     {
         // Freeing must use the same count and 48-byte size that were used for allocation.
-        FreeAligned(((void*)(_Ptr)), _Count, 48u);
+        FreeAligned(_Ptr, _Count, 48u);
     }
 
     internal static std.PackageAllocator2* AsPackageVectorCoreAlt(std.PackageVectorIterBase* vector)
@@ -254,7 +254,7 @@ unsafe partial class NativeInterop
     /// </summary>
     internal static Fenvaza.DeviceModelServices.Managed.Parameter ToManagedParameter(Fenvaza.DeviceModelServices.Datatypes.External.Parameter* parameter)
     {
-        return new Fenvaza.DeviceModelServices.Managed.Parameter(ghr(fxv(parameter)), ToManagedStatusCode(fxw(parameter)), ToManagedValue(fxx(parameter)), cms(fxy(parameter)), ToManagedDataType(fxz(parameter)), ToManagedEDDClass(fya(parameter)));
+        return new Fenvaza.DeviceModelServices.Managed.Parameter(ToManagedString(fxv(parameter)), ToManagedStatusCode(fxw(parameter)), ToManagedValue(fxx(parameter)), cms(fxy(parameter)), ToManagedDataType(fxz(parameter)), ToManagedEDDClass(fya(parameter)));
     }
 
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -595,7 +595,7 @@ unsafe partial class NativeInterop
 
     internal static uint GetByteVectorMaxSize(std.ByteVector* vector)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     /// <summary>
@@ -696,12 +696,12 @@ unsafe partial class NativeInterop
 
     internal static uint GetByteMaxCount(std.ByteAllocator* allocator, std.NilTag tag)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     internal static void DeallocateBytes(std.ByteAllocator* allocator, byte* _Ptr, uint _Count)
     {
-        FreeAligned(((void*)(_Ptr)), _Count, 1u);
+        FreeAligned(_Ptr, _Count, 1u);
     }
 
     internal static byte* AllocateBytes(std.ByteAllocator* allocator, uint _Count)
@@ -751,7 +751,7 @@ unsafe partial class NativeInterop
         uint _Ucount;
         // This is written as a subtraction so it cannot overflow. Adding half to the old capacity
         // directly could wrap past 4294967295.
-        if (((4294967295u - _UHalf) < _UOldCapacity))
+        if (((uint.MaxValue - _UHalf) < _UOldCapacity))
         {
             _Ucount = 0u;
         }
@@ -795,7 +795,7 @@ unsafe partial class NativeInterop
     /// </summary>
     internal static void DeallocateParameters(std.ParameterAllocator* allocator, Fenvaza.DeviceModelServices.Datatypes.External.Parameter* _Ptr, uint _Count)
     {
-        FreeAligned(((void*)(_Ptr)), _Count, 56u);
+        FreeAligned(_Ptr, _Count, 56u);
     }
 
     internal static Fenvaza.DeviceModelServices.Datatypes.External.Parameter* AllocateParameters(std.ParameterAllocator* allocator, uint _Count)
@@ -864,7 +864,7 @@ unsafe partial class NativeInterop
 
     internal static uint GetByteAllocatorMaxCount(std.ByteAllocator2* _Al)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     internal static byte* AllocateByteBuffer(std.ByteAllocator2* allocator, uint _Count)
@@ -874,7 +874,7 @@ unsafe partial class NativeInterop
 
     internal static void DeallocateByteBuffer(std.ByteAllocator2* allocator, byte* _Ptr, uint _Count)
     {
-        FreeAligned(((void*)(_Ptr)), _Count, 1u);
+        FreeAligned(_Ptr, _Count, 1u);
     }
 
     internal static std.ParameterAllocator* AsParameterAllocatorHolder(std.ParameterVectorHolder* holder)
@@ -894,12 +894,12 @@ unsafe partial class NativeInterop
 
     internal static void DeallocateParameterBuffer(std.ParameterAllocator2* allocator, Fenvaza.DeviceModelServices.Datatypes.External.Parameter* _Ptr, uint _Count)
     {
-        FreeAligned(((void*)(_Ptr)), _Count, 56u);
+        FreeAligned(_Ptr, _Count, 56u);
     }
 
     internal static uint GetByteAllocatorMaxCountAlt(std.ByteAllocator2* allocator)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     internal static uint GetParameterAllocatorMaxCountAlt(std.ParameterAllocator2* allocator)

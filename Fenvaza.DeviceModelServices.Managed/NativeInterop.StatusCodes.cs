@@ -7,10 +7,10 @@ internal partial class NativeInterop
     /// Builds the managed download sequence from the native one. The native sequence is only read
     /// here; it is neither freed nor modified.
     /// </summary>
-    internal static unsafe Fenvaza.DeviceModelServices.Managed.LegacyDownloadSequence ToManagedDownloadSequence(Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence* managedReviseDownloadSequenceResult)
+    internal static unsafe Fenvaza.DeviceModelServices.Managed.LegacyDownloadSequence ToManagedDownloadSequence(Fenvaza.DeviceModelServices.Datatypes.External.LegacyDownloadSequence* nativeDownloadSequence)
     {
 
-        return new Fenvaza.DeviceModelServices.Managed.LegacyDownloadSequence(bus(ReadDownloadSequence(managedReviseDownloadSequenceResult)));
+        return new Fenvaza.DeviceModelServices.Managed.LegacyDownloadSequence(bus(ReadDownloadSequence(nativeDownloadSequence)));
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ internal partial class NativeInterop
     internal static unsafe bool IsNotEqual(std.NativePointer* a, std.NativePointer* _Right)
     {
 
-        return (byte)((byte)(*(int*)a == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)a != *(int*)_Right;
     }
 
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.SetParameterResult* GetBegin(std.NativePointer* a)
@@ -129,7 +129,7 @@ internal partial class NativeInterop
     internal static unsafe bool IsEqual(std.NativePointer* a, std.NativePointer* _Right)
     {
 
-        return (byte)(*(int*)a == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)a == *(int*)_Right;
     }
 
     /// <summary>
@@ -539,7 +539,7 @@ internal partial class NativeInterop
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsNotEqual(std.NativeSubscribeIterator* a, std.NativeSubscribeIterator* _Right)
     {
-        return (byte)((byte)(*(int*)a == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)a != *(int*)_Right;
     }
 
     /// <summary>
@@ -586,7 +586,7 @@ internal partial class NativeInterop
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEqual(std.NativeSubscribeIterator* a, std.NativeSubscribeIterator* _Right)
     {
-        return (byte)(*(int*)a == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)a == *(int*)_Right;
     }
 
     /// <summary>

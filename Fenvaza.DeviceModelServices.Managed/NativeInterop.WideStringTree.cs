@@ -69,7 +69,7 @@ internal partial class NativeInterop
     }
     internal static unsafe void FreeTreeNode(std.TreeHead* a, std.TreeNode* _Pnode)
     {
-        NativeInterop.FreeAligned((void*)_Pnode, 1U, 64U);
+        NativeInterop.FreeAligned(_Pnode, 1U, 64U);
     }
     internal static unsafe std.TreeHead* InitTreeHeader(std.TreeHead* a, std.ArgPlaceholder* _Parg)
     {
@@ -131,7 +131,7 @@ internal partial class NativeInterop
     }
     internal static unsafe void FreeNodeBlock(std.NodeAllocator* a, std.TreeNode* _Ptr, uint _Count)
     {
-        NativeInterop.FreeAligned((void*)_Ptr, _Count, 64U);
+        NativeInterop.FreeAligned(_Ptr, _Count, 64U);
     }
     internal static unsafe std.NodeList* TreeHeadAsList(std.TreeHead* a)
     {
@@ -204,7 +204,7 @@ internal partial class NativeInterop
     }
     internal static unsafe void FreeNodeStorage(std.NodeAllocatorRef* a, std.TreeNode* _Ptr, uint _Count)
     {
-        NativeInterop.FreeAligned((void*)_Ptr, _Count, 64U);
+        NativeInterop.FreeAligned(_Ptr, _Count, 64U);
     }
 
     internal static unsafe uint* TreeSizeField(std.TreeHead* a)
@@ -255,7 +255,7 @@ internal partial class NativeInterop
                 _Node = *(std.TreeNode**)_Node;
                 // The stored value at offset 16 is destroyed before its node memory is released.
                 NativeInterop.cfi((std.NodeValueBox*)((nint)_Rootnode + 16), 0U);
-                NativeInterop.FreeAligned((void*)_Rootnode, 1U, 64U);
+                NativeInterop.FreeAligned(_Rootnode, 1U, 64U);
                 _Rootnode = _Node;
             } while (*(sbyte*)((nint)_Node + 13) == 0);
         }
@@ -432,7 +432,7 @@ internal partial class NativeInterop
     internal static unsafe bool StringLessThan(std.ArgPlaceholder* a, std.ContainerState* _Left, std.ContainerState* _Right)
     {
         // Strict ordering for the tree: true only when cfk reports the left string sorts first.
-        return (byte)(NativeInterop.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
+        return NativeInterop.cfk(_Left, _Right) < 0;
     }
     internal static unsafe std.ArgPlaceholder* LinkedAsHeader(std.ListBase* a)
     {
@@ -468,7 +468,7 @@ internal partial class NativeInterop
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StringLessOp(std.ContainerState* _Left, std.ContainerState* _Right)
     {
-        return (byte)(NativeInterop.cfk(_Left, _Right) < 0 ? 1 : 0) != 0;
+        return NativeInterop.cfk(_Left, _Right) < 0;
     }
     /// <summary>
     /// Fixed upper bound on node count; the item containers use 1073741823 instead.
@@ -535,7 +535,7 @@ internal partial class NativeInterop
     }
     internal static unsafe void FreeTreeNodeBlock(std.TreeHead* a, std.TreeNode* _Pnode)
     {
-        NativeInterop.FreeAligned((void*)_Pnode, 1U, 64U);
+        NativeInterop.FreeAligned(_Pnode, 1U, 64U);
     }
     /// <summary>
     /// Copy-constructs a value in place with cfz when _Ptr is not null. If cfz throws, the storage
@@ -614,9 +614,9 @@ internal partial class NativeInterop
         var nativeMessage = NativeInterop.fxc(unmanagedInnerErrorInfo);
         var nativeDiagnostics = NativeInterop.fxb(unmanagedInnerErrorInfo);
         var nativeAdditionalInfo = NativeInterop.fxa(unmanagedInnerErrorInfo);
-        var message = NativeInterop.ghr(nativeMessage);
-        var diagnostics = NativeInterop.ghr(nativeDiagnostics);
-        string additionalInfo = NativeInterop.ghr(nativeAdditionalInfo);
+        var message = NativeInterop.ToManagedString(nativeMessage);
+        var diagnostics = NativeInterop.ToManagedString(nativeDiagnostics);
+        string additionalInfo = NativeInterop.ToManagedString(nativeAdditionalInfo);
 
         return new Fenvaza.DeviceModelServices.Managed.InnerErrorInfo(message, diagnostics, additionalInfo);
     }
@@ -628,7 +628,7 @@ internal partial class NativeInterop
     {
         if ((nint)a != (nint)_Right)
         {
-            NativeInterop.bny(a, _Right, 0U, 4294967295U);
+            NativeInterop.bny(a, _Right, 0U, uint.MaxValue);
         }
         return a;
     }
@@ -637,7 +637,7 @@ internal partial class NativeInterop
     }
     internal static unsafe std.ContainerState* ReplaceString(std.ContainerState* a, std.ContainerState* _Right)
     {
-        return NativeInterop.bny(a, _Right, 0U, 4294967295U);
+        return NativeInterop.bny(a, _Right, 0U, uint.MaxValue);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ErrorIsLess(std.AllocatorRef* _Left, std.AllocatorRef* _Right)
@@ -656,7 +656,7 @@ internal partial class NativeInterop
     {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool EventSinkAlwaysTrue(std.AllocatorRefView* a, std.AllocatorRefView* _Right)
+    internal static unsafe bool AllocatorsEqual(std.AllocatorRefView* a, std.AllocatorRefView* _Right)
     {
         return true;
     }
@@ -787,7 +787,7 @@ internal partial class NativeInterop
     /// </summary>
     internal static unsafe void FreeItemBlock(std.ItemAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Ptr, uint _Count)
     {
-        NativeInterop.FreeAligned((void*)_Ptr, _Count, 4U);
+        NativeInterop.FreeAligned(_Ptr, _Count, 4U);
     }
     internal static unsafe Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* AllocateItemBlock(std.ItemAllocator* a, uint _Count)
     {
@@ -836,7 +836,7 @@ internal partial class NativeInterop
     }
     internal static unsafe void FreeRecords(std.ItemRecordAllocator* a, Fenvaza.DeviceModelServices.Datatypes.External.MonitoredItemId* _Ptr, uint _Count)
     {
-        NativeInterop.FreeAligned((void*)_Ptr, _Count, 4U);
+        NativeInterop.FreeAligned(_Ptr, _Count, 4U);
     }
     internal static unsafe uint RecordMaxCount(std.ItemRecordAllocator* a)
     {

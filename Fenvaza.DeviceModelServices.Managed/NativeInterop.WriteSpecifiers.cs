@@ -482,7 +482,7 @@ internal partial class NativeInterop
     internal unsafe static Fenvaza.DeviceModelServices.Managed.VariableDataType CreateManagedVariableDataType(VariableDataType* variableDataType)
     {
         Fenvaza.DeviceModelServices.Managed.EDDVariableType variableType = ToManagedDataType(fum(variableDataType));
-        Fenvaza.DeviceModelServices.Managed.OPCUADataType dataType = ToManagedDataType2(fuk(variableDataType));
+        Fenvaza.DeviceModelServices.Managed.OPCUADataType dataType = ToManagedOpcUaDataType(fuk(variableDataType));
         int size = gdb(variableDataType);
         return new Fenvaza.DeviceModelServices.Managed.VariableDataType(variableType, size, dataType);
     }

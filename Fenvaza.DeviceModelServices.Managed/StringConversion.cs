@@ -9,7 +9,7 @@ namespace Fenvaza.DeviceModelServices.Managed
         /// Copies the characters of a native wide string (std::wstring as NativeInterop lays it out) into
         /// a managed string.
         /// </summary>
-        public static string ghr(std.ContainerState* nativeString)
+        public static string ToManagedString(std.ContainerState* nativeString)
         {
             return new string(nativeString->c_str(), 0, nativeString->_Mysize);
         }
