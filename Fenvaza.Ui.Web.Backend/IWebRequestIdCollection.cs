@@ -5,7 +5,7 @@ namespace Fenvaza.Ui.Web.Backend
     /// </summary>
     public interface IWebRequestIdCollection
     {
-        void Add(string webRequstId);
+        void Add(string webRequestId);
         /// <summary>
         /// Returns whether the id was present.
         /// </summary>

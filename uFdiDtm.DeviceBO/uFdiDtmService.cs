@@ -100,10 +100,10 @@ namespace uFdiDtm.DeviceBO
             // Any running process named uFdiDtm.Host counts as the server, whatever path it was
             // started from. In that case _FdiServerProcess stays null, and Dispose has nothing to
             // release.
-            Process[] allProcess = Process.GetProcesses();
-            if (allProcess != null)
+            Process[] processes = Process.GetProcesses();
+            if (processes != null)
             {
-                foreach (Process p in allProcess)
+                foreach (Process p in processes)
                 {
                     if (p != null && p.ProcessName.Equals("uFdiDtm.Host"))
                     {
@@ -146,11 +146,11 @@ namespace uFdiDtm.DeviceBO
             // The session service overwrites this 5 on the way in and writes back the interval the
             // server grants.
             int activeSignalInterval = 5;
-            int failedCount = 3;
+            int maxAttempts = 3;
             // Up to 3 attempts with 300 ms between them, about 0.6 s of waiting in total. A fresh
             // provider is built each time, so a failed attempt leaves no state behind. The
             // exception from each attempt is discarded.
-            for (int count = 0; count < failedCount; count++)
+            for (int count = 0; count < maxAttempts; count++)
             {
                 _ServiceProvider = new FdiServiceProvider("localhost", "6664", _Log);
                 ClientAppInfo clientAppInfo = new ClientAppInfo("localhost", "admin", _ClientId, false);
@@ -174,7 +174,7 @@ namespace uFdiDtm.DeviceBO
             throw new InvalidOperationException("Failed to initialize DTM Service.");
         }
 
-        #region IDispose
+        #region IDisposable
 
         public void Dispose()
         {
@@ -185,9 +185,9 @@ namespace uFdiDtm.DeviceBO
         /// Releases only the local Process handle. The host process keeps running, and the session
         /// is not unregistered here.
         /// </summary>
-        private void Dispose(bool isDisposable)
+        private void Dispose(bool disposing)
         {
-            if (isDisposable)
+            if (disposing)
             {
                 if (_FdiServerProcess != null)
                 {

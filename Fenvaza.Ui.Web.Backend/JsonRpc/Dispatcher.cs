@@ -32,7 +32,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
             IJsonRpcMessageVisitor<Task<JsonRpcResponse>>,
             IJsonRpcResponseVisitor<object>
         {
-            static readonly Task<JsonRpcResponse> s_nullTask =
+            static readonly Task<JsonRpcResponse> _nullTask =
                 Task.FromResult<JsonRpcResponse>(null);
 
             private readonly Dispatcher _dispatcher;
@@ -95,7 +95,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
             public Task<JsonRpcResponse> VisitResponse(JsonRpcResponse response)
             {
                 response.Accept(this);
-                return s_nullTask;
+                return _nullTask;
             }
 
             public object VisitSuccess(SuccessResponse successResponse)
@@ -127,11 +127,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
 
         public async Task<T> ExecuteRemoteMethodAsync<T>(string method, IReadOnlyDictionary<string, object> parameters, Func<JToken, T> deserializeResult)
         {
-            var messageId = GetNextMessageId();
-            var request = JsonRpcRequest.Create(messageId, method, parameters);
-            var responseTask = WaitForResponseAsync(messageId, deserializeResult);
-
-            return await ExecuteRemoteMethodAsync(request, deserializeResult);
+            return await ExecuteRemoteMethodAsync(JsonRpcRequest.Create(GetNextMessageId(), method, parameters), deserializeResult);
         }
 
         public async Task NotifyRemoteAsync(string method)
@@ -193,8 +189,7 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc
                 return responses[0].Serialize().ToString(_jsonFormatting);
             }
 
-            var jArray = new JArray(responses.Select(r => r.Serialize()).ToArray());
-            return new JArray(jArray).ToString(_jsonFormatting);
+            return new JArray(responses.Select(r => r.Serialize())).ToString(_jsonFormatting);
         }
 
         /// <summary>

@@ -82,12 +82,12 @@ namespace uFdiDtm.DeviceBO.Common
             Guid transactionId = Guid.Empty;
             if (asyncResult != null)
             {
-                var opResult = false;
+                var found = false;
                 lock (_AsyncResultMap)
                 {
-                    opResult = _AsyncResultMap.TryGetValue(asyncResult, out transactionId);
+                    found = _AsyncResultMap.TryGetValue(asyncResult, out transactionId);
                 }
-                if (opResult == false)
+                if (found == false)
                     throw new FdiUnexpectedErrorException("asyncResult is unknown.");
             }
             return transactionId;
@@ -108,9 +108,9 @@ namespace uFdiDtm.DeviceBO.Common
             return this._SessionId == sessionId;
         }
 
-        protected void FireNotification(Delegate del, params object[] parameters)
+        protected void FireNotification(Delegate handler, params object[] parameters)
         {
-            if (del == null) { return; }
+            if (handler == null) { return; }
             if (_SyncContext == null)
             {
                 try
@@ -120,7 +120,7 @@ namespace uFdiDtm.DeviceBO.Common
                         {
                             try
                             {
-                                del.DynamicInvoke(parameters);
+                                handler.DynamicInvoke(parameters);
                             }
                             catch (Exception)
                             {
@@ -133,20 +133,20 @@ namespace uFdiDtm.DeviceBO.Common
                 return;
             }
 
-            SendOrPostCallback recv = (state) =>
+            SendOrPostCallback postCallback = (state) =>
             {
-                if (del != null)
+                if (handler != null)
                 {
                     try
                     {
-                        del.DynamicInvoke(state as object[]);
+                        handler.DynamicInvoke(state as object[]);
                     }
                     catch (Exception)
                     {
                     }
                 }
             };
-            _SyncContext.Post(recv, parameters);
+            _SyncContext.Post(postCallback, parameters);
         }
         #endregion
 

@@ -105,11 +105,11 @@ namespace uFdiDtm.DeviceBO.Common
         /// <summary>
         /// Protected wrapper proxy object dispose method.
         /// </summary>
-        /// <param name="IsDisposed"> Parameter to indicate if the object has been disposed </param>
-        protected virtual void Dispose(bool IsDisposed)
+        /// <param name="isDisposed"> Parameter to indicate if the object has been disposed </param>
+        protected virtual void Dispose(bool isDisposed)
         {
             // Check if the Proxy is already disposed
-            if (IsDisposed == false)
+            if (isDisposed == false)
             {
                 if (_TcpProxy is ICommunicationObject &&
                    (_TcpProxy as ICommunicationObject).State != CommunicationState.Closed &&

@@ -36,8 +36,7 @@ namespace uFdiDtm.DeviceBO.Common
                 binding = "net.tcp";
             }
             string ipAddress = GetAddress(hostAddress);
-            string EndPointAddress = string.Format("{0}://{1}:{2}/{3}", binding, ipAddress, portNumber, serviceName);
-            return EndPointAddress;
+            return string.Format("{0}://{1}:{2}/{3}", binding, ipAddress, portNumber, serviceName);
         }
 
         private static string GetAddress(string hostAddress)

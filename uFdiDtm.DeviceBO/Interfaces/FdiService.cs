@@ -590,12 +590,12 @@ namespace uFdiDtm.DeviceBO.Interfaces
         /// <summary>
         /// Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.
         /// </summary>
-        /// <param name="isDisposable"></param>
-        private void Dispose(bool isDisposable)
+        /// <param name="disposing"></param>
+        private void Dispose(bool disposing)
         {
             // Only the managed path exists; there is no finalizer, so this runs only when Dispose
             // is called explicitly.
-            if (isDisposable)
+            if (disposing)
             {
                 // Reading DeviceModel here goes through the provider's shutdown check and may
                 // create a new service, so Dispose after a server shutdown throws before any

@@ -24,7 +24,7 @@ namespace uFdiDtm.DeviceBO.Services
     /// <summary>
     /// Device model service
     /// </summary>
-    [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, MaxItemsInObjectGraph = 2147483647, IncludeExceptionDetailInFaults = true, UseSynchronizationContext = false)]
+    [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, MaxItemsInObjectGraph = Int32.MaxValue, IncludeExceptionDetailInFaults = true, UseSynchronizationContext = false)]
     internal class DeviceModelService : BaseServiceClient, IDeviceModelClient, IFdiDeviceModelServiceCallback
     {
         #region [Private Fields]
@@ -187,7 +187,7 @@ namespace uFdiDtm.DeviceBO.Services
 
         #endregion
 
-        #region IFdiDeviceModelServiceClient [Public Methods]
+        #region IDeviceModelClient [Public Methods]
         /// <summary>
         /// Data changed event
         /// </summary>
@@ -2264,25 +2264,25 @@ namespace uFdiDtm.DeviceBO.Services
             // The batch runs on a thread-pool thread so the caller gets the async result at once.
             // The state array carries the operation, the request list and the call identifier; the
             // worker reads only the first two.
-            ThreadPool.QueueUserWorkItem(new WaitCallback((parameters) =>
+            ThreadPool.QueueUserWorkItem(new WaitCallback((state) =>
            {
                List<CSTransactionResponse> responses;
                List<CSTransactionRequest> requests;
-               AsyncOperation<object> asyncResult2;
+               AsyncOperation<object> operation;
                // A missing or short state array makes the worker return without completing the
                // operation, so a caller waiting in EndTransaction would keep waiting.
-               if (parameters == null || !(parameters is object[]) || ((parameters as object[]).Count()) < 3)
+               if (state == null || !(state is object[]) || ((state as object[]).Count()) < 3)
                    return;
-               var param = parameters as object[];
-               asyncResult2 = param.GetValue(0) as AsyncOperation<object>;
-               if (asyncResult2 == null)
+               var args = state as object[];
+               operation = args.GetValue(0) as AsyncOperation<object>;
+               if (operation == null)
                    return;
-               requests = param.GetValue(1) as List<CSTransactionRequest>;
+               requests = args.GetValue(1) as List<CSTransactionRequest>;
                // A null request list completes the operation with no result, so EndTransaction
                // returns null rather than an empty list.
                if (requests == null)
                {
-                   asyncResult2.Complete();
+                   operation.Complete();
                    return;
                }
                // Responses are collected in arrival order, not request order. The batch is
@@ -2292,30 +2292,30 @@ namespace uFdiDtm.DeviceBO.Services
                requests = requests.Where(r => r != null).ToList();
                if (requests.Count == 0)
                {
-                   asyncResult2.Complete(responses.ToList());
+                   operation.Complete(responses.ToList());
                    return;
                }
 
-               foreach (CSTransactionRequest transRequest in requests)
+               foreach (CSTransactionRequest request in requests)
                {
-                   if (transRequest != null)
+                   if (request != null)
                    {
-                       var transactionReq = transRequest.ToTransactionRequest();
+                       var transactionRequest = request.ToTransactionRequest();
                        // Each request is sent under a fresh Guid. The caller's own id is kept in
                        // the map so the response can be relabelled with it. Two requests with the
                        // same caller id still get distinct wire ids.
                        Guid newTransactionId = Guid.NewGuid();
                        // The map is keyed by the new Guid, so it must be registered before the
                        // request is sent, because the callback may run at once.
-                       RegisterTransactionId(transactionReq.Id, newTransactionId);
-                       transactionReq.Id = newTransactionId.ToString();
-                       _Log?.Info("DeviceModelService::BeginTransaction: request Data" + transactionReq);
+                       RegisterTransactionId(transactionRequest.Id, newTransactionId);
+                       transactionRequest.Id = newTransactionId.ToString();
+                       _Log?.Info("DeviceModelService::BeginTransaction: request Data" + transactionRequest);
                        // The channel is read through the locked OnlineCommunication property. A
                        // failure to send, including a null channel after Dispose, fails the batch.
-                       IAsyncResult asyncRes;
+                       IAsyncResult sendResult;
                        try
                        {
-                       asyncRes = OnlineCommunication.BeginTransaction(transactionReq, new AsyncCallback((result) =>
+                       sendResult = OnlineCommunication.BeginTransaction(transactionRequest, new AsyncCallback((result) =>
                      {
                          try
                          {
@@ -2323,7 +2323,7 @@ namespace uFdiDtm.DeviceBO.Services
                              // even if other requests are still outstanding.
                              if (result == null)
                              {
-                                 asyncResult2.Complete();
+                                 operation.Complete();
                                  return;
                              }
 
@@ -2335,17 +2335,17 @@ namespace uFdiDtm.DeviceBO.Services
                              // below and fails the whole batch.
                              if (transactionResponse != null && transactionResponse.Id != null)
                              {
-                                 var transId = new Guid(transactionResponse.Id);
+                                 var wireId = new Guid(transactionResponse.Id);
                                  // The wire id is mapped back to the caller's id and the entry is
                                  // dropped. An id not found in the map becomes the empty string.
-                                 transactionResponse.Id = GetTransactionId(transId);
-                                 UnregisterTransactionId(transId);
+                                 transactionResponse.Id = GetTransactionId(wireId);
+                                 UnregisterTransactionId(wireId);
                              }
                              else if (transactionResponse != null)
                              {
                                  // With no id in the response, the caller's original id from the
                                  // captured request is used instead.
-                                 transactionResponse.Id = transRequest.Id;
+                                 transactionResponse.Id = request.Id;
                              }
                              // A null transactionResponse reaches here and is passed to the
                              // extension method as is. Any exception it raises fails the batch
@@ -2357,7 +2357,7 @@ namespace uFdiDtm.DeviceBO.Services
                              // after. Without the copy, the caller would get an empty list.
                              if (requests.Count == responses.Count)
                              {
-                                 asyncResult2.Complete(responses.ToList());
+                                 operation.Complete(responses.ToList());
                                  if (responses != null)
                                  {
                                      responses.Clear();
@@ -2370,7 +2370,7 @@ namespace uFdiDtm.DeviceBO.Services
                              // The first failing callback ends the batch with its exception. Later
                              // callbacks still run against a responses reference set to null in
                              // this closure.
-                             asyncResult2.HandleException(ex);
+                             operation.HandleException(ex);
                              if (responses != null)
                              {
                                  responses.Clear();
@@ -2382,22 +2382,22 @@ namespace uFdiDtm.DeviceBO.Services
                        catch (Exception sendEx)
                        {
                            UnregisterTransactionId(newTransactionId);
-                           asyncResult2.HandleException(sendEx);
+                           operation.HandleException(sendEx);
                            return;
                        }
                        // A null result from the channel ends the batch at once. Requests after
                        // this one in the list are not sent.
-                       if (asyncRes == null)
+                       if (sendResult == null)
                        {
-                           asyncResult2.Complete();
+                           operation.Complete();
                            return;
                        }
                        // Requests are sent one at a time: the worker blocks until each one
                        // finishes before sending the next. The handle is disposed only while still
                        // open and valid.
-                       asyncRes.AsyncWaitHandle.WaitOne();
-                       if (!asyncRes.AsyncWaitHandle.SafeWaitHandle.IsClosed && !asyncRes.AsyncWaitHandle.SafeWaitHandle.IsInvalid)
-                           asyncRes.AsyncWaitHandle.Dispose();
+                       sendResult.AsyncWaitHandle.WaitOne();
+                       if (!sendResult.AsyncWaitHandle.SafeWaitHandle.IsClosed && !sendResult.AsyncWaitHandle.SafeWaitHandle.IsInvalid)
+                           sendResult.AsyncWaitHandle.Dispose();
                    }
                }
            }), new object[] { asyncResult, transactionRequests, callIdentifier });
@@ -2425,7 +2425,7 @@ namespace uFdiDtm.DeviceBO.Services
             // Any result that is not an AsyncOperation<object> holding a
             // List<CSTransactionResponse> gives null, the same as a batch completed without
             // responses.
-            var operation = (asyncResult as AsyncOperation<object>)?.Result == null ? null : (asyncResult as AsyncOperation<object>).Result as List<CSTransactionResponse>;
+            var responses = (asyncResult as AsyncOperation<object>)?.Result as List<CSTransactionResponse>;
             // The handle is disposed after the wait, so a second EndTransaction on the same result
             // does not wait again on a usable handle.
             if (!asyncResult.AsyncWaitHandle.SafeWaitHandle.IsClosed && !asyncResult.AsyncWaitHandle.SafeWaitHandle.IsInvalid)
@@ -2433,7 +2433,7 @@ namespace uFdiDtm.DeviceBO.Services
                 asyncResult.AsyncWaitHandle.Dispose();
             }
 
-            return operation;
+            return responses;
 
         }
 

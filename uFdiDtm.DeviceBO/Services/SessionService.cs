@@ -279,18 +279,16 @@ namespace uFdiDtm.DeviceBO.Services
             {
                 return;
             }
-            AutoResetEvent autoEvent = new AutoResetEvent(false);
-            TimerCallback timerDelegate = new TimerCallback(this.SignalActiveSession);
-            // The first signal is sent after one full period and then repeats every period. The
-            // event object is passed as the timer state but is never read.
-            _SignalActiveSessionTimer = new Timer(timerDelegate, autoEvent, notificationPeriod, notificationPeriod);
+            // The first signal is sent after one full period and then repeats every period. No
+            // timer state is passed, because the callback never reads it.
+            _SignalActiveSessionTimer = new Timer(SignalActiveSession, null, notificationPeriod, notificationPeriod);
         }
 
         /// <summary>
         /// Signals the active session.
         /// </summary>
-        /// <param name="obj">The object to signal.</param>
-        private void SignalActiveSession(object obj)
+        /// <param name="state">The object to signal.</param>
+        private void SignalActiveSession(object state)
         {
             try
             {

@@ -58,48 +58,48 @@ namespace uFdiDtm.DeviceBO.Uitility
             else if( daRequest is CSDpv1ReadRequest)
             {
                 CSDpv1ReadRequest profibusReadRequest = daRequest as CSDpv1ReadRequest;
-                ProfibusDpv1ReadRequest reqRequest = new ProfibusDpv1ReadRequest();                              
-                reqRequest.DeviceAddress = profibusReadRequest.DeviceAddress;
-                reqRequest.Id = profibusReadRequest.Id;
-                reqRequest.Slot = profibusReadRequest.Slot;
-                reqRequest.Index = profibusReadRequest.Index;
-                return reqRequest;
+                ProfibusDpv1ReadRequest dpv1ReadRequest = new ProfibusDpv1ReadRequest();                              
+                dpv1ReadRequest.DeviceAddress = profibusReadRequest.DeviceAddress;
+                dpv1ReadRequest.Id = profibusReadRequest.Id;
+                dpv1ReadRequest.Slot = profibusReadRequest.Slot;
+                dpv1ReadRequest.Index = profibusReadRequest.Index;
+                return dpv1ReadRequest;
 
             }
             else if(daRequest is CSDpv1WriteRequest)
             {
-                CSDpv1WriteRequest profibusDp1WriteRequest = daRequest as CSDpv1WriteRequest;
-                ProfibusDpv1WriteRequest reqResponse = new ProfibusDpv1WriteRequest();
-                reqResponse.DeviceAddress = profibusDp1WriteRequest.DeviceAddress;
-                reqResponse.Id = profibusDp1WriteRequest.Id;
-                reqResponse.Slot = profibusDp1WriteRequest.Slot;
-                reqResponse.Index = profibusDp1WriteRequest.Index;
-                reqResponse.CommunicationData = profibusDp1WriteRequest.CommunicationData;
-                return reqResponse;
+                CSDpv1WriteRequest csWriteRequest = daRequest as CSDpv1WriteRequest;
+                ProfibusDpv1WriteRequest dpv1WriteRequest = new ProfibusDpv1WriteRequest();
+                dpv1WriteRequest.DeviceAddress = csWriteRequest.DeviceAddress;
+                dpv1WriteRequest.Id = csWriteRequest.Id;
+                dpv1WriteRequest.Slot = csWriteRequest.Slot;
+                dpv1WriteRequest.Index = csWriteRequest.Index;
+                dpv1WriteRequest.CommunicationData = csWriteRequest.CommunicationData;
+                return dpv1WriteRequest;
             }
             else if (daRequest is CSFFH1FmsReadRequest)
             {
                 CSFFH1FmsReadRequest fFH1ReadRequest = daRequest as CSFFH1FmsReadRequest;
-                FFH1ReadRequest ffH1ReadResponse = new FFH1ReadRequest();
-                ffH1ReadResponse.Id = fFH1ReadRequest.Id;
-                ffH1ReadResponse.Index = fFH1ReadRequest.Index;
-                ffH1ReadResponse.SubIndex = fFH1ReadRequest.SubIndex;
-                return ffH1ReadResponse;
+                FFH1ReadRequest ffh1ReadRequest = new FFH1ReadRequest();
+                ffh1ReadRequest.Id = fFH1ReadRequest.Id;
+                ffh1ReadRequest.Index = fFH1ReadRequest.Index;
+                ffh1ReadRequest.SubIndex = fFH1ReadRequest.SubIndex;
+                return ffh1ReadRequest;
             }
             else if (daRequest is CSFFH1FmsWriteRequest)
             {
                 CSFFH1FmsWriteRequest fFH1WriteRequest = daRequest as CSFFH1FmsWriteRequest;
-                FFH1WriteRequest ffH1WriteResponse = new FFH1WriteRequest();
-                ffH1WriteResponse.Id = fFH1WriteRequest.Id;
-                ffH1WriteResponse.Index = fFH1WriteRequest.Index;
-                ffH1WriteResponse.SubIndex = fFH1WriteRequest.SubIndex;
-                ffH1WriteResponse.CommunicationData = fFH1WriteRequest.CommunicationData;
-                return ffH1WriteResponse;
+                FFH1WriteRequest ffh1WriteRequest = new FFH1WriteRequest();
+                ffh1WriteRequest.Id = fFH1WriteRequest.Id;
+                ffh1WriteRequest.Index = fFH1WriteRequest.Index;
+                ffh1WriteRequest.SubIndex = fFH1WriteRequest.SubIndex;
+                ffh1WriteRequest.CommunicationData = fFH1WriteRequest.CommunicationData;
+                return ffh1WriteRequest;
             }
             else if (daRequest is CSFFH1FmsGetOdRequest)
             {
                 CSFFH1FmsGetOdRequest fFH1GetOdRequest = daRequest as CSFFH1FmsGetOdRequest;
-                FFH1FmsGetOdRequest ffH1GetOdResponse = new FFH1FmsGetOdRequest()
+                FFH1FmsGetOdRequest ffh1GetOdRequest = new FFH1FmsGetOdRequest()
                 {
                     AccessSpecificationOd = new FFH1AccessSpecificationOd()
                     {
@@ -117,7 +117,7 @@ namespace uFdiDtm.DeviceBO.Uitility
                     Id = fFH1GetOdRequest.Id,
                 };
 
-                return ffH1GetOdResponse;
+                return ffh1GetOdRequest;
             }
 
             // Null for any request type not handled above.
@@ -161,48 +161,48 @@ namespace uFdiDtm.DeviceBO.Uitility
             else if( response is ProfibusDpv1ReadResponse)
             {
                 ProfibusDpv1ReadResponse profibusResponse = response as ProfibusDpv1ReadResponse;
-                CSDpv1ReadResponse transationRespone =new CSDpv1ReadResponse();
-                transationRespone.Id = profibusResponse.Id;
-                transationRespone.Index = profibusResponse.Index;
-                transationRespone.Slot = profibusResponse.Slot;
-                transationRespone.CommunicationData = profibusResponse.CommunicationData;
+                CSDpv1ReadResponse csReadResponse =new CSDpv1ReadResponse();
+                csReadResponse.Id = profibusResponse.Id;
+                csReadResponse.Index = profibusResponse.Index;
+                csReadResponse.Slot = profibusResponse.Slot;
+                csReadResponse.CommunicationData = profibusResponse.CommunicationData;
                 // The hex ErrorCode string becomes bytes. A null or empty code gives a null array
                 // rather than an empty one.
-                transationRespone.ErrorCode = string.IsNullOrEmpty(profibusResponse.ErrorCode) ? null : HexConverter.ConvertToByteArray(profibusResponse?.ErrorCode);
-                transationRespone.ErrorInformation = ToCsCommunicationError(response);
-                return transationRespone;
+                csReadResponse.ErrorCode = string.IsNullOrEmpty(profibusResponse.ErrorCode) ? null : HexConverter.ConvertToByteArray(profibusResponse?.ErrorCode);
+                csReadResponse.ErrorInformation = ToCsCommunicationError(response);
+                return csReadResponse;
             }
             else if( response is ProfibusDpv1WriteResponse)
             {
-                ProfibusDpv1WriteResponse csDpv1WriteResponse = response as ProfibusDpv1WriteResponse;
-                CSDpv1WriteResponse transationRespone = new CSDpv1WriteResponse();
-                transationRespone.Id = csDpv1WriteResponse.Id;
-                transationRespone.Index = csDpv1WriteResponse.Index;
-                transationRespone.Slot = csDpv1WriteResponse.Slot;
-                transationRespone.ErrorCode = string.IsNullOrEmpty(csDpv1WriteResponse.ErrorCode) ? null : HexConverter.ConvertToByteArray(csDpv1WriteResponse?.ErrorCode);
-                transationRespone.ErrorInformation = ToCsCommunicationError(response);
-                return transationRespone;
+                ProfibusDpv1WriteResponse profibusWriteResponse = response as ProfibusDpv1WriteResponse;
+                CSDpv1WriteResponse csWriteResponse = new CSDpv1WriteResponse();
+                csWriteResponse.Id = profibusWriteResponse.Id;
+                csWriteResponse.Index = profibusWriteResponse.Index;
+                csWriteResponse.Slot = profibusWriteResponse.Slot;
+                csWriteResponse.ErrorCode = string.IsNullOrEmpty(profibusWriteResponse.ErrorCode) ? null : HexConverter.ConvertToByteArray(profibusWriteResponse?.ErrorCode);
+                csWriteResponse.ErrorInformation = ToCsCommunicationError(response);
+                return csWriteResponse;
             }
             else if (response is FFH1ReadResponse)
             {
                 FFH1ReadResponse fFH1ReadResponse = response as FFH1ReadResponse;
-                CSFFH1FmsReadResponse ffh1rReadResponse = new CSFFH1FmsReadResponse();
-                ffh1rReadResponse.Id = fFH1ReadResponse.Id;
-                ffh1rReadResponse.CommunicationData = fFH1ReadResponse.CommunicationData;
-                ffh1rReadResponse.ErrorInformation = ToCsCommunicationError(fFH1ReadResponse);
+                CSFFH1FmsReadResponse csReadResponse = new CSFFH1FmsReadResponse();
+                csReadResponse.Id = fFH1ReadResponse.Id;
+                csReadResponse.CommunicationData = fFH1ReadResponse.CommunicationData;
+                csReadResponse.ErrorInformation = ToCsCommunicationError(fFH1ReadResponse);
                 // A nonzero numeric ErrorCode is reported as a ServiceError only when no
                 // ErrorInformation already exists, so existing error details are never
                 // overwritten. For example, ErrorCode 5 with no error information gives
                 // ServiceError with ErrorCode "5".
-                if (ffh1rReadResponse.ErrorInformation == null && fFH1ReadResponse.ErrorCode != 0)
+                if (csReadResponse.ErrorInformation == null && fFH1ReadResponse.ErrorCode != 0)
                 {
-                    ffh1rReadResponse.ErrorInformation = new CSCommunicationError()
+                    csReadResponse.ErrorInformation = new CSCommunicationError()
                     {
                         Error = CSCommunicationErrors.ServiceError,
                         ErrorCode = fFH1ReadResponse.ErrorCode.ToString()
                     };
                 }
-                return ffh1rReadResponse;
+                return csReadResponse;
             }
             else if(response is FFH1WriteResponse)
             {
@@ -216,17 +216,17 @@ namespace uFdiDtm.DeviceBO.Uitility
             }
             else if(response is FFH1FmsGetOdResponse)
             {
-                FFH1FmsGetOdResponse fFH1GetOdResponse = response as FFH1FmsGetOdResponse;
-                CSFFH1FmsGetOdResponse ffh1GetOdResponse = new CSFFH1FmsGetOdResponse()
+                FFH1FmsGetOdResponse ffh1Response = response as FFH1FmsGetOdResponse;
+                CSFFH1FmsGetOdResponse csResponse = new CSFFH1FmsGetOdResponse()
                 {
-                    Id = fFH1GetOdResponse.Id,
-                    CommunicationData = fFH1GetOdResponse.CommunicationData,
-                    ErrorInformation = ToCsCommunicationError(fFH1GetOdResponse),
-                    MoreFollows = fFH1GetOdResponse.MoreFollows,
-                    NumberOfObjectDescriptions = fFH1GetOdResponse.NumberOfObjectDescriptions,
+                    Id = ffh1Response.Id,
+                    CommunicationData = ffh1Response.CommunicationData,
+                    ErrorInformation = ToCsCommunicationError(ffh1Response),
+                    MoreFollows = ffh1Response.MoreFollows,
+                    NumberOfObjectDescriptions = ffh1Response.NumberOfObjectDescriptions,
                 };
 
-                return ffh1GetOdResponse;
+                return csResponse;
 
             }
             // Null for any response type not handled above.

@@ -40,11 +40,11 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
         protected static void CheckJsonRpcVersion(JObject json)
         {
             // A missing "jsonrpc" member gives null, which fails the check like any other version.
-            var name = json["jsonrpc"]?.Value<string>();
+            var version = json["jsonrpc"]?.Value<string>();
 
-            if (name != Version)
+            if (version != Version)
             {
-                throw new NotSupportedException($"JSON-RPC version {name} is not supported.");
+                throw new NotSupportedException($"JSON-RPC version {version} is not supported.");
             }
         }
 

@@ -39,15 +39,13 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
         public static NamedParamsRequest Create(MessageId id, string method, IReadOnlyDictionary<string, object> parameters)
         {
             // Named parameters become a JSON object, with each dictionary key as a member name.
-            var p = JObject.FromObject(parameters, _jsonSerializer);
-            return new NamedParamsRequest(id, method, p);
+            return new NamedParamsRequest(id, method, JObject.FromObject(parameters, _jsonSerializer));
         }
 
         public static PositionalParamsRequest Create(MessageId id, string method, IReadOnlyList<object> parameters)
         {
             // Positional parameters keep their list order in the JSON array.
-            var p = JArray.FromObject(parameters, _jsonSerializer);
-            return new PositionalParamsRequest(id, method, p);
+            return new PositionalParamsRequest(id, method, JArray.FromObject(parameters, _jsonSerializer));
         }
 
         /// <summary>
@@ -68,18 +66,18 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
             var method = json["method"].Value<string>();
             // An absent "id" maps to Undefined, which makes the request a notification.
             var id = MessageId.Deserialize(json["id"]);
-            var par = json["params"];
+            var parameters = json["params"];
 
-            switch (par)
+            switch (parameters)
             {
                 case null:
                     return new NoParamsRequest(id, method);
 
-                case JArray jarrayPar:
-                    return new PositionalParamsRequest(id, method, jarrayPar);
+                case JArray positionalParameters:
+                    return new PositionalParamsRequest(id, method, positionalParameters);
 
-                case JObject jobjPar:
-                    return new NamedParamsRequest(id, method, jobjPar);
+                case JObject namedParameters:
+                    return new NamedParamsRequest(id, method, namedParameters);
 
                 // "params" that is a scalar or null value is neither array nor object and yields
                 // an InvalidRequest.
@@ -92,10 +90,10 @@ namespace Fenvaza.Ui.Web.Backend.JsonRpc.Messages
         public JObject Serialize()
         {
             var json = new JObject { { "jsonrpc", Version }, { "method", Method } };
-            var par = SerializeParameters();
-            if (par != null)
+            var parameters = SerializeParameters();
+            if (parameters != null)
             {
-                json.Add("params", par);
+                json.Add("params", parameters);
             }
 
             // Undefined carries no JValue, so notifications are written without "id"; a Null id is
