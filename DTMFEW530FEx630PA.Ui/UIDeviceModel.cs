@@ -80,16 +80,16 @@ namespace DTMFEW530FEx630PA.Ui
                 }
 
                 List<EntryPoint> epList = new List<EntryPoint>();
-                var enumerable = rootMenulist.ToArray();
+                var entryPoints = rootMenulist.ToArray();
                 // Swaps the first two entry points and keeps the rest in order; a single entry
                 // point stays as it is.
-                if (enumerable.Length > 1)
+                if (entryPoints.Length > 1)
                 {
-                    var item = enumerable[1];
-                    enumerable[1] = enumerable[0];
-                    enumerable[0] = item;
+                    var item = entryPoints[1];
+                    entryPoints[1] = entryPoints[0];
+                    entryPoints[0] = item;
                 }
-                epList.AddRange(enumerable.ToList());
+                epList.AddRange(entryPoints.ToList());
 
                 if (epList == null || epList.Count == 0)
                 {
@@ -408,8 +408,8 @@ namespace DTMFEW530FEx630PA.Ui
                           _PAIOModuleView.InitializeView(_PAIOConfig);
                            // Observer and operator users get a read-only I/O module view, and all
                            // other levels get an editable one. The level is compared by its enum
-                           // name.
-                           if (dtmInfo.UserInfo.FDTUserInformation.UserLevel.ToString().Equals("observer") || dtmInfo.UserInfo.FDTUserInformation.UserLevel.ToString().Equals("operator")) 
+                           // value.
+                           if (dtmInfo.UserInfo.FDTUserInformation.UserLevel == UserLevel.observer || dtmInfo.UserInfo.FDTUserInformation.UserLevel == UserLevel.@operator) 
                             {
                                 if(_PAIOModuleView!= null)
                                  (_PAIOModuleView.DataContext as PAIOModleView).IsPAIOViewEnable = false;
@@ -457,7 +457,7 @@ namespace DTMFEW530FEx630PA.Ui
                           _DeviceUiHost = new DeviceUiHost(_UiDmsHandler, pkgInfo, dtmInfo, menu == MenuGroup.OfflineMenuGroup.ToString() ? _OfflineRootMenus : _OnlineRootMenus, _Log);
                           // Same rule as for the I/O module view: observer and operator users open
                           // the host read-only.
-                          if (dtmInfo.UserInfo.FDTUserInformation.UserLevel.ToString().Equals("observer") || dtmInfo.UserInfo.FDTUserInformation.UserLevel.ToString().Equals("operator"))
+                          if (dtmInfo.UserInfo.FDTUserInformation.UserLevel == UserLevel.observer || dtmInfo.UserInfo.FDTUserInformation.UserLevel == UserLevel.@operator)
                           {
                               if (_DeviceUiHost != null)
                                   (_DeviceUiHost.DataContext as uFdiDtm.DeviceUI.ViewModel.DeviceUiHostViewModelBase).IsNotObserverMode = false;
@@ -553,28 +553,26 @@ namespace DTMFEW530FEx630PA.Ui
                 MessageDefault = MessageDefault.FDT_MD_OK
             };
             string requestData = Serializer<FDTUserMessage>.Serialize(fdtUserMessages);
-            var resultMessage = string.Empty;
             // The dialog is shown by the host through the connector. The reply is the name of a
             // ResultMessage value.
-            resultMessage = (_DtmUIConnector is IUDtmUIConnector) ? (_DtmUIConnector as IUDtmUIConnector).ShowUserDialog(requestData) : string.Empty;
+            var resultMessage = _DtmUIConnector != null ? _DtmUIConnector.ShowUserDialog(requestData) : string.Empty;
             // The reply string is mapped back through ResultMessage to a WPF MessageBoxResult.
-            object result = Enum.TryParse(resultMessage, out ResultMessage parsed) ? (object)parsed : null;
-            if (result == null) result = ResultMessage.FDT_NOK;
-            return Extensions.ConvertToWinMsgBoxResult((ResultMessage)result);
+            ResultMessage result = Enum.TryParse(resultMessage, out ResultMessage parsed) ? parsed : ResultMessage.FDT_NOK;
+            return Extensions.ConvertToWinMsgBoxResult(result);
         }
         public void Dispose()
         {
             DeviceUiStarter.ReleaseUIModel(this);
-            Disposable(true);
+            Dispose(true);
         }
 
         /// <summary>
         /// Releases the menu lists and the handler. After this runs, _Log is null, so no logging
         /// member may be called again.
         /// </summary>
-        private void Disposable(bool IsDisposable)
+        private void Dispose(bool disposing)
         {
-            if (IsDisposable)
+            if (disposing)
             {
                 if (_OnlineRootMenus != null)
                 {

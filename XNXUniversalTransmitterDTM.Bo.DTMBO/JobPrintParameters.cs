@@ -173,13 +173,13 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             // offline. Read stamps the built print with the same pair (1231 online, 1232 offline),
             // and Execute later finds that print by _FuncCallId, so the two mappings must stay in
             // step.
-            EditContextReference editContexOnlineRef = _FuncCallId == 1231
+            EditContextReference editContextRef = _FuncCallId == 1231
                 ? uFdiDtm.DataContracts.EditContextReference.OnlineParameters
                 : uFdiDtm.DataContracts.EditContextReference.OfflineParameters;
 
             // Only one of the two branches below runs, chosen by the function ID, not by
             // _OperationMode.
-            if (editContexOnlineRef == uFdiDtm.DataContracts.EditContextReference.OfflineParameters)
+            if (editContextRef == uFdiDtm.DataContracts.EditContextReference.OfflineParameters)
             {
                 if (_OfflineRootMenus != null && _OfflineRootMenus.Count() != 0)
                 {
@@ -217,7 +217,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             }
 
 
-            if (editContexOnlineRef == uFdiDtm.DataContracts.EditContextReference.OnlineParameters)
+            if (editContextRef == uFdiDtm.DataContracts.EditContextReference.OnlineParameters)
             {
                 if (_OnlineRootMenus != null && _OnlineRootMenus.Count() != 0)
                 {
@@ -256,24 +256,22 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
             _Logger.Info($"JobPrintParameters::Total number of parameters ==> {OnlineParameters.Count}");
 
-            string currentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             
             
                 try
                 {
                     // FirstOrDefault returns the first print with a matching ID. A print with no
                     // groups is treated the same as no print at all.
-                    Print.Print list = PrintItems.ToList().Where(P => P.ID == _FuncCallId).FirstOrDefault();
-                    if (list == null || list.PrintGroup == null)
+                    Print.Print print = PrintItems.ToList().Where(P => P.ID == _FuncCallId).FirstOrDefault();
+                    if (print == null || print.PrintGroup == null)
                     {
                         _Logger.Error($@"JobPrintParameters:Execute:Unable to find the print definition for function ID {_FuncCallId.ToString()}");
                         (_AsyncResult as uDTM.Common.AsyncOperation<object>).Complete(null);
                         return;
                     }
 
-                    _DocumentVariables.Name = list.Label;
+                    _DocumentVariables.Name = print.Label;
 
-                    var printItemList = new List<PrintItem>();
                     _DocumentVariables.ChildDocumentVariables = new List<DocumentVariables>();
                     
                     _DocumentVariables.GraphicReference = new List<GraphicReference>()
@@ -286,9 +284,9 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                         }
                     };
 
-                    foreach (PrintGroup i in list.PrintGroup)
+                    foreach (PrintGroup group in print.PrintGroup)
                     {
-                        CreatePrintGroup(i);
+                        CreatePrintGroup(group);
                     }
 
                     // Progress is forced to 100 regardless of the item count reported along the
@@ -349,7 +347,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     {
                         // The context here follows _OperationMode, while the root menus were read
                         // in the context chosen by the function ID.
-                        EditContextReference editContestOnlineRef = _OperationMode == OperationMode.Offline
+                        EditContextReference editContextRef = _OperationMode == OperationMode.Offline
                             ? uFdiDtm.DataContracts.EditContextReference.OfflineParameters
                             : uFdiDtm.DataContracts.EditContextReference.OnlineParameters;
                         // A node path without "/" is a bit-enumeration label that GetBrowseResults
@@ -361,7 +359,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                         }
                         else
                         {
-                            ReadParameterValue(item.NodePath, item.ParamterLabel, item.ParamterDescription, item.DisplayFormat, docVar, editContestOnlineRef, ref numOfItems, ref _PrintItemcount);
+                            ReadParameterValue(item.NodePath, item.ParamterLabel, item.ParamterDescription, item.DisplayFormat, docVar, editContextRef, ref numOfItems, ref _PrintItemcount);
                             statusValue = docVar.Display;
                         }
 
@@ -419,12 +417,11 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Enumeration));
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.MinMax));
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Unit));
-            uDTMList<ReadSpecifier> attributesToRead1 = attributesToRead;
          
             var dispatcherFrame = new DispatcherFrame();
             // The callback runs while the frame below is pushed. It writes into documentVariable,
             // which the caller has already added to the group.
-            IAsyncResult result5 = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead1, true, 0U, delegate (IAsyncResult asyncResult)
+            _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead, true, 0U, delegate (IAsyncResult asyncResult)
             {
                 FdiResponse fdiResponse = new FdiResponse() { InvokeId = Guid.NewGuid().ToString(), ResponseType = FdiResponseTypes.BoResponse };
 
@@ -462,11 +459,11 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     }
 
                     //Create status code
-                    var statuscode = responseData.FirstOrDefault(R => R.StatusCode == StatusCode.Modified);
+                    var modifiedResult = responseData.FirstOrDefault(R => R.StatusCode == StatusCode.Modified);
 
                     // The parameter is flagged Bad if any of the five attribute results is
                     // Modified, not only the value result.
-                    documentVariable.StatusFlag = statuscode != null ? StatusFlag.Bad : StatusFlag.Good;
+                    documentVariable.StatusFlag = modifiedResult != null ? StatusFlag.Bad : StatusFlag.Good;
                     documentVariable.Name = paramterLabel;
                     documentVariable.Display = string.Empty;
 
@@ -508,11 +505,11 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
                     if (responseData[2] != null && responseData[2].StatusCode == StatusCode.Good && responseData[2].Value != null && responseData[2].Value.Value != null)
                     {
-                        foreach (DataValue item1 in ((ArrayValue<DataValue>)responseData[2].Value).Value)
+                        foreach (DataValue entry in ((ArrayValue<DataValue>)responseData[2].Value).Value)
                         {
-                            if (item1 is EnumValue)
+                            if (entry is EnumValue)
                             {
-                                EnumValue enumValue = item1 as EnumValue;
+                                EnumValue enumValue = entry as EnumValue;
                                 // The enumeration lookup compares the already formatted Display
                                 // text with each entry's index as a string. A display format that
                                 // changes the digits prevents a match, for example "%.2f" turns 3
@@ -537,8 +534,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
                         if (rangeList != null && rangeList.Value != null)
                         {
-                            var rangeDataList = new uDTMList<DataValue>();
-                            rangeDataList = rangeList?.Value;
+                            var rangeDataList = rangeList?.Value;
 
                             if (rangeDataList != null && rangeDataList.Count > 0)
                             {
@@ -642,11 +638,10 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> attributesToRead = new uDTMList<ReadSpecifier>();
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Unit));
-            uDTMList<ReadSpecifier> attributesToRead1 = attributesToRead;
 
             // This method fires the read and returns without waiting, so the unit may be set on
             // documentVariable only some time after the call returns.
-            IAsyncResult result4 = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead1, true, 0U, delegate (IAsyncResult asyncResult)
+            _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead, true, 0U, delegate (IAsyncResult asyncResult)
             {
                 FdiResponse fdiResponse = new FdiResponse() { InvokeId = Guid.NewGuid().ToString(), ResponseType = FdiResponseTypes.BoResponse };
 
@@ -715,10 +710,9 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> attributesToRead = new uDTMList<ReadSpecifier>();
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Enumeration));
-            uDTMList<ReadSpecifier> attributesToRead1 = attributesToRead;
             // This method fires the read and returns without waiting. Display is replaced
             // asynchronously if one of the enumeration indexes matches the display string.
-            IAsyncResult result3 = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead1, true, 0U, delegate (IAsyncResult asyncResult)
+            _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead, true, 0U, delegate (IAsyncResult asyncResult)
             {
                 FdiResponse fdiResponse = new FdiResponse() { InvokeId = Guid.NewGuid().ToString(), ResponseType = FdiResponseTypes.BoResponse };
                 try
@@ -787,8 +781,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             {
                 uDTMList<ReadSpecifier> attributesToRead = new uDTMList<ReadSpecifier>();
                 attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Description));
-                uDTMList<ReadSpecifier> attributesToRead1 = attributesToRead;
-                IAsyncResult result2 = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead1, true, 0U, delegate (IAsyncResult asyncResult)
+                _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead, true, 0U, delegate (IAsyncResult asyncResult)
                 {
                     FdiResponse fdiResponse = new FdiResponse() { InvokeId = Guid.NewGuid().ToString(), ResponseType = FdiResponseTypes.BoResponse };
 
@@ -852,10 +845,9 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> attributesToRead = new uDTMList<ReadSpecifier>();
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.MinMax));
-            uDTMList<ReadSpecifier> attributesToRead1 = attributesToRead;
             // This method fires the read and returns without waiting. Like the value read, it
             // records only unsigned ranges, as decimal strings.
-            IAsyncResult result = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead1, true, 0U, delegate (IAsyncResult asyncResult)
+            _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, attributesToRead, true, 0U, delegate (IAsyncResult asyncResult)
             {
                 FdiResponse fdiResponse = new FdiResponse() { InvokeId = Guid.NewGuid().ToString(), ResponseType = FdiResponseTypes.BoResponse };
 
@@ -899,8 +891,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     rangeTypeMinValue.NumberData = new NumberData();
                     rangeTypeMaxValue.NumberData = new NumberData();
 
-                    uDTMList<DataValue> rangeDataList = new uDTMList<DataValue>();
-                    rangeDataList = rangeList?.Value;
+                    uDTMList<DataValue> rangeDataList = rangeList?.Value;
 
                     if (rangeDataList == null || rangeDataList.Count == 0)
                     {
@@ -1068,7 +1059,6 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                 bool onlineMode = lstReadSpecifier[0].Node.UseOnline;
 
 
-                Report report = new Report();
                 Print.Print reportPrint = new Print.Print();
                 // This ID must match the _FuncCallId that Execute searches for.
                 reportPrint.ID = contextReference.EditContextType == uFdiDtm.DataContracts.EditContextType.OnlineParameters ? 1231 : 1232;
@@ -1087,11 +1077,11 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     {
                         VariableIdentity = null
                     };
-                    uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier> lstReadSpecifier1 = new uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier>();
-                    lstReadSpecifier1.Add(specifier);
+                    uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier> rootMenuSpecifiers = new uFDI.Infrastructure.Datatypes.uDTMList<ReadSpecifier>();
+                    rootMenuSpecifiers.Add(specifier);
                     _ProgressCallback(new ProgressInfo((short)(100 * _PrintItemcount / lstReadSpecifier.Count)));
                     // Each root menu becomes one top-level group.
-                    reportPrint.PrintGroup.Add(GetBrowseResults(lstReadSpecifier1, onlineMode));
+                    reportPrint.PrintGroup.Add(GetBrowseResults(rootMenuSpecifiers, onlineMode));
                 }
                 
 
@@ -1118,7 +1108,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
             {
                 printGroup.PrintItem = new List<PrintItem>();
                 printGroup.PrintGroups = new List<PrintGroup>();
-                uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadSpecifier> readspecifier = new uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadSpecifier>();
+                uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadSpecifier> submenuSpecifiers = new uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadSpecifier>();
 
                 uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadResult> lstReadResult = ReadItems(readspecifiers, useonline);
 
@@ -1141,34 +1131,34 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                         {
                             if (layoutInfoData.Item != null && layoutInfoData.Item is MenuT)
                             {
-                                MenuT menutype = layoutInfoData.Item as MenuT;
-                                printGroup.Label = menutype.Label;
-                                printGroup.Name = menutype.Label;
+                                MenuT menu = layoutInfoData.Item as MenuT;
+                                printGroup.Label = menu.Label;
+                                printGroup.Name = menu.Label;
 
-                                if (menutype != null && menutype.ItemList != null)
+                                if (menu != null && menu.ItemList != null)
                                 {
-                                    foreach (var item2 in menutype.ItemList)
+                                    foreach (var element in menu.ItemList)
                                     {
                                         // Layout-only elements such as breaks, graphs, axes and
                                         // plots are skipped, since they have no value to print.
-                                        if (item2 != null && !(item2 is ColumnBreakT) && !(item2 is RowBreakT) && !(item2 is GraphT) && !(item2 is AxisT) && !(item2 is PlotT))
+                                        if (element != null && !(element is ColumnBreakT) && !(element is RowBreakT) && !(element is GraphT) && !(element is AxisT) && !(element is PlotT))
                                         {
-                                            if (item2 is ParameterT)
+                                            if (element is ParameterT)
                                             {
-                                                ParameterT paramT = item2 as ParameterT;
+                                                ParameterT paramT = element as ParameterT;
 
                                                 printGroup.PrintItem.Add(new PrintItem()
                                                 {
-                                                    NodePath = (item2 as ParameterT).NodePath,
-                                                    ParamterLabel = (item2 as ParameterT).Label,
-                                                    ParamterDescription = (item2 as ParameterT).Help,
-                                                    DisplayFormat = (item2 as ParameterT).DisplayFormat,
+                                                    NodePath = paramT.NodePath,
+                                                    ParamterLabel = paramT.Label,
+                                                    ParamterDescription = paramT.Help,
+                                                    DisplayFormat = paramT.DisplayFormat,
                                                 });
 
                                                 OnlineParameters.Add(new ParametersInfo()
                                                 {
-                                                    VariableName = (item2 as ParameterT).Label,
-                                                    NodePath = (item2 as ParameterT).NodePath,
+                                                    VariableName = paramT.Label,
+                                                    NodePath = paramT.NodePath,
                                                 });
 
                                                 // The bit items are added immediately after their
@@ -1187,19 +1177,19 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                                                     }
                                                 }
                                             }
-                                            else if (item2 is GridT)
+                                            else if (element is GridT)
                                             {
                                                 printGroup.PrintItem.Add(new PrintItem()
                                                 {
-                                                    NodePath = (item2 as GridT).NodePath,
-                                                    ParamterLabel = (item2 as GridT).Label,
-                                                    ParamterDescription = (item2 as GridT).Help,
+                                                    NodePath = (element as GridT).NodePath,
+                                                    ParamterLabel = (element as GridT).Label,
+                                                    ParamterDescription = (element as GridT).Help,
                                                 });
                                             }
-                                            else if (item2 is Print.MenuReferenceT)
+                                            else if (element is Print.MenuReferenceT)
                                             {
-                                                readspecifier.Clear();
-                                                readspecifier.Add(new ReadSpecifier(new NodeSpecifier((item2 as Print.MenuReferenceT).NodePath, useonline), AttributeType.Value)
+                                                submenuSpecifiers.Clear();
+                                                submenuSpecifiers.Add(new ReadSpecifier(new NodeSpecifier((element as Print.MenuReferenceT).NodePath, useonline), AttributeType.Value)
                                                 {
                                                     VariableIdentity = null
                                                 });
@@ -1208,7 +1198,7 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                                                 // recursive GetBrowseResults reads it synchronously,
                                                 // through ReadItems, before the next iteration
                                                 // clears it.
-                                                printGroup.PrintGroups.Add(GetBrowseResults(readspecifier, useonline));
+                                                printGroup.PrintGroups.Add(GetBrowseResults(submenuSpecifiers, useonline));
                                             }
                                         }
                                     }
@@ -1242,13 +1232,11 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
 
             // The edit context follows the useonline flag that was also used to build the node
             // specifiers.
-            IAsyncResult items = this._ServiceClientProxy.BeginRead(this._PackageInfo.InstanceInfo.InstanceId, editContexRef, attributesToRead, true, 0, null, null);
+            IAsyncResult asyncResult = this._ServiceClientProxy.BeginRead(this._PackageInfo.InstanceInfo.InstanceId, editContexRef, attributesToRead, true, 0, null, null);
             // This blocks the calling thread until the read completes. Menu browsing is strictly
             // sequential, one request per menu level.
-            items.AsyncWaitHandle.WaitOne();
-            uFDI.Infrastructure.Datatypes.uDTMList<uFDI.Infrastructure.DeviceAccess.ReadResult> lstReadResult = this._ServiceClientProxy.EndRead(items);
-
-            return lstReadResult;
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return this._ServiceClientProxy.EndRead(asyncResult);
         }
 
         /// <summary>
@@ -1256,42 +1244,42 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         /// </summary>
         public void WriteVariablesToReport()
         {
-            Report pFDTDoc = new Report();
+            Report report = new Report();
 
             if (PrintItems != null)
             {
                 // The report contains every print collected so far, not just the one for this
                 // call.
-                pFDTDoc.Print = PrintItems;
+                report.Print = PrintItems;
             }
 
             try
             {
-                string input = Serializer<Report>.Serialize(pFDTDoc);
+                string reportXml = Serializer<Report>.Serialize(report);
                 // The report folder is resolved next to the executing assembly. If the folder is
                 // missing, GetFiles throws, and the exception is logged below.
-                string[] dieFiles1 = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "AppData", "Report"));
-                if (dieFiles1 != null && dieFiles1.Count() != 0)
+                string[] reportFiles = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "AppData", "Report"));
+                if (reportFiles != null && reportFiles.Count() != 0)
                 {
                     // The first file with a .xml extension in the report folder is the one that
                     // gets written.
-                    string dieFile = dieFiles1.Where(package => Path.GetExtension(package).Equals(".xml")).FirstOrDefault();
-                    if (!string.IsNullOrEmpty(dieFile) && !File.Exists(dieFile))
+                    string reportFile = reportFiles.Where(package => Path.GetExtension(package).Equals(".xml")).FirstOrDefault();
+                    if (!string.IsNullOrEmpty(reportFile) && !File.Exists(reportFile))
                     {
-                        using (StreamWriter sw = new StreamWriter(dieFile))
+                        using (StreamWriter sw = new StreamWriter(reportFile))
                         {
                             sw.Close();
                             sw.Dispose();
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(dieFile))
+                    if (!string.IsNullOrEmpty(reportFile))
                     {
                         // StreamWriter truncates the file, so each run replaces the previous
                         // report completely.
-                        using (StreamWriter sw = new StreamWriter(dieFile))
+                        using (StreamWriter sw = new StreamWriter(reportFile))
                         {
-                            sw.Write(input);
+                            sw.Write(reportXml);
                             sw.Close();
                             sw.Dispose();
                         }

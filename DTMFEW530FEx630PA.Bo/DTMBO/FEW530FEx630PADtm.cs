@@ -79,8 +79,8 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO
                 _Log.Error("FEW530FEx630PADtm::Initialize: The FDI server could not be started");
                 return false;
             }
-            PackageInstanceInfo instance = _InstanceInfo = _FdiService.EndLoadPackageInstance(_FdiService.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = PackageId }, null, null));
-            _InstanceId = instance.InstanceId;
+            _InstanceInfo = _FdiService.EndLoadPackageInstance(_FdiService.BeginLoadPackageInstance(new LoadPackageInfo() { PackageId = PackageId }, null, null));
+            _InstanceId = _InstanceInfo.InstanceId;
             DeviceModel = new UProfibusDPV1DeviceDtmImplnCustom(_DtmInfo, new FrameInformation(), new ParentInformation(), this, fdtContainer, _Package, _Log, this);
             return _FdiService.EndEnbleCommunication(_FdiService.BeginEnableCommunication(_InstanceId, null, null));
         }

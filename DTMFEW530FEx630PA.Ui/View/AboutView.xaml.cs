@@ -154,7 +154,7 @@ namespace DTMFEW530FEx630PA.Ui.View
            // LanguageID is used as a Windows LCID, so 1049 gives "ru-RU". This runs before the
            // package checks, so the resources and CloseText are set even if the constructor
            // returns early.
-           _Resources = GetResourceManger(CultureInfo.GetCultureInfo((int)dtmInfo.LanguageID));
+           _Resources = GetResourceManager(CultureInfo.GetCultureInfo(dtmInfo.LanguageID));
             _CloseText = _Resources.GetString("Res_Close");
 
            _DtmInfo = dtmInfo;
@@ -181,7 +181,6 @@ namespace DTMFEW530FEx630PA.Ui.View
             {
                 string[] allFiles;
                string themepath = string.Empty;
-                var resources = new ResourceDictionary();
               var CurrentExePath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                
@@ -268,7 +267,7 @@ namespace DTMFEW530FEx630PA.Ui.View
         /// Only exact culture names match. For example "de-AT" or "en-GB" fall through to the
         /// English strings.
         /// </summary>
-        private ResourceManager GetResourceManger(CultureInfo culture)
+        private ResourceManager GetResourceManager(CultureInfo culture)
         {
             if (culture.Name == "en-US")
             {

@@ -93,7 +93,7 @@ namespace XNXUniversalTransmitterDTM.Ui.View
         {
             // The language ID is used as a Windows LCID; the resulting culture name picks the
             // string table, e.g. 1049 gives "ru-RU" and the Russian strings.
-            this._Resources = GetResourceManger(CultureInfo.GetCultureInfo((Int32)dtmInfo.LanguageID));
+            this._Resources = GetResourceManager(CultureInfo.GetCultureInfo(dtmInfo.LanguageID));
             // Read once here because CloseText raises no change notification; it must hold its
             // value before InitializeComponent creates the button binding.
             this._CloseText = this._Resources.GetString("Res_Close");
@@ -122,7 +122,6 @@ namespace XNXUniversalTransmitterDTM.Ui.View
             {
                 string dtmThemefile = string.Empty;
 
-                System.Windows.ResourceDictionary resourceDict = new System.Windows.ResourceDictionary();
                 string executionPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                 // A .xaml file in a Theme folder beside this assembly takes precedence over the
@@ -197,7 +196,7 @@ namespace XNXUniversalTransmitterDTM.Ui.View
         /// Maps an exact culture name to an embedded string table. Any other name, such as neutral
         /// "en" or "en-GB", falls back to English.
         /// </summary>
-        private ResourceManager GetResourceManger(CultureInfo culture)
+        private ResourceManager GetResourceManager(CultureInfo culture)
         {
 
             if (culture.Name == "en-US")

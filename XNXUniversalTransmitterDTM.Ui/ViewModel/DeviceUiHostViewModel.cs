@@ -279,7 +279,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
             // LanguageID is used as a Windows culture identifier. CultureInfo.GetCultureInfo
             // throws CultureNotFoundException for an identifier the system does not know, so the
             // constructor fails before any caption is loaded.
-            _Resources = GetResourceManger(CultureInfo.GetCultureInfo((int)dtmInfo.LanguageID));
+            _Resources = GetResourceManager(CultureInfo.GetCultureInfo(dtmInfo.LanguageID));
 
             // ResourceManager.GetString returns null for a key missing from the chosen resource
             // set, so a missing caption shows up as a null text rather than an error. These
@@ -328,7 +328,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
 
             // The header is filled in before this call. The status bar is created afterwards and
             // receives EditContextManager as it stands after this call.
-            Initialize((int)this._DtmInfo.LanguageID);
+            Initialize(this._DtmInfo.LanguageID);
             this.FdtStatusBarViewModel = new FdtStatusBarViewModel(_DtmInfo, _Resources, _Dispatcher, EditContextManager);
         }
 
@@ -351,7 +351,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
         /// <returns>
         /// Target resource manger
         /// </returns>
-        private ResourceManager GetResourceManger(CultureInfo culture)
+        private ResourceManager GetResourceManager(CultureInfo culture)
         {
             // Only an exact culture name selects a language. A related culture such as "de-AT" or
             // "en-GB", and any culture not listed, falls through to the English strings. Each base

@@ -134,16 +134,16 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
 
             if (_BMCP != null)
             {
-                PersistantStorage BMCPValue = persistanceStorage.Find(delegate (PersistantStorage K)
+                PersistantStorage bmcpEntry = persistanceStorage.Find(delegate (PersistantStorage storage)
                 {
-                    return K.Key.Equals("BMCP");
+                    return storage.Key.Equals("BMCP");
                 });
-                if (BMCPValue == null)
+                if (bmcpEntry == null)
                 {
                     _Log.Error("UProfibusDeviceDtmImpln::Load: Status Failed. Reading BMCP data from IPersistStream is Failed");
                     return returnStatus;
                 }
-                string BMCPValueText = BMCPValue.Value.ToString();
+                string BMCPValueText = bmcpEntry.Value.ToString();
                 // The persisted BMCP text replaces the current BMCP content. If it is rejected,
                 // loading stops before the channel configuration is read.
                 returnStatus = _BMCP.SetData(BMCPValueText);
@@ -165,19 +165,19 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
             }
 
             #region Initialize Bus Channel Configuration
-            PersistantStorage channelConfigXMLStream = persistanceStorage.Find(delegate (PersistantStorage K)
+            PersistantStorage channelDataEntry = persistanceStorage.Find(delegate (PersistantStorage storage)
             {
-                return K.Key.Equals("ChannelData");
+                return storage.Key.Equals("ChannelData");
             });
-            if (channelConfigXMLStream == null)
+            if (channelDataEntry == null)
             {
                 _Log.Error($"UProfibusDeviceDtmImpl::Load: Reading Bus ChannelConfiguration {_ProfibusChannelConfigurations} from Stream Persist Failed");
                 return returnStatus;
             }
             // The channel configuration is both stored and passed on to InitializeChannels from
             // the same persisted XML.
-            _ProfibusChannelConfigurations = ProfibusChannelConfigurations.Deserialize(channelConfigXMLStream.Value);
-            InitializeChannels(channelConfigXMLStream.Value);
+            _ProfibusChannelConfigurations = ProfibusChannelConfigurations.Deserialize(channelDataEntry.Value);
+            InitializeChannels(channelDataEntry.Value);
             #endregion
 
             return returnStatus;
@@ -277,15 +277,15 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
                                         {
                                             channelRefList.Add(refid);
                                             //to set Bitposition for each individual FDT channel                                        
-                                            var isavailableinChannelList = SlotRelatedChannels.Find(c => c.Id == refid.Idref);
+                                            var slotChannel = SlotRelatedChannels.Find(c => c.Id == refid.Idref);
 
-                                            if (isavailableinChannelList != null && isavailableinChannelList.SignalType == SignalTypeEnum.Input)
+                                            if (slotChannel != null && slotChannel.SignalType == SignalTypeEnum.Input)
                                             {
-                                                listofinputFDTChannels.Add(isavailableinChannelList);
+                                                listofinputFDTChannels.Add(slotChannel);
                                             }
-                                            else if (isavailableinChannelList != null && isavailableinChannelList.SignalType == SignalTypeEnum.Output)
+                                            else if (slotChannel != null && slotChannel.SignalType == SignalTypeEnum.Output)
                                             {
-                                                listofoutputFDTChannels.Add(isavailableinChannelList);
+                                                listofoutputFDTChannels.Add(slotChannel);
                                             }
                                         UFdtDtmChannel fdtChannelUI = new UFdtDtmChannel(_Log, refid.Idref, this._UDtmChannel, this._DtmInfo);
                                         _ChannelsDictionary.Add(refid.Idref, fdtChannelUI);
@@ -299,8 +299,8 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
                     // Input and output channels are numbered separately, each from bit 0, in the
                     // order they were collected: slot order first, then the order of the channel
                     // configuration.
-                    InputChannelLists = GetinputBitPostion(listofinputFDTChannels);
-                    OutPutChannelLists = GetoutputBitPostion(listofoutputFDTChannels);
+                    InputChannelLists = GetInputBitPositions(listofinputFDTChannels);
+                    OutPutChannelLists = GetOutputBitPositions(listofoutputFDTChannels);
                     //Assign the Channel References to the Device; 
                     dtmParameters?.DtmDevice.ChannelReferences.ChannelReference.Clear();
                     dtmParameters.DtmDevice.ChannelReferences.ChannelReference = channelRefList;
@@ -382,7 +382,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
         /// BitLengths before it, so lengths 8, 16 and 1 give positions 0, 8 and 24. The channel
         /// objects themselves are changed, and the same objects are returned in the same order.
         /// </summary>
-        private List<ProfibusChannel> GetinputBitPostion(List<ProfibusChannel> listofinputFDTChannels)
+        private List<ProfibusChannel> GetInputBitPositions(List<ProfibusChannel> listofinputFDTChannels)
         {
             List<uint> BitPosition = new List<uint>();
             List<ProfibusChannel> modifiedInputChannelList = new List<ProfibusChannel>();
@@ -421,7 +421,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
         /// Same packing as the input version, applied to output channels. Lengths 16 and 8 give
         /// positions 0 and 16.
         /// </summary>
-        private List<ProfibusChannel> GetoutputBitPostion(List<ProfibusChannel> listofoutputFDTChannels)
+        private List<ProfibusChannel> GetOutputBitPositions(List<ProfibusChannel> listofoutputFDTChannels)
         {
             List<uint> BitPosition = new List<uint>();
             List<ProfibusChannel> modifiedOutPutChannelList = new List<ProfibusChannel>();
@@ -472,15 +472,15 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.DeviceModel
                 {
                     // Deserialize into ProfibusChannelConfigurations
                     System.Xml.Serialization.XmlSerializer serializer = new XmlSerializer(typeof(ProfibusChannelConfigurations));
-                    object modeobj = serializer.Deserialize(stream);
+                    object deserialized = serializer.Deserialize(stream);
                     // A result of the wrong type leaves the previous configuration in place.
-                    if ((modeobj == null) || !(modeobj is ProfibusChannelConfigurations))
+                    if ((deserialized == null) || !(deserialized is ProfibusChannelConfigurations))
                     {
                         _Log.Error("UProfibusDPV1DeviceDtmImplnCustom::InitializeChannels:" +
                                       "Channel Initialization Failed to serialize the Dtm Channel Configuration");
                         return;
                     }
-                    _ProfibusChannelConfigurations = modeobj as ProfibusChannelConfigurations;
+                    _ProfibusChannelConfigurations = deserialized as ProfibusChannelConfigurations;
 
                 }
                 catch (Exception ex)

@@ -181,13 +181,12 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             // Read value of the parameter by its name
             uDTMList<ReadSpecifier> readSpecifiers = new uDTMList<ReadSpecifier>();
             readSpecifiers.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Value));
-            uDTMList<ReadSpecifier> readSpecifierList = readSpecifiers;
 
             // One frame per read. Each path in the callback below sets Continue to false,
             // including the error and exception paths, so PushFrame can return.
             DispatcherFrame dispatcherFrame = new DispatcherFrame();
 
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {
@@ -230,8 +229,8 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
 
                     // An item is marked Bad when any result in the collection has a bad status code
                     // (top bit set). Every other code counts as OK.
-                    ReadResult result1 = itemValueResultCollection.Find(R => ((uint)R.StatusCode & 0x80000000) != 0);
-                    if (result1 != null)
+                    ReadResult badResult = itemValueResultCollection.Find(R => ((uint)R.StatusCode & 0x80000000) != 0);
+                    if (badResult != null)
                         documentVariable.StatusFlag = StatusFlag.Bad;
 
                     else
@@ -243,7 +242,7 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
                     ReadParameterLabel(name, editContexRef, documentVariable, isOnline);
 
                     documentVariable.Descriptor = string.Empty;
-                    ReadParameterDecription(name, editContexRef, documentVariable, isOnline);
+                    ReadParameterDescription(name, editContexRef, documentVariable, isOnline);
 
                     documentVariable.Display = string.Empty;
                     // Display starts as the raw value's text. ReadParameterEnumeration then
@@ -295,10 +294,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> readSpecifiers = new uDTMList<ReadSpecifier>();
             readSpecifiers.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.UnitRelationItem));
-            uDTMList<ReadSpecifier> readSpecifierList = readSpecifiers;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {
@@ -363,10 +361,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> readSpecifiers = new uDTMList<ReadSpecifier>();
             readSpecifiers.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.EnumeratorValues));
-            uDTMList<ReadSpecifier> readSpecifierList = readSpecifiers;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {
@@ -423,14 +420,13 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
             readDone.WaitOne();
         }
 
-        private void ReadParameterDecription(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
+        private void ReadParameterDescription(string name, EditContextReference editContexRef, DocumentVariable documentVariable, bool isOnline)
         {
             uDTMList<ReadSpecifier> readSpecifiers2 = new uDTMList<ReadSpecifier>();
             readSpecifiers2.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Description));
-            uDTMList<ReadSpecifier> readSpecifierList2 = readSpecifiers2;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList2, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers2, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {
@@ -477,10 +473,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> readSpecifiers1 = new uDTMList<ReadSpecifier>();
             readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Label));
-            uDTMList<ReadSpecifier> readSpecifierList1 = readSpecifiers1;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList1, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers1, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {
@@ -531,10 +526,9 @@ namespace DTMFEW530FEx630PA.Bo.DTMBO.Jobs
         {
             uDTMList<ReadSpecifier> readSpecifiers1 = new uDTMList<ReadSpecifier>();
             readSpecifiers1.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.ScalingItem));
-            uDTMList<ReadSpecifier> readSpecifierList1 = readSpecifiers1;
 
             ManualResetEvent readDone = new ManualResetEvent(false);
-            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifierList1, true, 0, result =>
+            var asyncResult = _ServiceClientProxy.BeginRead(_InstanceId, editContexRef, readSpecifiers1, true, 0, result =>
             {
                 FdiResponse response = new FdiResponse()
                 {

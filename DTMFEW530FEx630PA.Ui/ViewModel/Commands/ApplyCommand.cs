@@ -25,14 +25,14 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
         /// </summary>
         /// <param name="dispatcher">A Dispatcher for executing in FDT context</param>
         /// <param name="editContextManager">EditContextManager for active editcontext changed events.</param>
-        public ApplyCommand(Dispatcher dispatcher, EditContextManager editContextManager, ILogger _Log)
+        public ApplyCommand(Dispatcher dispatcher, EditContextManager editContextManager, ILogger log)
         {
             this.editContextManager = editContextManager;
             // The manager must not be null; the subscription is made at construction, so context
             // switches from then on update the command state.
             this.editContextManager.ActiveEditContextChanged += ActiveEditContextChanged;
             this.dispatcher = dispatcher;
-            this._Log = _Log;
+            this._Log = log;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
     /// </summary>
     internal class RevertCommand : ICommand, IDisposable
     {
-        private EditContextManager deviceUiHostViewModel;
+        private EditContextManager editContextManager;
         private Dispatcher dispatcher;
         private uFdiDtm.DeviceUI.Model.EditContext _activeEditContext;
         private ILogger _Log;
@@ -24,15 +24,15 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
         /// Constructor
         /// </summary>
         /// <param name="dispatcher">A Dispatcher for executing in FDT context</param>
-        /// <param name="deviceUiHostViewModel">EditContextManager for active editcontext changed events.</param>
-        public RevertCommand(Dispatcher dispatcher, EditContextManager deviceUiHostViewModel, ILogger _Log)
+        /// <param name="editContextManager">EditContextManager for active editcontext changed events.</param>
+        public RevertCommand(Dispatcher dispatcher, EditContextManager editContextManager, ILogger log)
         {
-            this.deviceUiHostViewModel = deviceUiHostViewModel;
+            this.editContextManager = editContextManager;
             // The manager must not be null; the subscription is made at construction, so context
             // switches from then on update the command state.
-            this.deviceUiHostViewModel.ActiveEditContextChanged += ActiveEditContextChanged;
+            this.editContextManager.ActiveEditContextChanged += ActiveEditContextChanged;
             this.dispatcher = dispatcher;
-            this._Log = _Log;
+            this._Log = log;
         }
 
         /// <summary>
@@ -153,10 +153,10 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel.Commands
         {
             if (isDisposable)
             {
-                if (deviceUiHostViewModel != null)
+                if (editContextManager != null)
                 {
-                    deviceUiHostViewModel.ActiveEditContextChanged -= ActiveEditContextChanged;
-                    deviceUiHostViewModel = null;
+                    editContextManager.ActiveEditContextChanged -= ActiveEditContextChanged;
+                    editContextManager = null;
                 }
                 // Detaches from the active context as well as the manager, so no further Changed
                 // events reach this command.

@@ -12,7 +12,7 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 	/// </summary>
 	internal class RevertCommand : ICommand, IDisposable
 	{
-		EditContextManager deviceUiHostViewModel;
+		EditContextManager editContextManager;
 		Dispatcher dispatcher;
 
 		private EditContext _activeEditContext;
@@ -22,13 +22,13 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 		/// RevertCommand Constructor
 		/// </summary>
 		/// <param name="dispatcher"></param>
-		/// <param name="deviceUiHostViewModel"></param>
+		/// <param name="editContextManager"></param>
 		/// <param name="log"></param>
-		public RevertCommand(Dispatcher dispatcher, EditContextManager deviceUiHostViewModel, ILogger log)
+		public RevertCommand(Dispatcher dispatcher, EditContextManager editContextManager, ILogger log)
 		{
-			this.deviceUiHostViewModel = deviceUiHostViewModel;
+			this.editContextManager = editContextManager;
 			// The manager must not be null; it is dereferenced at construction.
-			this.deviceUiHostViewModel.ActiveEditContextChanged += ActiveEditContextChanged;
+			this.editContextManager.ActiveEditContextChanged += ActiveEditContextChanged;
 			this.dispatcher = dispatcher;
 			this._Log = log;
 		}
@@ -162,10 +162,10 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel.Commands
 			{
 				// Both subscriptions are removed. A disposed command reports CanExecute false, and
 				// Execute only logs.
-				if (null != deviceUiHostViewModel)
+				if (null != editContextManager)
 				{
-					deviceUiHostViewModel.ActiveEditContextChanged -= ActiveEditContextChanged;
-					deviceUiHostViewModel = null;
+					editContextManager.ActiveEditContextChanged -= ActiveEditContextChanged;
+					editContextManager = null;
 				}
 				if (null != _activeEditContext)
 				{
