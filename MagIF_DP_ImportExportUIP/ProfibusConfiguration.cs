@@ -60,13 +60,13 @@ namespace MagIF_DP_ImportExportUIP
                 if (communicationCommand == null)
                     continue;
 
-                if(!(communicationCommand is Command))
+                if(communicationCommand == null)
                 {
                     _Log.Error(string.Format("ProfibusCommandConfiguration::Initialize:Definition {0} is not ProfibusCommandDefinition type", communicationCommand.Name));
                     continue;
                 }
 
-                Command profibusCommand = communicationCommand as Command;
+                Command profibusCommand = communicationCommand;
                 List<Error> lstError = profibusCommand.CommandStatus?.Errors?.ToList();                
                 if(lstError != null)
                 {
@@ -123,13 +123,13 @@ namespace MagIF_DP_ImportExportUIP
             try
             {
                 ProfibusCommand cmnd = new ProfibusCommand(_DataSource, communicationCommand, this, _Log);
-                if (cmnd == null || !(cmnd is ProfibusCommand))
+                if (cmnd == null)
                 {
                     _Log.Error(string.Format("ProfibusCommandConfiguration::GetCommand:Created command instance of command {0} is not a ProfibusCommmand", commandName));
                     return null;
                 }
 
-                profibusCommand = cmnd as ProfibusCommand;
+                profibusCommand = cmnd;
                 bool result = profibusCommand.Initialize();
                 if (!result)
                 {
@@ -210,7 +210,7 @@ namespace MagIF_DP_ImportExportUIP
         /// <summary>
         /// A null name makes ContainsKey throw, so callers must pass a non-null name.
         /// </summary>
-        public VariableDefinition GetVariableDefination(string variableName)
+        public VariableDefinition GetVariableDefinition(string variableName)
         {
             if (_VariableDictionary == null)
                 return null;
@@ -236,7 +236,7 @@ namespace MagIF_DP_ImportExportUIP
 
             Request request = transaction.Request;
 
-            if (request == null || !(request is Request))
+            if (request == null)
             {
                 _Log.Debug("ProfibusCommandConfiguration::GetRequestParameters:Failed to get request parameters, request tag is not part of transaction.");
                 return requestParameters;
@@ -247,7 +247,7 @@ namespace MagIF_DP_ImportExportUIP
                 if (parameter == null)
                     continue;
 
-                RequestParam requestParam = parameter as RequestParam;
+                RequestParam requestParam = parameter;
                 if (requestParam == null)
                 {
                     _Log.Error(string.Format("ProfibusCommandConfiguration::GetRequestParameters:Parameter definition {0} is not profibus parameter definition.", parameter.Name));
@@ -310,7 +310,7 @@ namespace MagIF_DP_ImportExportUIP
             }
 
             Reply reply = transaction.Reply;
-            if (reply == null || !(reply is Reply))
+            if (reply == null)
             {
                 _Log.Error(string.Format("ProfibusCommandConfiguration::GetRequestParameters:Failed to get Reply parameters, reply tag is not part of transaction {0}.", transaction.Name));
                 return replyParameters;
@@ -321,7 +321,7 @@ namespace MagIF_DP_ImportExportUIP
                 if (parameter == null)
                     continue;
 
-                Param replyParm = parameter as Param;
+                Param replyParm = parameter;
                 if (replyParm == null)
                 {
                     _Log.Error(string.Format("ProfibusCommandConfiguration::GetReplyParameters:Parameter definition {0} is not profibus parameter definition.", parameter.Name));

@@ -22,20 +22,20 @@ namespace MagIF_DP_PrintUIP
 
         protected void OnPropertyChanged(string info)
         {
-            this._Handler?.Invoke((object) this, new PropertyChangedEventArgs(info));
+            this._Handler?.Invoke(this, new PropertyChangedEventArgs(info));
         }
 
         public void Dispose()
         {
             this.Dispose(true);
             // Skips finalization, which only matters if a derived class adds a finalizer.
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
         /// Derived models override this to free resources; Dispose always passes true.
         /// </summary>
-        protected virtual void Dispose(bool isDisposable)
+        protected virtual void Dispose(bool disposing)
         {
         }
     }

@@ -184,7 +184,7 @@ namespace MagIF_DP_PrintUIP
                 frame.FrameUi.ShowMessageBox(new ResourceProvider((uint)currentCulture.LCID, GetPackageAssemblyInfo()).GetString("res_UIPblocked"));
                 // At this point _DeviceModel is still unassigned, so the close completes at once.
                 // EndClose then waits for it and disposes the control.
-                IAsyncResult theResult = BeginClose(delegate (ProgressInfo progressInof)
+                IAsyncResult theResult = BeginClose(delegate (ProgressInfo progressInfo)
                 {
                 }, null, null);
                 EndClose(theResult);
@@ -286,11 +286,11 @@ namespace MagIF_DP_PrintUIP
         /// <summary>
         /// Dispose resources
         /// </summary>
-        /// <param name="isDispose"></param>
-        private void Dispose(bool isDispose)
+        /// <param name="disposing"></param>
+        private void Dispose(bool disposing)
         {
             // Release Managed Resources
-            if (!isDispose)
+            if (!disposing)
             {
                 // Only Dispose(true) is ever called here, so this branch releases nothing.
                 return;

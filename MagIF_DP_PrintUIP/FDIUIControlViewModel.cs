@@ -167,7 +167,7 @@ namespace MagIF_DP_PrintUIP
         /// <summary>
         /// Releases the data source and the configuration.
         /// </summary>
-        protected override void Dispose(bool isDisposable)
+        protected override void Dispose(bool disposing)
         {
             _DataSource?.Dispose();
             _DataSource = null;

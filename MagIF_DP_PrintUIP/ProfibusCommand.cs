@@ -281,14 +281,14 @@ namespace MagIF_DP_PrintUIP
             {
                 if (string.IsNullOrEmpty(profibusParam.ProcessItemName) == false)
                 {
-                    ProfibusParameter requestParam = _Responses.Find(P => P.Name == profibusParam.ProcessItemName) as ProfibusParameter;
+                    ProfibusParameter processItemParam = _Responses.Find(P => P.Name == profibusParam.ProcessItemName) as ProfibusParameter;
 
-                    if (requestParam == null || requestParam.Value == null)
+                    if (processItemParam == null || processItemParam.Value == null)
                     {
                         continue;
                     }
                     long tempValue = 0;
-                    bool parseStatus = long.TryParse(requestParam.Value.ToString(), out tempValue);
+                    bool parseStatus = long.TryParse(processItemParam.Value.ToString(), out tempValue);
 
                     if (parseStatus == false)
                     {
@@ -406,9 +406,9 @@ namespace MagIF_DP_PrintUIP
                             byte processItemValue = 0;
                             // Byte sub-values are merged by OR. Example: sub-values 0x01 and 0x04
                             // give 0x05.
-                            foreach (int param1 in processItemValues)
+                            foreach (int subValue in processItemValues)
                             {
-                                processItemValue |= (byte)param1;
+                                processItemValue |= (byte)subValue;
                             }
 
                             Parameter profibusProcessItemParam = _Requests.Where(P => P.Name.Equals(param.ProcessItemName)).FirstOrDefault();
@@ -491,13 +491,13 @@ namespace MagIF_DP_PrintUIP
                     continue;
                 }
 
-                DpiList<Parameter> transactionRequests = _Configuration.GetReplyParameters(transaction);
+                DpiList<Parameter> replyParameters = _Configuration.GetReplyParameters(transaction);
 
                 // Matching is by exact name against the reply parameters. An empty specifier list
                 // gives false.
-                Parameter requestParam = transactionRequests.Where(P => P.Name == item.Name).FirstOrDefault();
+                Parameter replyParam = replyParameters.Where(P => P.Name == item.Name).FirstOrDefault();
 
-                if (requestParam != null)
+                if (replyParam != null)
                 {
                     result = true;
                     break;
@@ -641,14 +641,14 @@ namespace MagIF_DP_PrintUIP
                     continue;
                 }
 
-                WriteSpecifier writeResult = writeSpecifiers.Find(R => R.Name.Equals(param.Name));
+                WriteSpecifier writeSpecifier = writeSpecifiers.Find(R => R.Name.Equals(param.Name));
 
                 // A caller's write value takes precedence over a value read from the device.
                 // Parameters found in neither keep their configured value.
-                if (writeResult != null)
+                if (writeSpecifier != null)
                 {
                     //Get the value from the write specifier
-                    param.Value = writeResult.Value.Value;
+                    param.Value = writeSpecifier.Value.Value;
                 }
                 else
                 {
@@ -686,13 +686,13 @@ namespace MagIF_DP_PrintUIP
 
             // The owner is looked up by name in the current request list, so _Requests must be set
             // before this is called.
-            Parameter writeParams = _Requests.Where(P => P.Name.Equals(param.ProcessItemName)).FirstOrDefault();
+            Parameter processItemParam = _Requests.Where(P => P.Name.Equals(param.ProcessItemName)).FirstOrDefault();
 
-            if (writeParams != null && writeParams.Value != null)
+            if (processItemParam != null && processItemParam.Value != null)
             {
                 // The owner's current value seeds ProcessItemValue before Pack, so consecutive
                 // sub-values build on each other's result.
-                param.ProcessItemValue = writeParams.Value;
+                param.ProcessItemValue = processItemParam.Value;
             }
 
             param.Pack();
@@ -712,7 +712,7 @@ namespace MagIF_DP_PrintUIP
 
             // Writes the sub-value's result back to the owner, for the next sub-value and for the
             // Bit case in PackData.
-            writeParams.Value = param.ProcessItemValue;
+            processItemParam.Value = param.ProcessItemValue;
 
             return processItemValue;
         }

@@ -125,8 +125,8 @@ namespace MagIF_DP_PrintUIP
 
                 // Returns only items whose cache entry is missing or expired. Items with a valid
                 // cache entry are filled into readResponses here and never reach the device.
-                var validateCachedItems = ValidateCache(readRequest.ReadSpecifiers, ref readResponses);
-                var commandMap = GetReadCommandMap(validateCachedItems);
+                var uncachedItems = ValidateCache(readRequest.ReadSpecifiers, ref readResponses);
+                var commandMap = GetReadCommandMap(uncachedItems);
                 if (commandMap == null)
                 {
                     _Logger.Error($"{nameof(ProfibusDataSource)}::{nameof(Read)}:Failed to get command information for request items, unable to process the request", LogType.FileLog);
@@ -179,7 +179,7 @@ namespace MagIF_DP_PrintUIP
                         }
 
                         //Prepare the transaction data
-                        profibusDpv1ReadRequest.CommunicationData = profibusCommand.PackCommand(profibusTrans, validateCachedItems);
+                        profibusDpv1ReadRequest.CommunicationData = profibusCommand.PackCommand(profibusTrans, uncachedItems);
 
                         if (profibusDpv1ReadRequest.CommunicationData == null)
                         {
@@ -243,15 +243,15 @@ namespace MagIF_DP_PrintUIP
                         // Unpack converts the raw response into named parameters. Its status
                         // decides whether the device error code is translated or the values are
                         // used.
-                        StatusCode statusCode = profibusCommand.Unpack(transactionResponse, out responses, out strErrDescriptor, out strErrCode);
+                        StatusCode statusCode = profibusCommand.Unpack(transactionResponse, out responses, out strErrCode, out strErrDescriptor);
 
 
                         if (statusCode != StatusCode.Good)
                         {
                             // On failure the device error code is translated with the error map.
                             // Items of this command are set to Bad.
-                            GetErrorResponse(profibusDpv1TransactionResponse.ErrorCode, out strErrDescriptor, out strErrCode);
-                            UpdateReadResultsWithStatus(StatusCode.Bad, strErrDescriptor, strErrCode, ref readResponses, actionItems);
+                            GetErrorResponse(profibusDpv1TransactionResponse.ErrorCode, out strErrCode, out strErrDescriptor);
+                            UpdateReadResultsWithStatus(StatusCode.Bad, strErrCode, strErrDescriptor, ref readResponses, actionItems);
                             continue;
                         }
 
@@ -342,24 +342,24 @@ namespace MagIF_DP_PrintUIP
                     continue;
                 }
 
-                var variableDefination = _ProfibusCommandConfiguration.GetVariableDefination(item.Name);
-                if (variableDefination == null)
+                var variableDefinition = _ProfibusCommandConfiguration.GetVariableDefinition(item.Name);
+                if (variableDefinition == null)
                 {
                     continue;
                 }
 
                 // Source is compared case-insensitively, so "Local" and "LOCAL" are both treated
                 // as local.
-                if (variableDefination.Source.ToLower().Equals("local"))
+                if (variableDefinition.Source.ToLower().Equals("local"))
                 {
-                    var dataValue = DataValue.GetDataValue(variableDefination.DataType.GetDataType(), variableDefination.Value);
+                    var dataValue = DataValue.GetDataValue(variableDefinition.DataType.GetDataType(), variableDefinition.Value);
                     if (dataValue == null)
                     {
                         continue;
                     }
 
-                    var isValueUpated = SetCacheParameter(variableDefination.Name, dataValue);
-                    if (!isValueUpated)
+                    var isValueUpdated = SetCacheParameter(variableDefinition.Name, dataValue);
+                    if (!isValueUpdated)
                     {
                         continue;
                     }
@@ -416,7 +416,7 @@ namespace MagIF_DP_PrintUIP
                     StatusCode = StatusCode.Bad
                 };
 
-                var definition = _ProfibusCommandConfiguration.GetVariableDefination(item.Name);
+                var definition = _ProfibusCommandConfiguration.GetVariableDefinition(item.Name);
                 if (definition != null && definition.Source.ToLower().Equals("local"))
                 {
                     var cacheItem = GetCacheParameter(item.Name);
@@ -473,7 +473,7 @@ namespace MagIF_DP_PrintUIP
                 if (readResult == null)
                     continue;
 
-                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefination(readResult.Name);
+                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefinition(readResult.Name);
                 if (variableDef == null || !variableDef.IsCacheable)
                 {
                     continue;
@@ -521,7 +521,7 @@ namespace MagIF_DP_PrintUIP
                 if (writeItem == null)
                     continue;
 
-                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefination(writeItem.Name);
+                var variableDef = _ProfibusCommandConfiguration?.GetVariableDefinition(writeItem.Name);
                 if (variableDef == null || !variableDef.IsCacheable)
                 {
                     continue;
@@ -652,13 +652,13 @@ namespace MagIF_DP_PrintUIP
             _ConfigTimer = new Timer();
             // Polls every 15 s, the default of the PROFIBUS data source's revision monitor.
             _ConfigTimer.Interval = 15000;
-            _ConfigTimer.Elapsed += OnConfigTimerElapased;
+            _ConfigTimer.Elapsed += OnConfigTimerElapsed;
             _ConfigTimer.Enabled = true;
 
             return true;
         }
 
-        private void OnConfigTimerElapased(object sender, System.Timers.ElapsedEventArgs e)
+        private void OnConfigTimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             SendChangeCounterRequest();
         }
@@ -782,8 +782,8 @@ namespace MagIF_DP_PrintUIP
                 return value;
             }
 
-            var variableDefTempValue = _ProfibusCommandConfiguration.GetVariableDefination(name);
-            if (variableDefTempValue == null || string.IsNullOrEmpty(variableDefTempValue.ScalingFactor))
+            var variableDefinition = _ProfibusCommandConfiguration.GetVariableDefinition(name);
+            if (variableDefinition == null || string.IsNullOrEmpty(variableDefinition.ScalingFactor))
             {
                 _Logger.Debug($"{nameof(ProfibusDataSource)}::{nameof(CalculateScalingFactor)}:No scaling factor found for variable {name}", LogType.FileLog);
                 return value;
@@ -800,14 +800,14 @@ namespace MagIF_DP_PrintUIP
             }
 
             double scalingFactor = 0;
-            successful = double.TryParse(variableDefTempValue.ScalingFactor, out scalingFactor);
+            successful = double.TryParse(variableDefinition.ScalingFactor, out scalingFactor);
             if (!successful)
             {
                 _Logger.Error($"{nameof(ProfibusDataSource)}::{nameof(CalculateScalingFactor)}:Failed to convert the scalingFactor for the parameter {name}", LogType.FileLog);
                 return value;
             }
 
-            switch (variableDefTempValue.Operation)
+            switch (variableDefinition.Operation)
             {
                 case "Addition":
                     result = scalingFactor + parameterValue;
@@ -1070,7 +1070,7 @@ namespace MagIF_DP_PrintUIP
             {
                 var writeResult = new WriteResult(item.Name, StatusCode.Bad, null);
 
-                var definition = _ProfibusCommandConfiguration.GetVariableDefination(item.Name);
+                var definition = _ProfibusCommandConfiguration.GetVariableDefinition(item.Name);
                 if (definition != null)
                 {
                     if (definition.Source.ToLower().Equals("local"))
@@ -1191,16 +1191,16 @@ namespace MagIF_DP_PrintUIP
         /// <summary>
         /// Stops the change-counter polling and releases the cache.
         /// </summary>
-        protected override void Dispose(bool isDisposable)
+        protected override void Dispose(bool disposing)
         {
-            if (isDisposable && _ConfigTimer != null)
+            if (disposing && _ConfigTimer != null)
             {
-                _ConfigTimer.Elapsed -= OnConfigTimerElapased;
+                _ConfigTimer.Elapsed -= OnConfigTimerElapsed;
                 _ConfigTimer.Dispose();
                 _ConfigTimer = null;
             }
 
-            base.Dispose(isDisposable);
+            base.Dispose(disposing);
         }
     }
 }

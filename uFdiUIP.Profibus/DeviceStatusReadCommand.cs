@@ -125,9 +125,6 @@ namespace uFdiUIP.Profibus
                 return null;
             }
 
-            // Get the transactions for the read command
-            List<string> gatewayItemsToQuery = readCommandMap[gatewayCommandName];
-
             #endregion Get state items information
 
             #region Prepare request data for live transactions
@@ -242,15 +239,15 @@ namespace uFdiUIP.Profibus
             bool isItemEntryAvailable = false;
 
             // get the state which is satisfied
-            foreach (StateDefinition expressionTransactionDefinition in stateDescriptions.OrderBy(p => p.Priority))
+            foreach (StateDefinition stateDefinition in stateDescriptions.OrderBy(p => p.Priority))
             {
-                if (null == expressionTransactionDefinition)
+                if (null == stateDefinition)
                 {
                     continue;
                 }
 
                 // move through all the items defined as the part of state
-                foreach (ItemDefinition itemDef in expressionTransactionDefinition.GetChildren())
+                foreach (ItemDefinition itemDef in stateDefinition.GetChildren())
                 {
                     if (null == itemDef)
                     {
@@ -282,7 +279,7 @@ namespace uFdiUIP.Profibus
                 if (isItemEntryAvailable)
                 {
                     // This means the state is satisfied.
-                    commandParameters.Find(R => R.Name.Equals(this._StatusItemName)).Value = expressionTransactionDefinition.Value;
+                    commandParameters.Find(R => R.Name.Equals(this._StatusItemName)).Value = stateDefinition.Value;
                     break;
                 }
             }

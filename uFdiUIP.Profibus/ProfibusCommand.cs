@@ -163,7 +163,7 @@ namespace uFdiUIP.Profibus
             if (profibusDPV1Response == null)
             {
                 _Log.Error(string.Format("ProfibusCommand::Unpack:Failed to unpack the response data for command Index : {0} and Slot : {1}, Received response is not ProfibusDpv1 Response.", _CommandDefinition.Index, _CommandDefinition.Slot));
-                return unchecked((StatusCode)0x80740000);
+                return StatusCodes.BadTypeMismatch;
             }
             // The device error code is passed out even if unpacking later fails.
             errorCode = profibusDPV1Response.ErrorCode;
@@ -173,7 +173,7 @@ namespace uFdiUIP.Profibus
             if (!isUnpacked)
             {
                 _Log.Error("ProfibusCommand::Unpack:Unpack failed for the received response data.");
-                return unchecked((StatusCode)0x80890000);
+                return StatusCodes.BadConfigurationError;
             }
 
             responseParameter = _Responses;
@@ -257,9 +257,9 @@ namespace uFdiUIP.Profibus
                 // Sub-values are filled from their parent's already unpacked value, so this loop
                 // must run after the first one; a parent listed after its child is still found
                 // since the first loop covered every entry.
-                if (_Responses.Find(P => P.Name == profibusParam.ProcessItemName) is ProfibusParameter urlParam)
+                if (_Responses.Find(P => P.Name == profibusParam.ProcessItemName) is ProfibusParameter parentParam)
                 {
-                    if (urlParam.Value == null)
+                    if (parentParam.Value == null)
                     {
                         continue;
                     }
@@ -267,7 +267,7 @@ namespace uFdiUIP.Profibus
                     // The parent value is widened to a 64-bit integer and handed over as 8 bytes
                     // in BitConverter order (little-endian on usual platforms); the child's Unpack
                     // takes the bits it needs.
-                    bool isValid = long.TryParse(urlParam.Value.ToString(), out long urlValue);
+                    bool isValid = long.TryParse(parentParam.Value.ToString(), out long parentValue);
 
                     if (!isValid)
                     {
@@ -275,7 +275,7 @@ namespace uFdiUIP.Profibus
                         return false;
                     }
 
-                    byte[] buffer = BitConverter.GetBytes(urlValue);
+                    byte[] buffer = BitConverter.GetBytes(parentValue);
                     profibusParam.Unpack(buffer);
                 }
             }
@@ -303,25 +303,25 @@ namespace uFdiUIP.Profibus
             // sharing a Position (a parent and its Bit/Byte sub-values) occupy only the first
             // one's Length. Sub-values must directly follow their parent in _Requests, otherwise a
             // repeated Position is counted again.
-            int iTempPos = -1;
+            int previousPosition = -1;
             foreach (Parameter param in _Requests)
             {
-                if (param.Position != iTempPos)
+                if (param.Position != previousPosition)
                 {
                     iLength += param.Length;
-                    iTempPos = param.Position;
+                    previousPosition = param.Position;
                 }
             }
 
             //Temp variable.
-            int iTemp = 0;
+            int currentPosition = 0;
 
             //Create the byte array.
             retBytes = new byte[iLength];
-            iTempPos = -1;
+            previousPosition = -1;
             int iValueCount = 0;
             int iSize = 0;
-            int[] valArray = new int[iSize];
+            int[] subValues = new int[iSize];
             // Initial state: no Position seen yet and no sub-value group open.
             int singleparamPosition = 0;
 
@@ -331,38 +331,38 @@ namespace uFdiUIP.Profibus
                 if (parm == null) continue;
                 try
                 {
-                    if (parm.Position != iTempPos)
+                    if (parm.Position != previousPosition)
                     {
                         byte[] parmBytes = parm.Pack();
-                        Array.Copy(parmBytes, 0, retBytes, iTemp, parm.Length);
+                        Array.Copy(parmBytes, 0, retBytes, currentPosition, parm.Length);
 
                         //Increment the temp length
-                        iTemp += parm.Length;
+                        currentPosition += parm.Length;
 
                         //Store the position.
-                        iTempPos = parm.Position;
+                        previousPosition = parm.Position;
 
                         // iSize is the number of sub-values whose ProcessItemName names this
                         // parameter; the merge below fires only after exactly that many sub-values
                         // at the same Position have been seen. A ProcessItemName of null here
                         // throws, which the catch logs and skips.
                         iSize = _Requests.FindAll(P => P.ProcessItemName.Equals(parm.Name)).Count;
-                        valArray = new int[iSize];
+                        subValues = new int[iSize];
                         // singleparamPosition marks the end of this parameter's bytes; the merge
                         // step subtracts the parent's Length to get back to its start, e.g. a
                         // 2-byte parent written at offset 4 gives 6, then 4.
-                        singleparamPosition = iTemp;
+                        singleparamPosition = currentPosition;
                     }
                     else
                     {
                         if (parm.DataType == "Byte")
                         {
                             var byteValue = PackProcessItemValues(parm);
-                            // valArray is empty when no parameter names this one as its process
+                            // subValues is empty when no parameter names this one as its process
                             // item, so the value is counted but not stored.
-                            if (valArray.Length != 0)
+                            if (subValues.Length != 0)
                             {
-                                valArray[iValueCount] = byteValue;
+                                subValues[iValueCount] = byteValue;
                             }
 
                             iValueCount++;
@@ -375,7 +375,7 @@ namespace uFdiUIP.Profibus
 
                             // Byte sub-values are OR-ed into one byte, e.g. 0x01 | 0x04 gives
                             // 0x05, so each sub-value is expected to occupy distinct bits.
-                            foreach (int val in valArray)
+                            foreach (int val in subValues)
                             {
                                 totalByteValue |= (byte)val;
                             }
@@ -451,8 +451,8 @@ namespace uFdiUIP.Profibus
             {
                 if (item == null) continue;
                 DpiList<Parameter> replyCollection = _Configuration.GetReplyParameters(transaction);
-                Parameter comServerRequest = replyCollection.Where(P => P.Name == item.Name).FirstOrDefault();
-                if (comServerRequest != null)
+                Parameter matchingParam = replyCollection.Where(P => P.Name == item.Name).FirstOrDefault();
+                if (matchingParam != null)
                 {
                     isRequested = true;
                     break;
@@ -501,8 +501,8 @@ namespace uFdiUIP.Profibus
             {
                 if (item == null) continue;
                 DpiList<Parameter> requestCollection = _Configuration.GetRequestParameters(transaction);
-                Parameter comServerRequest = requestCollection.Where(P => P.Name == item.Name).FirstOrDefault();
-                if (comServerRequest != null)
+                Parameter matchingParam = requestCollection.Where(P => P.Name == item.Name).FirstOrDefault();
+                if (matchingParam != null)
                 {
                     isRequested = true;
                     break;

@@ -118,9 +118,9 @@ namespace uFdiUIP.Profibus
             }
 
             //Get the CommandInstance based on the ProfibusCommandDefinition
-            Type cType = GetCommandType(commandDefinition.Type);
+            Type commandType = GetCommandType(commandDefinition.Type);
 
-            if (cType == null)
+            if (commandType == null)
             {
                 _Log.Error(String.Format("ProfibusConfiguration::GetCommand: Failed to get Command instance, Command Type is null for command {0}", commandName));
                 return null;
@@ -131,7 +131,7 @@ namespace uFdiUIP.Profibus
                 // The command type needs a constructor taking (data source, definition,
                 // configuration, logger) in that order, or CreateInstance throws and is logged
                 // below.
-                Object instance = Activator.CreateInstance(cType, _DataSource, commandDefinition, this, _Log);
+                Object instance = Activator.CreateInstance(commandType, _DataSource, commandDefinition, this, _Log);
 
                 if (instance == null || !(instance is ProfibusCommand))
                 {
@@ -142,9 +142,9 @@ namespace uFdiUIP.Profibus
                 //Retrieve the type instance.
                 command = instance as ProfibusCommand;
                 //Initialize the command, if the initialization fails return null.
-                bool resp = command.Initialize();
+                bool isInitialized = command.Initialize();
                 // A command whose own Initialize fails is never handed out.
-                if (!resp)
+                if (!isInitialized)
                 {
                     _Log.Error(String.Format("ProfibusConfiguration::GetCommand:Failed to initialize the command {0}", commandName));
                     return null;
@@ -376,14 +376,14 @@ namespace uFdiUIP.Profibus
         /// <returns></returns>
         private Type GetCommandType(string commandTypeName)
         {
-            Type cType = null;
+            Type commandType = null;
 
             Section typeSections = GetSection("typeSection");
 
             if (typeSections == null)
             {
                 _Log.Error(String.Format("ProfibusConfiguration::GetCommandType:Failed to get CommandType, unable to retain type for command {0}", commandTypeName));
-                return cType;
+                return commandType;
             }
 
 
@@ -397,18 +397,18 @@ namespace uFdiUIP.Profibus
                 if (typeDefinition == null || typeDefinition.Type == null)
                 {
                     _Log.Error(String.Format("ProfibusConfiguration::GetCommandType:Failed to get CommandType, typeDefintion is empty for command {0}", commandTypeName));
-                    return cType;
+                    return commandType;
                 }
 
                 // The type loader may return null for an unknown type name, and GetCommand then
                 // logs and returns null.
-                cType = _TypeLoader.LoadType(typeDefinition.Type);
+                commandType = _TypeLoader.LoadType(typeDefinition.Type);
             }
             else
             {
                 _Log.Error(String.Format("ProfibusConfiguration::GetCommandType:Typesections doesn't have the command type : {0} ", commandTypeName));
             }
-            return cType;
+            return commandType;
         }
         /// <summary>
         /// Returns true only when the item is listed without a priority; a prioritised match is
@@ -517,14 +517,14 @@ namespace uFdiUIP.Profibus
             {
                 return string.Empty;
             }
-            var pList = from P in _PriorityMap.Values orderby (P as ProfibusParamDefinition).Priority select P;
+            var definitionsByPriority = from P in _PriorityMap.Values orderby (P as ProfibusParamDefinition).Priority select P;
 
-            if(pList == null || pList.ToList().Count() == 0)
+            if(definitionsByPriority == null || definitionsByPriority.ToList().Count() == 0)
             {
                 return string.Empty;
             }
 
-            var element = pList.FirstOrDefault();
+            var element = definitionsByPriority.FirstOrDefault();
 
             if(element == null && !(element is ProfibusParamDefinition))
             {
@@ -555,7 +555,7 @@ namespace uFdiUIP.Profibus
                 _Log.Error("ProfibusConfiguration::GetBlockConfigurationParameters:Failed to get the parameters, deviceConfigurationSection is not defined");
                 return null;
             }
-            List<BlockDefinition> BlockConfigList = new List<BlockDefinition>();
+            List<BlockDefinition> blockConfigList = new List<BlockDefinition>();
             foreach (IConfigurationElement definition in deviceSection.Children)
             {
                 if (definition == null)
@@ -564,27 +564,27 @@ namespace uFdiUIP.Profibus
                 }
 
                 // Reading each block defined in Profibus Configuration XML file
-                BlockGroupDefinition bgCon = definition as BlockGroupDefinition;
+                BlockGroupDefinition blockGroup = definition as BlockGroupDefinition;
                 // A child that is not a block group stops the scan and returns only the blocks
                 // gathered so far, not null.
-                if (bgCon == null || bgCon.Children == null)
+                if (blockGroup == null || blockGroup.Children == null)
                 {
                     _Log.Error("ProfibusConfiguration::GetBlockConfigurationParameters:Failed to typecast blockGroup definition, return blockConfigList is null");
-                    return BlockConfigList;
+                    return blockConfigList;
                 }
 
-                foreach (IConfigurationElement childDefinitions in bgCon.Children)
+                foreach (IConfigurationElement childDefinition in blockGroup.Children)
                 {
                     // Non-block children inside a group are skipped without a log entry.
-                    if (childDefinitions == null || (!(childDefinitions is BlockDefinition)))
+                    if (childDefinition == null || (!(childDefinition is BlockDefinition)))
                     {
                         continue;
                     }
-                    BlockConfigList.Add(childDefinitions as BlockDefinition);
+                    blockConfigList.Add(childDefinition as BlockDefinition);
                 }
             }
 
-            return BlockConfigList;
+            return blockConfigList;
         }
         public int GetStaticRevMonitorInterval()
         {
@@ -603,10 +603,10 @@ namespace uFdiUIP.Profibus
                 {
                     continue;
                 }
-                BlockGroupDefinition bgCon = definition as BlockGroupDefinition;
-                if (bgCon != null)
+                BlockGroupDefinition blockGroup = definition as BlockGroupDefinition;
+                if (blockGroup != null)
                 {
-                    monitorInterval = bgCon.MonitorInterval;
+                    monitorInterval = blockGroup.MonitorInterval;
                 }
 
             }
@@ -616,10 +616,10 @@ namespace uFdiUIP.Profibus
         /// <summary>
         /// Method to Dispose the ProfibusConfiguration objects.
         /// </summary>
-        /// <param name="isDisposable"></param>
-        protected override void Dispose(bool isDisposable)
+        /// <param name="disposing"></param>
+        protected override void Dispose(bool disposing)
         {
-            if (isDisposable)
+            if (disposing)
             {
 
                 _DataSource = null;
@@ -633,7 +633,7 @@ namespace uFdiUIP.Profibus
 
             // The base class is disposed last so its own cleanup runs after these references are
             // released.
-            base.Dispose(isDisposable);
+            base.Dispose(disposing);
         }
         #endregion
     }

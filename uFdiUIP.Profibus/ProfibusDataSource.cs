@@ -108,7 +108,7 @@ namespace uFdiUIP.Profibus
             _ConfigTimer = new Timer();
             // This list is taken after Initialize so that it reflects the processed configuration.
             _BlockParameters = _Configuration?.GetBlockConfigurationParameters();
-            _ConfigTimer.Elapsed += new ElapsedEventHandler(OnTimerElapased);
+            _ConfigTimer.Elapsed += new ElapsedEventHandler(OnTimerElapsed);
             int interval = _Configuration.GetStaticRevMonitorInterval();
             // A configured interval of 0 falls back to 15000 ms. Any other value is taken as
             // seconds, so 30 becomes 30000 ms. The timer starts right away and keeps firing until
@@ -144,8 +144,8 @@ namespace uFdiUIP.Profibus
             {
                 // The specifiers returned here, not the original request, drive command grouping
                 // and packing.
-                var cachedResults = ValidateCache(readRequest.ReadSpecifiers, ref result);
-                var commandItemMap = GetReadCommandMap(cachedResults);
+                var uncachedItems = ValidateCache(readRequest.ReadSpecifiers, ref result);
+                var commandItemMap = GetReadCommandMap(uncachedItems);
 
                 if (commandItemMap == null)
                 {
@@ -153,16 +153,16 @@ namespace uFdiUIP.Profibus
                     return;
                 }
 
-                foreach (var command in commandItemMap.Keys)
+                foreach (var commandName in commandItemMap.Keys)
                 {
-                    if (string.IsNullOrEmpty(command))
+                    if (string.IsNullOrEmpty(commandName))
                     {
                         continue;
                     }
 
-                    var itemList = commandItemMap[command];
+                    var itemList = commandItemMap[commandName];
 
-                    var cmd = _Configuration?.GetCommand(command);
+                    var cmd = _Configuration?.GetCommand(commandName);
 
                     if (cmd == null || cmd is ProfibusCommand == false)
                     {
@@ -170,14 +170,14 @@ namespace uFdiUIP.Profibus
                         continue;
                     }
 
-                    var command2 = cmd as ProfibusCommand;
+                    var profibusCommand = cmd as ProfibusCommand;
 
                     var profibusRequest = new ProfibusDpv1ReadRequest
                     {
                         Id = Guid.NewGuid().ToString()
                     };
 
-                    var trans = command2.GetTransactionCollection();
+                    var trans = profibusCommand.GetTransactionCollection();
                     foreach (var item in trans)
                     {
 
@@ -188,15 +188,15 @@ namespace uFdiUIP.Profibus
 
                         // A transaction whose Pack returns null is skipped silently, and its items
                         // keep their default results.
-                        profibusRequest.CommunicationData = cmd.Pack(item, cachedResults);
+                        profibusRequest.CommunicationData = cmd.Pack(item, uncachedItems);
 
                         if (profibusRequest.CommunicationData == null)
                         {
                             continue;
                         }
 
-                        profibusRequest.Slot = command2.CommandDefinition.Slot;
-                        profibusRequest.Index = command2.CommandDefinition.Index;
+                        profibusRequest.Slot = profibusCommand.CommandDefinition.Slot;
+                        profibusRequest.Index = profibusCommand.CommandDefinition.Index;
                         profibusRequest.Operation = DataTypes.Communication.Profibus.Operation.Read;
 
                         // The empty callback and the immediate EndTransaction make each
@@ -247,11 +247,11 @@ namespace uFdiUIP.Profibus
                         // Unpack fills the parameter list and error strings. When the status is
                         // not Good, the strings it returned are replaced by the ones mapped from
                         // the device error code.
-                        var status = cmd.Unpack(response, out responseParameters, out errDesc, out errorCode);
+                        var status = cmd.Unpack(response, out responseParameters, out errorCode, out errDesc);
                         if (status != StatusCodes.Good)
                         {
-                            GetErrorResponse(profibusResponse.ErrorCode, out errDesc, out errorCode);
-                            UpdateReadResultsWithStatus(StatusCodes.Bad, errDesc, errorCode, ref result, itemList, item);
+                            GetErrorResponse(profibusResponse.ErrorCode, out errorCode, out errDesc);
+                            UpdateReadResultsWithStatus(StatusCodes.Bad, errorCode, errDesc, ref result, itemList, item);
                             continue;
                         }
 
@@ -308,16 +308,16 @@ namespace uFdiUIP.Profibus
                     return;
                 }
 
-                foreach (var command in commandItemMap.Keys)
+                foreach (var commandName in commandItemMap.Keys)
                 {
-                    if (string.IsNullOrEmpty(command))
+                    if (string.IsNullOrEmpty(commandName))
                     {
                         continue;
                     }
 
-                    var itemList = commandItemMap[command];
+                    var itemList = commandItemMap[commandName];
 
-                    var cmd = _Configuration?.GetCommand(command);
+                    var cmd = _Configuration?.GetCommand(commandName);
 
                     if (cmd == null || cmd is ProfibusCommand == false)
                     {
@@ -326,13 +326,13 @@ namespace uFdiUIP.Profibus
                     }
 
                     //Packing of the variables to generate Profibus specific command
-                    var command2 = cmd as ProfibusCommand;
+                    var profibusCommand = cmd as ProfibusCommand;
                     var profibusRequest = new ProfibusDpv1WriteRequest
                     {
                         Id = Guid.NewGuid().ToString()
                     };
 
-                    var trans = command2.GetTransactionCollection();
+                    var trans = profibusCommand.GetTransactionCollection();
                     foreach (var item in trans)
                     {
                         if (item == null)
@@ -346,8 +346,8 @@ namespace uFdiUIP.Profibus
                             continue;
                         }
 
-                        profibusRequest.Slot = command2.CommandDefinition.Slot;
-                        profibusRequest.Index = command2.CommandDefinition.Index;
+                        profibusRequest.Slot = profibusCommand.CommandDefinition.Slot;
+                        profibusRequest.Index = profibusCommand.CommandDefinition.Index;
                         profibusRequest.Operation = DataTypes.Communication.Profibus.Operation.Write;
                         IAsyncResult asyncResult = _CommunicationChannel.BeginTransaction(profibusRequest, (ar) => { }, null);
                         TransactionResponse response = _CommunicationChannel.EndTransaction(asyncResult);
@@ -386,8 +386,8 @@ namespace uFdiUIP.Profibus
                         // through the error table and marks the items of this transaction Bad.
                         if ((!string.IsNullOrEmpty(profibusResponse.ErrorCode)) && (!profibusResponse.ErrorCode.Equals("0")))
                         {
-                            GetErrorResponse(profibusResponse.ErrorCode, out errDesc, out errorCode);
-                            UpdateWriteResultsWithStatus(StatusCodes.Bad, errDesc, errorCode, ref result, itemList, item);
+                            GetErrorResponse(profibusResponse.ErrorCode, out errorCode, out errDesc);
+                            UpdateWriteResultsWithStatus(StatusCodes.Bad, errorCode, errDesc, ref result, itemList, item);
                             continue;
                         }
 
@@ -535,8 +535,8 @@ namespace uFdiUIP.Profibus
             // When the transaction lists no Reply children, the status goes to every result named
             // in itemList. Otherwise it goes only to results that are both listed as Reply
             // children and present in itemList.
-            var reqTrans = transaction?.GetElement("Reply");
-            if (reqTrans == null || reqTrans.Children == null || reqTrans.Children.Count <= 0)
+            var replyElement = transaction?.GetElement("Reply");
+            if (replyElement == null || replyElement.Children == null || replyElement.Children.Count <= 0)
             {
                 foreach (var readResult in readResults)
                 {
@@ -550,14 +550,14 @@ namespace uFdiUIP.Profibus
             }
             else
             {
-                foreach (var requestParameter in reqTrans.Children)
+                foreach (var replyParameter in replyElement.Children)
                 {
-                    if (requestParameter == null || requestParameter.Name == null)
+                    if (replyParameter == null || replyParameter.Name == null)
                     {
                         continue;
                     }
                     //Find the corresponding read result from the readResults, if exists update the status 
-                    var readResult = readResults.Find(Item => Item != null && Item.Name != null && Item.Name.Equals(requestParameter.Name));
+                    var readResult = readResults.Find(Item => Item != null && Item.Name != null && Item.Name.Equals(replyParameter.Name));
 
                     if (readResult == null)
                     {
@@ -640,19 +640,19 @@ namespace uFdiUIP.Profibus
         {
             // Without Reply children, the status, diagnostics and any matching value are applied
             // to every read result in the list, not only to this command's items.
-            var reqTrans = transaction?.GetElement("Reply");
-            if (reqTrans == null || reqTrans.Children == null || reqTrans.Children.Count <= 0)
+            var replyElement = transaction?.GetElement("Reply");
+            if (replyElement == null || replyElement.Children == null || replyElement.Children.Count <= 0)
             {
                 foreach (var readResult in readResults)
                 {
                     //Update the read result
                     readResult.StatusCode = statusCode;
                     string errDesc = string.Empty;
-                    string subIndex = string.Empty;
+                    string errorCode = string.Empty;
                     // The first out value receives the two-character code and the second receives
-                    // its text. That is why subIndex is passed before errDesc.
-                    GetErrorResponse(transResponse.ErrorCode, out subIndex, out errDesc);
-                    readResult.DiagnosticInfo = new DiagnosticInformation(subIndex, new LocalizedText(errDesc, transResponse.ErrorCode));
+                    // its text. That is why errorCode is passed before errDesc.
+                    GetErrorResponse(transResponse.ErrorCode, out errorCode, out errDesc);
+                    readResult.DiagnosticInfo = new DiagnosticInformation(errorCode, new LocalizedText(errDesc, transResponse.ErrorCode));
                     if (responses == null)
                     {
                         continue;
@@ -674,14 +674,14 @@ namespace uFdiUIP.Profibus
             }
             else
             {
-                foreach (var requestParameter in reqTrans.Children)
+                foreach (var replyParameter in replyElement.Children)
                 {
-                    if (requestParameter == null || requestParameter.Name == null)
+                    if (replyParameter == null || replyParameter.Name == null)
                     {
                         continue;
                     }
                     //Find the corresponding read result from the readResults, if exists update the status 
-                    var readResult = readResults.Find(Item => Item != null && Item.Name != null && Item.Name.Equals(requestParameter.Name));
+                    var readResult = readResults.Find(Item => Item != null && Item.Name != null && Item.Name.Equals(replyParameter.Name));
                     if (readResult == null)
                     {
                         continue;
@@ -689,9 +689,9 @@ namespace uFdiUIP.Profibus
 
                     readResult.StatusCode = statusCode;
                     string errDesc = string.Empty;
-                    string subIndex = string.Empty;
-                    GetErrorResponse(transResponse.ErrorCode, out subIndex, out errDesc);
-                    readResult.DiagnosticInfo = new DiagnosticInformation(subIndex, new LocalizedText(errDesc, transResponse.ErrorCode));
+                    string errorCode = string.Empty;
+                    GetErrorResponse(transResponse.ErrorCode, out errorCode, out errDesc);
+                    readResult.DiagnosticInfo = new DiagnosticInformation(errorCode, new LocalizedText(errDesc, transResponse.ErrorCode));
 
                     if (responses == null)
                     {
@@ -731,9 +731,9 @@ namespace uFdiUIP.Profibus
                     //Update the write result
                     writeResult.StatusCode = statusCode;
                     string errDesc = string.Empty;
-                    string subIndex = string.Empty;
-                    GetErrorResponse(transResponse.ErrorCode, out subIndex, out errDesc);
-                    writeResult.DiagnosticInfo = new DiagnosticInformation(subIndex, new LocalizedText(errDesc, transResponse.ErrorCode));
+                    string errorCode = string.Empty;
+                    GetErrorResponse(transResponse.ErrorCode, out errorCode, out errDesc);
+                    writeResult.DiagnosticInfo = new DiagnosticInformation(errorCode, new LocalizedText(errDesc, transResponse.ErrorCode));
                 }
             }
             else
@@ -754,9 +754,9 @@ namespace uFdiUIP.Profibus
 
                     writeResult.StatusCode = statusCode;
                     string errDesc = string.Empty;
-                    string subIndex = string.Empty;
-                    GetErrorResponse(transResponse.ErrorCode, out subIndex, out errDesc);
-                    writeResult.DiagnosticInfo = new DiagnosticInformation(subIndex, new LocalizedText(errDesc, transResponse.ErrorCode));
+                    string errorCode = string.Empty;
+                    GetErrorResponse(transResponse.ErrorCode, out errorCode, out errDesc);
+                    writeResult.DiagnosticInfo = new DiagnosticInformation(errorCode, new LocalizedText(errDesc, transResponse.ErrorCode));
                 }
             }
         }
@@ -1010,19 +1010,19 @@ namespace uFdiUIP.Profibus
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">elapased event</param>
-        void OnTimerElapased(object sender, ElapsedEventArgs e)
+        void OnTimerElapsed(object sender, ElapsedEventArgs e)
         {
             // With a null _BlockParameters this comparison is false, so the check does not return
             // early.
             if (_BlockParameters?.Count <= 0)
             {
-                _Logger.Info("ProfibusDataSource::OnTimerElapased:Parameter List is null or empty");
+                _Logger.Info("ProfibusDataSource::OnTimerElapsed:Parameter List is null or empty");
                 return;
             }
 
             if (_ActiveBlocks == null || _ActiveBlocks.Count == 0)
             {
-                _Logger.Info("ProfibusDataSource::OnTimerElapased:Active Blocks is null or empty");
+                _Logger.Info("ProfibusDataSource::OnTimerElapsed:Active Blocks is null or empty");
                 return;
             }
 
@@ -1042,9 +1042,9 @@ namespace uFdiUIP.Profibus
                 foreach (var activeSlot in blockList.ToList())
                 {
                     //Get the block definition which is having the same slot
-                    var activeBlockIndex = _BlockParameters.Find(B => B.Slot.Equals(activeSlot));
+                    var activeBlock = _BlockParameters.Find(B => B.Slot.Equals(activeSlot));
 
-                    if (activeBlockIndex == null)
+                    if (activeBlock == null)
                     {
                         continue;
                     }
@@ -1062,8 +1062,8 @@ namespace uFdiUIP.Profibus
                     // An empty payload is sent because a read only needs the slot and index of the
                     // block definition.
                     profibusRequest.CommunicationData = new byte[0];
-                    profibusRequest.Slot = activeBlockIndex.Slot;
-                    profibusRequest.Index = activeBlockIndex.Index;
+                    profibusRequest.Slot = activeBlock.Slot;
+                    profibusRequest.Index = activeBlock.Index;
                     profibusRequest.Operation = DataTypes.Communication.Profibus.Operation.Read;
 
                     IAsyncResult asyncResult = _CommunicationChannel.BeginTransaction(profibusRequest, (result) => { }, null);
@@ -1071,7 +1071,7 @@ namespace uFdiUIP.Profibus
 
                     if (response == null)
                     {
-                        _Logger.Error("ProfibusDataSource::OnTimerElapased: Failed. Transaction response is invalid or null");
+                        _Logger.Error("ProfibusDataSource::OnTimerElapsed: Failed. Transaction response is invalid or null");
                         // Any failed block poll ends the whole pass. Slots later in the snapshot
                         // are not polled on this tick, but they stay in _ActiveBlocks.
                         return false;
@@ -1079,19 +1079,19 @@ namespace uFdiUIP.Profibus
 
                     if (response.Id != profibusRequest.Id)
                     {
-                        _Logger.Error($"ProfibusDataSource::OnTimerElapased:Transaction Response Id is not matches with transaction Request for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, return Bad StatusCode");
+                        _Logger.Error($"ProfibusDataSource::OnTimerElapsed:Transaction Response Id is not matches with transaction Request for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, return Bad StatusCode");
                         return false;
                     }
 
                     if (response.ErrorInformation != null && response.ErrorInformation.Error != CommunicationErrors.Success)
                     {
-                        _Logger.Error($"ProfibusDataSource::OnTimerElapased:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, retrun error information");
+                        _Logger.Error($"ProfibusDataSource::OnTimerElapsed:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, retrun error information");
                         return false;
                     }
 
                     if (!(response is ProfibusDpv1ReadResponse))
                     {
-                        _Logger.Error($"ProfibusDataSource::OnTimerElapased:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, Invalid Transaction Response Received");
+                        _Logger.Error($"ProfibusDataSource::OnTimerElapsed:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, Invalid Transaction Response Received");
                         return false;
                     }
 
@@ -1099,34 +1099,34 @@ namespace uFdiUIP.Profibus
 
                     if (profibusResponse == null || profibusResponse.CommunicationData == null)
                     {
-                        _Logger.Error($"ProfibusDataSource::OnTimerElapased:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, Response or Communication is null");
+                        _Logger.Error($"ProfibusDataSource::OnTimerElapsed:Command execution fail for Slot : {profibusRequest.Slot} and Index : {profibusRequest.Index}, Response or Communication is null");
                         return false;
                     }
 
                     //If Response is success, Compare the change counter.
                     int changeCounter = BitConverter.ToUInt16(profibusResponse.CommunicationData, 0);
 
-                    int mintedValue = 0;
+                    int lastChangeCounter = 0;
 
                     // The first successful poll of a slot only records its counter as a baseline
                     // and clears nothing. Only a later poll that returns a different counter drops
                     // the cached values of that slot.
-                    bool contain = _ChangeCounterMap.TryGetValue(activeBlockIndex.Slot, out mintedValue);
+                    bool hasLastChangeCounter = _ChangeCounterMap.TryGetValue(activeBlock.Slot, out lastChangeCounter);
 
                     //Initialize the dictionary if it doesnt have the "key"
-                    if (!contain)
+                    if (!hasLastChangeCounter)
                     {
-                        _ChangeCounterMap.Add(activeBlockIndex.Slot, changeCounter);
+                        _ChangeCounterMap.Add(activeBlock.Slot, changeCounter);
                     }
                     else
                     {
                         //Compare the "key - value" if the change counter is different, clear the cache
-                        if (!(mintedValue == changeCounter))
+                        if (!(lastChangeCounter == changeCounter))
                         {
                             // The new counter is stored before the cache is cleared, so the next
                             // poll compares against it. A single change therefore clears the
                             // slot's cache once, not on every tick.
-                            _ChangeCounterMap[activeBlockIndex.Slot] = changeCounter;
+                            _ChangeCounterMap[activeBlock.Slot] = changeCounter;
 
                             var listConfigParameters = new List<string>();
 
@@ -1135,8 +1135,8 @@ namespace uFdiUIP.Profibus
                             // entry for this slot in between.
                             lock (_CachedParametersMap)
                             {
-                                _CachedParametersMap?.Where(C => C != null && C is ProfibusCacheParameter && C is ProfibusCacheParameter
-                                       && ((C as ProfibusCacheParameter).Slot == activeBlockIndex.Slot))
+                                _CachedParametersMap?.Where(C => C != null && C is ProfibusCacheParameter
+                                       && ((C as ProfibusCacheParameter).Slot == activeBlock.Slot))
                                         .ToList().ForEach(P => listConfigParameters.Add(P.Name));
 
                                 ClearCache(listConfigParameters);
@@ -1260,12 +1260,12 @@ namespace uFdiUIP.Profibus
         /// <summary>
         /// Dispose method for releasing the resources
         /// </summary>
-        /// <param name="isDisposable"></param>
-        protected override void Dispose(bool isDisposable)
+        /// <param name="disposing"></param>
+        protected override void Dispose(bool disposing)
         {
             // Configuration and channel are released before the timer is detached. A tick that
             // fires in between can still start a poll.
-            if (isDisposable)
+            if (disposing)
             {
                 if (_Configuration != null)
                 {
@@ -1281,14 +1281,14 @@ namespace uFdiUIP.Profibus
 
                 if (_ConfigTimer != null)
                 {
-                    _ConfigTimer.Elapsed -= OnTimerElapased;
+                    _ConfigTimer.Elapsed -= OnTimerElapsed;
 
                     _ConfigTimer.Dispose();
                     _ConfigTimer = null;
                 }
             }
 
-            base.Dispose(isDisposable);
+            base.Dispose(disposing);
         }
         #endregion Private Methods
     }

@@ -110,7 +110,7 @@ namespace uFdiUIP.Profibus
                                     // The bits kept by _Bitmask come from the current process
                                     // value, and the new byte is shifted into place by ShiftLeft
                                     // before being OR-ed in.
-                                    shiftedValue = (((Int32)processValue) & _Bitmask) | ((Int32)(byteValue << base.ShiftLeft));
+                                    shiftedValue = (processValue & _Bitmask) | (byteValue << base.ShiftLeft);
                                 }
                                 this._ProcessItemValue = shiftedValue;
                             }
@@ -281,9 +281,9 @@ namespace uFdiUIP.Profibus
 
                             Byte[] assetIDBytes = new Byte[assetID.Length];
                             var charAssetId = assetID.ToCharArray();
-                            var localLongLength = 0;
+                            var bufferIndex = 0;
                             //Fill the byte array of assetid bytes
-                            for (int assetIdIndex = 0; assetIdIndex < (int)assetID.Length; assetIdIndex++)
+                            for (int assetIdIndex = 0; assetIdIndex < assetID.Length; assetIdIndex++)
                             {
                                 // The index is always below assetID.Length here, so the 0x20
                                 // branch is never taken; padding is done in the packing loop
@@ -323,8 +323,8 @@ namespace uFdiUIP.Profibus
                                 for (Int32 index = 2; index >= 0; index--)
                                 {
                                     //Store the LSB3 of pack asset id
-                                    dataBuffer[localLongLength] = bytesOfTemp[index];
-                                    localLongLength++;
+                                    dataBuffer[bufferIndex] = bytesOfTemp[index];
+                                    bufferIndex++;
                                 }
                                 //decrement the remaining size of packed data
                                 packedAssetIdSize -= 4;
@@ -365,23 +365,23 @@ namespace uFdiUIP.Profibus
                             }
                             var dt = value;
 
-                            var day = Byte.TryParse(dt.Day.ToString(), out dataBuffer[0]);
-                            if (!day)
+                            var dayParsed = Byte.TryParse(dt.Day.ToString(), out dataBuffer[0]);
+                            if (!dayParsed)
                             {
                                 _Log.Error(String.Format("ProfibusParameter:: Pack :Failed to convert value from {0} to Byte type for the parameter {1}", dt.Day, this._Name),
                                    LogType.FileLog);
                                 return dataBuffer;
                             }
-                            var month = Byte.TryParse(dt.Month.ToString(), out dataBuffer[1]);
-                            if (!month)
+                            var monthParsed = Byte.TryParse(dt.Month.ToString(), out dataBuffer[1]);
+                            if (!monthParsed)
                             {
                                 _Log.Error(String.Format("ProfibusParameter:: Pack :Failed to convert value from {0} to Byte type for the parameter {1}", dt.Day, this._Name),
                                    LogType.FileLog);
                                 return dataBuffer;
                             }
                             var year = 0;
-                            var sucess = Int32.TryParse(dt.Year.ToString(), out year);
-                            if (!sucess)
+                            var yearParsed = Int32.TryParse(dt.Year.ToString(), out year);
+                            if (!yearParsed)
                             {
                                 _Log.Error(String.Format("ProfibusParameter:: Pack :Failed to convert value from {0} to Int32 type for the parameter {1}", dt.Year, this._Name),
                                    LogType.FileLog);
@@ -622,24 +622,24 @@ namespace uFdiUIP.Profibus
                     {
                         // The three bytes are read big-endian and sign-extended from bit 23, so
                         // 0xFFFFFF reads as -1.
-                        int uint24Value = 0;
+                        int int24Value = 0;
                         for (int index = 0; index < 3; index++)
                         {
-                            uint24Value = uint24Value << 8;
-                            uint24Value |= dataBuffer[index];
+                            int24Value = int24Value << 8;
+                            int24Value |= dataBuffer[index];
                         }
-                        _Value = (uint24Value << 8) >> 8;
+                        _Value = (int24Value << 8) >> 8;
                     }
                     break;
                 case "UInt32":
                     {
-                        UInt32 int32 = 0;
+                        UInt32 uint32 = 0;
                         for (int index = 0; index < 4; index++)
                         {
-                            int32 = int32 << 8;
-                            int32 |= dataBuffer[index];
+                            uint32 = uint32 << 8;
+                            uint32 |= dataBuffer[index];
                         }
-                        _Value = int32;
+                        _Value = uint32;
                     }
                     break;
                 case "Int32":
@@ -679,7 +679,6 @@ namespace uFdiUIP.Profibus
                         // characters.
                         int totalChars = _Length * 4 / 3;
                         char[] unpackedAssetid = new char[totalChars];
-                        Int32 length = _Length;
                         Array.Copy(dataBuffer, 0, packedAssetId, 0, packedAssetId.Length);
 
                         int dstIdx = 0;
@@ -764,13 +763,13 @@ namespace uFdiUIP.Profibus
 
                         var timeInSeconds = totalSec;
 
-                        var hrs = (Int32)timeInSeconds / 3600;
+                        var hrs = timeInSeconds / 3600;
                         timeInSeconds = timeInSeconds % 3600;
 
-                        var min = (Int32)timeInSeconds / 60;
+                        var min = timeInSeconds / 60;
                         timeInSeconds = timeInSeconds % 60;
 
-                        var sec = (Int32)timeInSeconds;
+                        var sec = timeInSeconds;
                         // Negative parts are clamped to 0 so that the DateTime constructor does not
                         // throw.
                         if (hrs < 0)
@@ -804,16 +803,16 @@ namespace uFdiUIP.Profibus
 
                         var timeInSeconds = totalSec;
 
-                        var hrs = (Int32)timeInSeconds / 216000;
+                        var hrs = timeInSeconds / 216000;
                         timeInSeconds = timeInSeconds % 216000;
 
-                        var min = (Int32)timeInSeconds / 3600;
+                        var min = timeInSeconds / 3600;
                         timeInSeconds = timeInSeconds % 3600;
 
-                        var sec = (Int32)timeInSeconds / 60;
+                        var sec = timeInSeconds / 60;
                         timeInSeconds = timeInSeconds % 60;
 
-                        var milSec = (Int32)timeInSeconds;
+                        var milSec = timeInSeconds;
                         if (hrs < 0)
                         {
                             hrs = 0;

@@ -423,11 +423,11 @@ namespace uFdiUIP.Core.Configuration
 					string typeOf = configXmlReader.GetAttribute("typeof");
 					string name = configXmlReader.GetAttribute("name");
 
-                    var type = configXmlReader.Name;
+                    var elementName = configXmlReader.Name;
 
 					// A missing typeof on add, refine or remove is only logged; parsing goes on
 					// and CreateElementDefinition then receives a null or empty name.
-					if (((type == "add") || (type == "refine") || (type == "remove")) && (string.IsNullOrEmpty(typeOf)))
+					if (((elementName == "add") || (elementName == "refine") || (elementName == "remove")) && (string.IsNullOrEmpty(typeOf)))
 					{
 						_Log.Error(string.Format("SmartParserSection :: Parse : Element {0}'s typeof attribute is missing {1}", name, string.Format("File : {0} Line {1}", configXmlReader.Filename, configXmlReader.LineNumber)), LogType.Application);
 					}
@@ -436,8 +436,6 @@ namespace uFdiUIP.Core.Configuration
                     // after that the parent is found by walking up from the last created element.
                     if (newConfigurationElement != null)
                     {
-                        int newLevel = configXmlReader.Depth;
-
                         // search for parent
                         currentConfigurationElement = newConfigurationElement;
 
@@ -624,9 +622,9 @@ namespace uFdiUIP.Core.Configuration
             {
                 configurationSection = this;
 
-                bool flag = _Configuration.AddSection(configurationSection);
+                bool isAdded = _Configuration.AddSection(configurationSection);
 
-                if (!flag)
+                if (!isAdded)
                     _Log.Error(string.Format("SmartParserSection :: Process : Failed to add section {0} to configuration", configurationSection.Name), LogType.Application);
             }
 
@@ -634,9 +632,9 @@ namespace uFdiUIP.Core.Configuration
             Depth = configXmlReader.Depth;
 
             //step 2 : read the next node
-            bool flag1 = configXmlReader.Read();
+            bool hasNextNode = configXmlReader.Read();
 
-            if (!flag1)
+            if (!hasNextNode)
             {
                 _Log.Error(string.Format("SmartParserSection :: Process : Failed to read the Configuration XML for the file {0}", configXmlReader.Filename), LogType.Application);
                 return;

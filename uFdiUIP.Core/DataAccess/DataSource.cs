@@ -214,10 +214,10 @@ namespace uFdiUIP.Core.DataAccess
         /// <summary>
         /// Releases the device configuration and the cache.
         /// </summary>
-        /// <param name="isDisposable">true when called from Dispose</param>
-        protected virtual void Dispose(bool isDisposable)
+        /// <param name="disposing">true when called from Dispose</param>
+        protected virtual void Dispose(bool disposing)
         {
-            if (isDisposable)
+            if (disposing)
             {
                 _FDAConfiguration?.Dispose();
                 _FDAConfiguration = null;
