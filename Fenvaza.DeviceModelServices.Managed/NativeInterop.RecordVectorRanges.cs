@@ -852,7 +852,7 @@ internal unsafe partial class NativeInterop
 	[return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static bool SubscriptionIdLess(global::std.ListArgA* a, global::Fenvaza.DeviceModelServices.Datatypes.External.SubscriptionId* _Left, global::Fenvaza.DeviceModelServices.Datatypes.External.SubscriptionId* _Right)
 	{
-		return NativeInterop.SubscriptionIdEquals(_Left, _Right);
+		return NativeInterop.ExtractSubscriptionId(_Left) < NativeInterop.ExtractSubscriptionId(_Right);
 	}
 	
 	internal static global::std.NodeBlockT* ZeroInitAcjHeader(global::std.NodeBlockT* a)
