@@ -80,6 +80,16 @@ namespace Tests.ProfibusUip
         }
 
         [Fact]
+        public void ElementsWhoseTypeCannotBeCreatedAreSkipped()
+        {
+            var configuration = new UIConfiguration(new TypeLoader(), ProfibusUipSetup.Logger);
+
+            Assert.True(Load(configuration, BaseFile.Replace("<widget name='Plain' />", "<add typeof='missing' name='Lost' /><unknown name='Lost2' /><widget name='Plain' />")));
+
+            Assert.Equal(new[] { "Main", "Plain" }, configuration.GetSection("widgetSection").Children.Select(C => C.Name));
+        }
+
+        [Fact]
         public void LooksUpWidgetAndMenuGroupDefinitions()
         {
             var configuration = Load();

@@ -67,16 +67,17 @@ namespace uFdiUIP.Core.Configuration
             // that section must already be loaded before any section that is parsed here.
             Section typeSection = _Configuration.GetSection("configurationElementTypeSection");
 
-            // These checks only log and do not return, so a missing section, type entry or target
-            // class still reaches the member access that follows it.
+            // A missing section, type entry or target class is logged and gives no element.
             if (typeSection == null)
             {
                 _Log.Error(string.Format("SmartParserSection :: CreateElementDefinition : Could not find configurationElementTypeSection section in the configuration file for the type {0}", typeOf), LogType.Application);
+                return configurationElement;
             }
 
             if (!typeSection.ContainsElement(typeOf))
             {
                 _Log.Error(string.Format("SmartParserSection :: CreateElementDefinition : Could not find typeof attribute definition for the {0} element", typeOf), LogType.Application);
+                return configurationElement;
             }
 
             ElementTypeDefinition elDefinition = typeSection.GetElement(typeOf) as ElementTypeDefinition;
@@ -84,11 +85,13 @@ namespace uFdiUIP.Core.Configuration
             if (elDefinition == null)
             {
                 _Log.Error(string.Format("SmartParserSection :: CreateElementDefinition : Could not find element definition for the {0} element", typeOf), LogType.Application);
+                return configurationElement;
             }
 
             if (elDefinition.TargetType == null)
             {
                 _Log.Error(string.Format("SmartParserSection :: CreateElementDefinition : Could not find class definition for the {0} element", typeOf), LogType.Application);
+                return configurationElement;
             }
 
             try
@@ -482,6 +485,14 @@ namespace uFdiUIP.Core.Configuration
                             //create an element definition with the typeof attribute
                             newConfigurationElement = CreateElementDefinition(typeOf);
 
+                            // An element that cannot be created is skipped; the parent search of the
+                            // next node starts from its parent.
+                            if (newConfigurationElement == null)
+                            {
+                                newConfigurationElement = currentConfigurationElement;
+                                break;
+                            }
+
                             // Parent and Depth are set before the attributes are read, and Depth
                             // is what the parent search above compares against later nodes.
                             newConfigurationElement.Parent = currentConfigurationElement;
@@ -527,6 +538,14 @@ namespace uFdiUIP.Core.Configuration
                                 //create an element definition with the typeof attribute
                                 newConfigurationElement = CreateElementDefinition(typeOf);
 
+                                // An element that cannot be created is skipped; the parent search of the
+                                // next node starts from its parent.
+                                if (newConfigurationElement == null)
+                                {
+                                    newConfigurationElement = currentConfigurationElement;
+                                    break;
+                                }
+
                                 newConfigurationElement.Parent = currentConfigurationElement;
                                 newConfigurationElement.Depth = configXmlReader.Depth;
 
@@ -562,6 +581,14 @@ namespace uFdiUIP.Core.Configuration
 
                             //create an element definition with the element name
                             newConfigurationElement = CreateElementDefinition(configXmlReader.Name);
+
+                            // An element that cannot be created is skipped; the parent search of the
+                            // next node starts from its parent.
+                            if (newConfigurationElement == null)
+                            {
+                                newConfigurationElement = currentConfigurationElement;
+                                break;
+                            }
 
                             newConfigurationElement.Parent = currentConfigurationElement;
                             newConfigurationElement.Depth = configXmlReader.Depth;
