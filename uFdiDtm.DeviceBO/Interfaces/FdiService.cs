@@ -526,9 +526,15 @@ namespace uFdiDtm.DeviceBO.Interfaces
                 {
                     handler.BeginInvoke(subscriptionId, values, delegate(IAsyncResult result)
                     {
-                        // EndInvoke is called so that an exception from a subscriber is rethrown on
-                        // the pool thread rather than kept in the async result.
-                        handler.EndInvoke(result);
+                        // EndInvoke ends each call; an exception from a subscriber is caught here,
+                        // since on the pool thread it would end the process.
+                        try
+                        {
+                            handler.EndInvoke(result);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }, null);
                 }
             }
