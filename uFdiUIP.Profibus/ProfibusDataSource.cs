@@ -262,12 +262,12 @@ namespace uFdiUIP.Profibus
                         {
                             _Logger.Error($"ProfibusDataSource::Read:Command {cmd} execution fail, Invalid Transaction Response Received, Data Conversion failed");
                             UpdateReadResultsWithStatus(StatusCodes.BadUnexpectedError, string.Empty, "Invalid Transaction Response Received", ref result, itemList, item);
-                            UpdateReadResults(StatusCodes.BadConfigurationError, profibusResponse, responseParameters, ref result, item);
+                            UpdateReadResults(StatusCodes.BadConfigurationError, profibusResponse, responseParameters, ref result, itemList, item);
                             continue;
                         }
 
                         //If Response is success, Update the Read Result instance 
-                        UpdateReadResults(StatusCodes.Good, profibusResponse, responseParameters, ref result, item);
+                        UpdateReadResults(StatusCodes.Good, profibusResponse, responseParameters, ref result, itemList, item);
                         // Only transactions that reached Good feed the cache, and they also mark
                         // this slot active for change-counter polling.
                         UpdateCacheValues(new DpiList<ReadResult>(result.Where(R => R.StatusCode == StatusCodes.Good)), profibusRequest.Slot);
@@ -636,15 +636,20 @@ namespace uFdiUIP.Profibus
         /// <param name="transResponse">Profibus transaction response instance</param>
         /// <param name="responses">response parameters, containing variable name and it's response value</param>
         /// <param name="readResults">instance of read results</param>
-        void UpdateReadResults(StatusCode statusCode, ProfibusDpv1TransactionResponse transResponse, DpiList<Parameter> responses, ref DpiList<ReadResult> readResults, IConfigurationElement transaction)
+        /// <param name="itemList">names of the items this command reads</param>
+        void UpdateReadResults(StatusCode statusCode, ProfibusDpv1TransactionResponse transResponse, DpiList<Parameter> responses, ref DpiList<ReadResult> readResults, List<string> itemList, IConfigurationElement transaction)
         {
             // Without Reply children, the status, diagnostics and any matching value are applied
-            // to every read result in the list, not only to this command's items.
+            // to every read result named in itemList, as for a failed transaction.
             var replyElement = transaction?.GetElement("Reply");
             if (replyElement == null || replyElement.Children == null || replyElement.Children.Count <= 0)
             {
                 foreach (var readResult in readResults)
                 {
+                    if (string.IsNullOrEmpty(itemList.Find(I => I.Equals(readResult.Name))))
+                    {
+                        continue;
+                    }
                     //Update the read result
                     readResult.StatusCode = statusCode;
                     string errDesc = string.Empty;
@@ -1032,14 +1037,12 @@ namespace uFdiUIP.Profibus
 
                 lock (_ActiveBlocks)
                 {
-                    // blockList is the same list object as _ActiveBlocks, not a copy. The lock
-                    // only guards this assignment, not the loop below.
-                    blockList = _ActiveBlocks;
+                    // blockList is a copy taken under the lock, because the slot is removed from
+                    // _ActiveBlocks inside the loop, and reads and writes add to it meanwhile.
+                    blockList = _ActiveBlocks.ToList();
                 }
 
-                // The loop walks a ToList snapshot because the slot is removed from the underlying
-                // list inside the loop. Removing from the list being enumerated would throw.
-                foreach (var activeSlot in blockList.ToList())
+                foreach (var activeSlot in blockList)
                 {
                     //Get the block definition which is having the same slot
                     var activeBlock = _BlockParameters.Find(B => B.Slot.Equals(activeSlot));
@@ -1052,7 +1055,10 @@ namespace uFdiUIP.Profibus
                     // This removes the slot from _ActiveBlocks itself, so each slot is polled once
                     // after it becomes active. A later successful read or write on that slot adds
                     // it back through UpdateCacheValues.
-                    blockList?.Remove(activeSlot);
+                    lock (_ActiveBlocks)
+                    {
+                        _ActiveBlocks.Remove(activeSlot);
+                    }
 
                     var profibusRequest = new ProfibusDpv1ReadRequest
                     {
