@@ -461,8 +461,9 @@ namespace uFdiUIP.Profibus
                             Array.Reverse(dataBuffer);
                         }
                         break;
-                    // Seconds since 1972-01-01 are written as eight base-32 digits, one per byte,
-                    // most significant digit in byte 0.
+                    // The layout Unpack reads: the time of day in bytes 0-3 (big-endian, sixtieths
+                    // of a second times 533) and the date in bytes 4-7 (host order: day in bits
+                    // 0-4, month in bits 5-8, years since 1972 in bits 9-15).
                     case "TimeValue":
                         {
                             DateTime value = DateTime.Now;
@@ -478,19 +479,16 @@ namespace uFdiUIP.Profibus
                                    LogType.FileLog);
                                 return dataBuffer;
                             }
-                            var epoch = new DateTime(1972, 1, 1);
-                            // Convert.ToUInt64 throws OverflowException for a value before the
-                            // epoch; the catch below logs it and the zeroed buffer is returned.
-                            var currentTimeInSeconds = Convert.ToUInt64((value - epoch).TotalMilliseconds);
-                            currentTimeInSeconds = currentTimeInSeconds / 1000; //converting to sec
-
-                            // Each byte holds a value 0..31; for 100 seconds the last two bytes
-                            // become 3 and 4, since 3 * 32 + 4 = 100.
-                            for (int i = 7; i >= 0; i--)
+                            // Convert.ToUInt32 throws OverflowException for a year before 1972; the
+                            // catch below logs it and the zeroed buffer is returned.
+                            var date = (Convert.ToUInt32(value.Year - 1972) << 9) | ((UInt32)value.Month << 5) | (UInt32)value.Day;
+                            var timeOfDay = (UInt32)value.TimeOfDay.TotalSeconds * 60 * 533;
+                            for (int i = 3; i >= 0; i--)
                             {
-                                dataBuffer[i] = (Byte)(currentTimeInSeconds % 32);
-                                currentTimeInSeconds = currentTimeInSeconds / 32;
+                                dataBuffer[i] = (Byte)(timeOfDay & 0xff);
+                                timeOfDay = timeOfDay >> 8;
                             }
+                            BitConverter.GetBytes(date).CopyTo(dataBuffer, 4);
                         }
                         break;
 
@@ -536,16 +534,20 @@ namespace uFdiUIP.Profibus
             {
                 case "Bit":
                     {
-                        // A one-byte field is read directly; a longer field is read as four bytes
-                        // in host byte order, so the buffer must hold at least four bytes.
+                        // A one-byte field is read directly; a longer field is read big-endian over
+                        // its length, as the other numeric types are.
                         if (this._Length == 1)
                         {
                             _Value = dataBuffer[0];
                         }
                         else
                         {
-                            long b = BitConverter.ToUInt32(dataBuffer, 0);
-                            _Value = 0xFFFFFFFFL & b;
+                            long b = 0;
+                            for (int index = 0; index < this._Length; index++)
+                            {
+                                b = (b << 8) | dataBuffer[index];
+                            }
+                            _Value = b;
                         }
                         var parsingResult = Int64.TryParse(_Value.ToString(), out long tempValue);
                         if (!parsingResult)
@@ -792,14 +794,16 @@ namespace uFdiUIP.Profibus
                 case "TimeValue":
                     {
                         var dateTime = DateTime.Now;
-                        int currentTime = dataBuffer[0];
+                        // The four time bytes are read unsigned, so times from 18:39:11 on are
+                        // not negative.
+                        uint currentTime = dataBuffer[0];
                         for (int i = 1; i < dataBuffer.Length - 4; i++)
                         {
                             currentTime = (currentTime << 8) | dataBuffer[i];
                         }
                         // The time part is scaled by 533 and then split with the factors 216000,
                         // 3600 and 60 into hours, minutes, seconds and milliseconds.
-                        int totalSec = currentTime / 533;
+                        int totalSec = (int)(currentTime / 533);
 
                         var timeInSeconds = totalSec;
 

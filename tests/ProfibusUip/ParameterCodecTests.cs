@@ -65,13 +65,18 @@ namespace Tests.ProfibusUip
         }
 
         [Fact]
-        public void UnpacksTimeValueFromTimeAndDateParts()
+        public void PacksAndUnpacksTimeValueAsTimeAndDateParts()
         {
             var timeValue = Parameter("TimeValue", 8);
 
             timeValue.Unpack(Bytes("0718C478CF680000"));
 
             Assert.Equal(new DateTime(2024, 6, 15, 1, 2, 3, 4), timeValue.Value);
+
+            timeValue.Value = new DateTime(2024, 6, 15, 20, 0, 0);
+            Assert.Equal("893E4700CF680000", Hex(timeValue.Pack()));
+            timeValue.Unpack(Bytes("893E4700CF680000"));
+            Assert.Equal(new DateTime(2024, 6, 15, 20, 0, 0), timeValue.Value);
         }
 
         [Fact]
@@ -85,6 +90,11 @@ namespace Tests.ProfibusUip
             Assert.Equal(7, bit.ProcessItemValue);
             bit.Unpack(new byte[] { 0x02 });
             Assert.Equal(true, bit.Value);
+
+            var wideBit = Parameter("Bit", 2);
+            wideBit.BitPosition = 9;
+            wideBit.Unpack(new byte[] { 0x02, 0x00 });
+            Assert.Equal(true, wideBit.Value);
 
             var nibble = Parameter("Byte", 1);
             nibble.Bitmask = 0xF0;
