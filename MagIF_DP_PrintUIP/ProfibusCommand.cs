@@ -647,8 +647,8 @@ namespace MagIF_DP_PrintUIP
                 // Parameters found in neither keep their configured value.
                 if (writeSpecifier != null)
                 {
-                    //Get the value from the write specifier
-                    param.Value = writeSpecifier.Value.Value;
+                    //Get the value from the write specifier; the device takes the inverse of its scaling
+                    param.Value = (_DataSource as ProfibusDataSource).CalculateScalingFactor(param.Name, writeSpecifier.Value.Value, true);
                 }
                 else
                 {
@@ -660,7 +660,7 @@ namespace MagIF_DP_PrintUIP
                         continue;
                     }
 
-                    param.Value = result.Value.Value;
+                    param.Value = (_DataSource as ProfibusDataSource).CalculateScalingFactor(param.Name, result.Value.Value, true);
                 }
             }
 

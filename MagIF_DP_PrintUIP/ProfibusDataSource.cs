@@ -498,8 +498,8 @@ namespace MagIF_DP_PrintUIP
         }
 
         /// <summary>
-        /// Same caching rule as for reads, but it stores the values being written. Because
-        /// GetWriteCommandMap has already run, these are the scaled values.
+        /// Same caching rule as for reads, but it stores the values being written, as the caller
+        /// gives them (as a read shows them).
         /// </summary>
         protected void UpdateCacheValues(DpiList<WriteSpecifier> writeSpecifiers, byte slot)
         {
@@ -769,11 +769,11 @@ namespace MagIF_DP_PrintUIP
         /// <summary>
         /// Applies the variable's configured Operation with its ScalingFactor. For example,
         /// Multiplication with factor 0.1 turns 250 into 25, and Division with factor 4 turns 10
-        /// into 2.5. The same direction is used for reads and writes. The input value is returned
-        /// unchanged when there is no definition or factor, or when either number fails to parse.
-        /// An Operation name not listed returns null.
+        /// into 2.5. A value to write (toDevice) gets the inverse operation. The input value is
+        /// returned unchanged when there is no definition or factor, or when either number fails
+        /// to parse. An Operation name not listed returns null.
         /// </summary>
-        private object CalculateScalingFactor(string name, object value)
+        internal object CalculateScalingFactor(string name, object value, bool toDevice = false)
         {
             object result = null;
             if (string.IsNullOrEmpty(name) || _ProfibusCommandConfiguration == null)
@@ -810,16 +810,16 @@ namespace MagIF_DP_PrintUIP
             switch (variableDefinition.Operation)
             {
                 case "Addition":
-                    result = scalingFactor + parameterValue;
+                    result = toDevice ? parameterValue - scalingFactor : scalingFactor + parameterValue;
                     break;
                 case "Subtraction":
-                    result = parameterValue - scalingFactor;
+                    result = toDevice ? parameterValue + scalingFactor : parameterValue - scalingFactor;
                     break;
                 case "Multiplication":
-                    result = scalingFactor * parameterValue;
+                    result = toDevice ? parameterValue / scalingFactor : scalingFactor * parameterValue;
                     break;
                 case "Division":
-                    result = parameterValue / scalingFactor;
+                    result = toDevice ? parameterValue * scalingFactor : parameterValue / scalingFactor;
                     break;
             }
 
@@ -908,7 +908,8 @@ namespace MagIF_DP_PrintUIP
 
         /// <summary>
         /// Local-source items are written to the cache only and removed from the request. The
-        /// remaining items are scaled, grouped by write command and sent one transaction at a time.
+        /// remaining items are grouped by write command and sent one transaction at a time, each
+        /// value packed with the inverse of its scaling.
         /// The finally block always completes the operation with the per-item results.
         /// </summary>
         protected override void Write(DPIWriteRequest writeRequest)
@@ -922,8 +923,7 @@ namespace MagIF_DP_PrintUIP
 
             var writeSpecifiers = writeRequest.WriteSpecifiers;
             // This must run before GetWriteCommandMap. It removes local items from
-            // writeRequest.WriteSpecifiers (same list instance), so they are neither scaled nor
-            // sent.
+            // writeRequest.WriteSpecifiers (same list instance), so they are not sent.
             var defaultWriteResponses = GetDefaultWriteResults(ref writeSpecifiers);
             try
             {
@@ -1109,8 +1109,6 @@ namespace MagIF_DP_PrintUIP
                 {
                     continue;
                 }
-
-                item.Value.Value = CalculateScalingFactor(item.Name, item.Value.Value);
 
                 // Command are available for all operations
                 var command = _ProfibusCommandConfiguration.GetCommandNameByItem(item.Name, Operations.Write);

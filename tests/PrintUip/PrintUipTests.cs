@@ -9,6 +9,7 @@ using uFdiUIP.Core.Delegates;
 using uFdiUIP.Core.Device;
 using uFdiUIP.Core.Log;
 using uFdiUIP.DataTypes;
+using uFdiUIP.DataTypes.DataValues;
 using uFdiUIP.Service;
 using Xunit;
 
@@ -177,6 +178,24 @@ namespace Tests.PrintUip
             dataSource.SendChangeCounterRequest();
 
             Assert.Equal((ushort)1350, dataSource.Read(items)[1].Value.Value);
+            dataSource.Dispose();
+        }
+
+        [Fact]
+        public void ScaledWriteSendsTheInverseAndKeepsTheCallersValue()
+        {
+            Start();
+            string configuration = Path.Combine(_LogFolder, "WriteFlow.xml");
+            File.WriteAllText(configuration, File.ReadAllText(Path.Combine(_PackageFolder, "MagIF_DP_PrintUIP.xml")).Replace("</commands>",
+                "<command name=\"WriteFlow\" type=\"ProfibusCommand\" operation=\"Write\" slot=\"2\" index=\"20\"><transaction name=\"WriteFlow\"><request><param name=\"FLOW_RATE\" position=\"0\" /><param name=\"FLOW_UNIT\" position=\"4\" /></request><reply /></transaction></command></commands>"));
+            var dataSource = CreateDataSource(new List<int>(), configuration);
+            var items = new DpiList<WriteSpecifier> { new WriteSpecifier("FLOW_RATE", new DataValue(36.0f)) };
+
+            Assert.Equal(StatusCode.Good, dataSource.Write(items)[0].StatusCode);
+
+            _Device.Read(2, 20, out byte[] record);
+            Assert.Equal(new byte[] { 0x41, 0x20, 0x00, 0x00, 0x05, 0x45 }, record);
+            Assert.Equal(36.0f, items[0].Value.Value);
             dataSource.Dispose();
         }
 
