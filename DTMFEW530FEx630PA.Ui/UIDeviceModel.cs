@@ -97,8 +97,10 @@ namespace DTMFEW530FEx630PA.Ui
                     return;
                 }
 
-                // The loop iterates a copy, so the lists can be read while it runs. Entries are
-                // appended to the member lists and the lists are not cleared first.
+                // The lists are filled anew for each load (a host keeps its own copy), so menus of
+                // an earlier load are neither repeated nor mixed in. The loop iterates a copy.
+                _OnlineRootMenus.Clear();
+                _OfflineRootMenus.Clear();
                 foreach (EntryPoint ep in epList.ToList())
                 {
                     if (ep != null)

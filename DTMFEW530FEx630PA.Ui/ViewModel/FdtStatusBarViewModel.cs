@@ -595,6 +595,8 @@ namespace DTMFEW530FEx630PA.Ui.ViewModel
                 if (_EditContextManager != null)
                 {
                     _EditContextManager.ActiveEditContextChanged -= ActiveEditContextChanged;
+                    // The active context's Changed handler goes too.
+                    ActiveEditContextChanged(_ActiveEditContext, null);
                     _EditContextManager = null;
                 }
                 CommStatusIcon = null;

@@ -582,6 +582,8 @@ namespace XNXUniversalTransmitterDTM.Ui.ViewModel
                 if (null != this._EditContextManager)
                 {
                     this._EditContextManager.ActiveEditContextChanged -= ActiveEditContextChanged;
+                    // The active context's Changed handler goes too.
+                    ActiveEditContextChanged(this._ActiveEditContext, null);
                     this._EditContextManager = null;
                 }
 
