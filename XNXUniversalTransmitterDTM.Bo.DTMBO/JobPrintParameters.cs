@@ -345,11 +345,9 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
                     }
                     else
                     {
-                        // The context here follows _OperationMode, while the root menus were read
-                        // in the context chosen by the function ID.
-                        EditContextReference editContextRef = _OperationMode == OperationMode.Offline
-                            ? uFdiDtm.DataContracts.EditContextReference.OfflineParameters
-                            : uFdiDtm.DataContracts.EditContextReference.OnlineParameters;
+                        // Values are read in the context the root menus were read in, the one
+                        // the function ID chose.
+                        EditContextReference editContextRef = _isEditContextOnline;
                         // A node path without "/" is a bit-enumeration label that GetBrowseResults
                         // inserted directly after its parameter. The last parameter read in this
                         // group is that parameter, and its Display supplies the status word.
@@ -407,9 +405,8 @@ namespace XNXUniversalTransmitterDTM.Bo.DTMBO.Jobs
         private void ReadParameterValue(string name, string paramterLabel, string paramDescription, string displayFormat,DocumentVariable documentVariable, EditContextReference editContexRef, ref int numOfItems, ref int printItemcount)
         {
             int numOfItem = numOfItems;
-            // Node access uses online mode unless the operation mode is Offline, independent of
-            // the editContexRef argument.
-            bool isOnline = _OperationMode == OperationMode.Offline ? false : true;
+            // Node access uses online mode when the values are read in the online context.
+            bool isOnline = editContexRef == uFdiDtm.DataContracts.EditContextReference.OnlineParameters;
 
             uDTMList<ReadSpecifier> attributesToRead = new uDTMList<ReadSpecifier>();
             attributesToRead.Add(new ReadSpecifier(new NodeSpecifier(name, isOnline), AttributeType.Value));

@@ -851,8 +851,9 @@ namespace uFdiUIP.Profibus
 
                 case "HexDecimal":
                     {
-                        // Produces upper-case hex pairs in buffer order, with no separators; for
-                        // bytes 02 01 the value is "0201".
+                        // Produces upper-case hex pairs in reversed buffer order, as Pack writes
+                        // them, with no separators; for bytes 02 01 the value is "0102".
+                        Array.Reverse(dataBuffer);
                         var data = BitConverter.ToString(dataBuffer);
                         var unpackedValue = data.Replace("-", string.Empty);
                         _Value = unpackedValue;

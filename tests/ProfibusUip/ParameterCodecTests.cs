@@ -105,6 +105,8 @@ namespace Tests.ProfibusUip
             var hex = Parameter("HexDecimal", 2);
             hex.Value = "0102";
             Assert.Equal("0201", Hex(hex.Pack()));
+            hex.Unpack(hex.Pack());
+            Assert.Equal("0102", hex.Value);
 
             var unusable = Parameter("UInt16", 2);
             unusable.Value = "not a number";

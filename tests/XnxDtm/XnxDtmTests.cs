@@ -152,6 +152,14 @@ namespace Tests.XnxDtm
         }
 
         [Fact]
+        public void PrintOffline_WhileOnline_StillPrintsTheDataSet()
+        {
+            XElement document = XElement.Parse(_Fixture.Dtm.GetDocumentation(1232, OperationMode.Online));
+
+            Assert.Equal(new[] { "XNX-STORED", "Propane", "50", "15.0", "30.0" }, document.Descendants("DocumentVariable").Select(variable => (string)variable.Attribute("display")));
+        }
+
+        [Fact]
         public void PrintOnline_WritesTheReportDefinitionFromTheMenus()
         {
             XElement print = _Fixture.Report.Elements("Print").Single();
